@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// The page-turn sound is played through the shared audio mixer controller.
+/// </summary>
+public class AnimeBookOfTime : MonoBehaviour
+{
+    private void OpenBook()
+    {
+        GameObject.FindWithTag("AudioMixerController").SendMessage("PlayBookTurnPageSound");
+    }
+}

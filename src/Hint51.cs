@@ -1,0 +1,33 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Hint51 : HintBase
+{
+    protected override void BackUpGameObjectState()
+    {
+
+    }
+
+    protected override void SetObjectState()
+    {
+        // Chest halted on every page before the page content is set.
+        GameObject.FindWithTag("HashiruTansu").gameObject.SendMessage("StopRunSetPosition");
+
+        switch(m_PageNo+1)
+        {
+            case 1:
+                break;
+            case 2:
+            {
+                DispHintItemInfo dispHintItemInfo = new DispHintItemInfo(Const.Item.KUMONOSU, new Vector3(-0.0237f, 0.0146f, 0.0f), new Vector3(0.0f, 180.0f, 0.0f), new Vector3(0.7f, 0.7f, 0.7f));
+                GameObject.FindWithTag("ItemController").SendMessage("DispHintItem", dispHintItemInfo);
+            }
+            break;
+        }
+    }
+
+    protected override void RestoreGameObject()
+    {
+        
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// This is an empty component with no members.
+/// </summary>
+public class SampleAnswerDial : MonoBehaviour
+{
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// ヒント画面のサンプルスクリプト
+/// </summary>
+public class SampleHintBase : MonoBehaviour {
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+using DG.Tweening;
+
+public class Screen150 : ScreenController {
+
+	protected override void MoveEndProc() {
+		base.MoveEndProc();
+		SetCameraPos ScreenCameraInfoSet = new SetCameraPos();
+		ScreenCameraInfo ret;
+		// Takes the camera position of screen 120 and glides there over 2 seconds. The screen
+		// switch happens only when the glide ends.
+		ret = ScreenCameraInfoSet.ScreenPos(120);
+		Camera.main.transform.DOLocalMove(ret.cameraPos, 2.0f, false).OnComplete(() => {
+			GameObject panelWallObj = GameObject.FindWithTag("PanelWall").gameObject;
+			panelWallObj.SendMessage("OnScreenButton", (int)Const.ScreenNumber.SCREEN_120);
+		});
+	}
+}

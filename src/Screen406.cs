@@ -1,0 +1,33 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Const;
+
+/// <summary>
+/// 画面内配置(Screen406)スクリプト
+/// </summary>
+public class Screen406 : ScreenController
+{
+	/// <summary>
+	/// Move終了時処理
+	/// </summary>
+	protected override void MoveEndProc()
+	{
+		// Arriving on the stairs screen starts the move down to 4F.
+		base.MoveEndProc();
+
+		StartCoroutine(MoveFloor());
+	}
+
+	/// <summary>
+	/// 階移動処理
+	/// </summary>
+	private IEnumerator MoveFloor()
+	{
+		GameObject.FindWithTag(Tag.AUDIO_MIXER_CONTROLLER).SendMessage(Message.PLAY_KAIDAN_ORIRU_SOUND);
+		// The one-second wait lets the stair sound play before the floor changes.
+		yield return new WaitForSeconds(1.0f);
+
+		GameObject.FindWithTag(Tag.ROOM_CONTROLLER).SendMessage(Message.MOVE_FLOOR, Floor.FLOOR_4F);
+	}
+}
