@@ -2,28 +2,12 @@
 // scene, registers the game scene, the screen prefabs and blank placeholder art, and nothing else.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-public static class Scenes
+public static partial class Scenes
 {
-    /// <summary>
-    /// Left, right and back screen numbers of each screen prefab the runs visit (prefab data).
-    /// </summary>
-    public static readonly Dictionary<int, int[]> ScreenMoves = new Dictionary<int, int[]>
-    {
-        { 120, new[] { 0, 0, 0 } },
-        { 150, new[] { 0, 0, 0 } },
-    };
-
-    /// <summary>
-    /// Screens whose prefab carries its own ScreenNNN class instead of a plain ScreenController.
-    /// </summary>
-    public static readonly Dictionary<int, Type> ScreenClasses = new Dictionary<int, Type>
-    {
-        { 150, typeof(Screen150) },
-    };
-
     public static GameObject Obj(string name, GameObject parent = null, string tag = null)
     {
         GameObject go = new GameObject(name);
@@ -106,8 +90,15 @@ public static class Scenes
         With<GameplayController>(gameplay, c => { c.m_AudioSource = Audio(gameplay); BlankClips(c); });
         gameplay.SetActive(true);
 
-        BuildItemController().SetActive(true);
-        BuildUIController().SetActive(true);
+        GameObject items = BuildItemController();
+        GameObject ui = BuildUIController();
+        UIController uiController = ui.GetComponent<UIController>();
+        BuildItems(items, uiController);
+        BuildMagic(ui.transform.Find("Canvas/GameObj/GameButtonGroup/MagicButtonObj").gameObject, uiController);
+        BuildHints(uiController);
+        BuildAds(uiController);
+        items.SetActive(true);
+        ui.SetActive(true);
 
         GameObject fade = Obj("FadeObj", null, "FadeObj");
         Obj("EscapeFlashImage", fade).AddComponent<Image>().gameObject.SetActive(false);
@@ -141,6 +132,8 @@ public static class Scenes
             c.m_ZoomItemBGObj = Path(root, "ItemCamera/ZoomItemBG");
             c.m_ZoomItemSlot = Path(root, "ItemCamera/ZoomItemSlot");
             c.m_ItemSlot = slots;
+            // One model prefab per item number.
+            c.m_ItemObj = new GameObject[40];
             for (int i = 0; i < c.m_ItemObj.Length; i++)
             {
                 c.m_ItemObj[i] = Host.NewPrefab("item" + i);
@@ -268,6 +261,29 @@ public static class Scenes
         });
     }
 
+    // Each part of the game adds its own scene content in its own file.
+    static partial void BuildItems(GameObject itemController, UIController ui);
+    static partial void BuildMagic(GameObject magicButtonObj, UIController ui);
+    static partial void BuildHints(UIController ui);
+    static partial void BuildAds(UIController ui);
+    static partial void RegisterItems();
+    static partial void RegisterMagic();
+    static partial void RegisterHints();
+    static partial void RegisterAds();
+    static partial void RegisterRF();
+    static partial void Register5F();
+    static partial void Register4F();
+    static partial void Register3F();
+    static partial void Register2F();
+    static partial void Register1F();
+    static partial void BuildFloorRF(GameObject floor, RoomController room);
+    static partial void BuildFloor5F(GameObject floor, RoomController room);
+    static partial void BuildFloor4F(GameObject floor, RoomController room);
+    static partial void BuildFloor3F(GameObject floor, RoomController room);
+    static partial void BuildFloor2F(GameObject floor, RoomController room);
+    static partial void BuildFloor1F(GameObject floor, RoomController room);
+    static partial void BuildHintRoom(GameObject room, RoomController roomController);
+
     /// <summary>
     /// Registers the game scene, the screen prefabs and the placeholder art.
     /// </summary>
@@ -276,32 +292,39 @@ public static class Scenes
         Host.RegisterScene(ApplicationController.GAME_SCENE, BuildGame);
         Host.RegisterAsset("Original/TitleGameObj", Host.NewPrefab("TitleGameObj"));
         Host.RegisterAsset("Original/ClearAnimeObj", Host.NewPrefab("ClearAnimeObj"));
-        foreach (var screen in ScreenMoves)
-        {
-            Host.RegisterAsset("Screen/Screen" + screen.Key, BuildScreen(screen.Key, screen.Value));
-        }
+        RegisterItems();
+        RegisterMagic();
+        RegisterHints();
+        RegisterAds();
+        // The new game's first screen snaps its camera, then glides to 120, which arrives without
+        // a second move.
+        Screen(150, 0, 0, 0, typeof(Screen150)).m_OnMoveCamera = false;
+        Screen(120, 0, 0, 0).m_IgnoreMoveCameraScreen = new[] { 150 };
+        RegisterRF();
+        Register5F();
+        Register4F();
+        Register3F();
+        Register2F();
+        Register1F();
     }
 
-    static GameObject BuildScreen(int screenNo, int[] moves)
+    /// <summary>
+    /// Registers the prefab Screen/ScreenN with its class (ScreenController when none is given)
+    /// and its left, right and back numbers; returns the prefab's controller for its other fields.
+    /// A later registration of the same number replaces the earlier one.
+    /// </summary>
+    public static ScreenController Screen(int screenNo, int left, int right, int back, Type type = null)
     {
         GameObject prefab = Host.NewPrefab("Screen" + screenNo);
-        Type type = ScreenClasses.TryGetValue(screenNo, out Type t) ? t : typeof(ScreenController);
-        var screen = (ScreenController)prefab.AddComponent(type);
-        screen.m_LeftScreenNo = moves[0];
-        screen.m_RightScreenNo = moves[1];
-        screen.m_BackScreenNo = moves[2];
-        screen.m_IgnoreMoveCameraScreen = new int[] { 150 };
-        screen.m_OnMoveCamera = screenNo != 150;
-        return prefab;
+        var screen = (ScreenController)prefab.AddComponent(type ?? typeof(ScreenController));
+        screen.m_LeftScreenNo = left;
+        screen.m_RightScreenNo = right;
+        screen.m_BackScreenNo = back;
+        screen.m_IgnoreMoveCameraScreen = new int[0];
+        screen.m_OnMoveCamera = true;
+        Host.RegisterAsset("Screen/Screen" + screenNo, prefab);
+        return screen;
     }
-
-    static readonly string[] FloorRFChildren =
-    {
-        "RF_break_taruHidari", "RF_break_taruMigi", "RF_chest_futa", "RF_door", "RF_taruHidari", "RF_taruMigi",
-        "RF_taru_hint", "RF_wand_daiza_lock_L", "RF_wand_daiza_lock_R", "RF_wand_daiza_shikake1",
-        "RF_wand_daiza_shikake2", "RF_wand_daiza_shikake3", "RF_wand_daiza_shikake4", "anim_okujoKey",
-        "get_item_lastkey", "get_item_okujoKey",
-    };
 
     /// <summary>
     /// The game scene: the room with its six floors and the effect pool.
@@ -309,33 +332,34 @@ public static class Scenes
     static void BuildGame()
     {
         GameObject room = Obj("RoomController", null, "RoomController");
-        room.SetActive(false);
-
-        GameObject floorRF = Obj("FloorRF", room);
-        foreach (string child in FloorRFChildren)
+        RoomController roomController = room.AddComponent<RoomController>();
+        roomController.m_GetItemObj = new GameObject[40];
+        roomController.setItemInfo = new[] { new RoomController.SetItemInfo() };
+        // A partial hook without a body is dropped with its arguments, so the floors are made first.
+        GameObject[] floors =
         {
-            Path(floorRF, child);
-        }
-        With<FloorRFController>(floorRF, c =>
-        {
-            c.m_UnlockShikake2 = Director(floorRF, "UnlockShikake2");
-            c.m_UnlockShikake2iPhoneX = Director(floorRF, "UnlockShikake2iPhoneX");
-            c.m_UnlockOkujoTobira = Director(floorRF, "UnlockOkujoTobira");
-            c.m_OpenOkujoDoor = Director(floorRF, "OpenOkujoDoor");
-        });
-        foreach (string floor in new[] { "Floor5F", "Floor4F", "Floor3F", "Floor2F", "Floor1F" })
-        {
-            Obj(floor, room);
-        }
-
-        With<RoomController>(room, c =>
-        {
-            c.setItemInfo = new[] { new RoomController.SetItemInfo() };
-        });
-        room.SetActive(true);
+            Obj("FloorRF", room), Obj("Floor5F", room), Obj("Floor4F", room),
+            Obj("Floor3F", room), Obj("Floor2F", room), Obj("Floor1F", room),
+        };
+        BuildFloorRF(floors[0], roomController);
+        BuildFloor5F(floors[1], roomController);
+        BuildFloor4F(floors[2], roomController);
+        BuildFloor3F(floors[3], roomController);
+        BuildFloor2F(floors[4], roomController);
+        BuildFloor1F(floors[5], roomController);
+        BuildHintRoom(room, roomController);
     }
 
-    static UnityEngine.Playables.PlayableDirector Director(GameObject parent, string name)
+    /// <summary>
+    /// Adds a set item: an object shown once its event is ON.
+    /// </summary>
+    public static void SetItem(RoomController room, int eventNo, GameObject obj)
+    {
+        var info = new RoomController.SetItemInfo { eventNo = eventNo, setItemObj = obj };
+        room.setItemInfo = room.setItemInfo.Append(info).ToArray();
+    }
+
+    public static UnityEngine.Playables.PlayableDirector Director(GameObject parent, string name)
     {
         return Obj(name, parent).AddComponent<UnityEngine.Playables.PlayableDirector>();
     }
