@@ -44,7 +44,6 @@ public static class Program
         Console.WriteLine("now: floor " + ApplicationController.floor + ", screen " + ApplicationController.nowScreenNo
             + ", items " + string.Join(",", ApplicationController.itemTBL)
             + ", saved floor " + PlayerPrefs.GetInt(Const.PlayerPrefsKey.Floor, -1));
-    
         foreach (string error in Host.Errors)
         {
             Console.WriteLine("logged error: " + error);
