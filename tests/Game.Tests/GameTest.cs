@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -13,8 +14,38 @@ public abstract class GameTest
     protected GameTest()
     {
         Host.Reset();
+        ClearScriptStatics();
         Host.PlayerPrefsFolder = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         Host.SetScreen(1080, 1920);
+    }
+
+    /// <summary>
+    /// A new process starts with the scripts' static state at its defaults; each test does too.
+    /// </summary>
+    static void ClearScriptStatics()
+    {
+        foreach (Type type in typeof(ApplicationController).Assembly.GetTypes())
+        {
+            if (type.Namespace != null || type.ContainsGenericParameters || !typeof(MonoBehaviour).IsAssignableFrom(type))
+            {
+                continue;
+            }
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (field.IsLiteral || field.IsInitOnly)
+                {
+                    continue;
+                }
+                if (field.GetValue(null) is Array array)
+                {
+                    Array.Clear(array);
+                }
+                else if (field.FieldType.IsValueType)
+                {
+                    field.SetValue(null, Activator.CreateInstance(field.FieldType));
+                }
+            }
+        }
     }
 
     protected static void Boot()

@@ -1,0 +1,241 @@
+using UnityEngine;
+using Xunit;
+
+public class NavigationTests : GameTest
+{
+    static PanelWall Wall => GameObject.FindWithTag("PanelWall").GetComponent<PanelWall>();
+
+    static void NewGameAt120()
+    {
+        Boot();
+        UI.SendMessage("StartNewGame");
+        RunUntil(() => ApplicationController.nowScreenNo == 120 && !ApplicationController.onMoveLock);
+        Host.RunFrame();
+    }
+
+    static void GoTo(int screenNo)
+    {
+        GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", screenNo);
+        Settle();
+    }
+
+    /// <summary>
+    /// Lets the new screen start and its camera move end.
+    /// </summary>
+    static void Settle()
+    {
+        Host.RunFrame();
+        RunUntil(() => !ApplicationController.onMoveLock);
+    }
+
+    static GameObject CurrentScreen
+    {
+        get
+        {
+            foreach (Transform screen in Wall.m_PanelWallCanvasParent.transform)
+            {
+                return screen.gameObject;
+            }
+            return null;
+        }
+    }
+
+    static GameObject Overlay(string name) =>
+        GameObject.FindWithTag("ItemController").transform.Find("ItemBGCanvas/" + name).gameObject;
+
+    [Fact]
+    public void GoingToAScreenReplacesTheOldOneMovesTheCameraAndSavesItsEvent()
+    {
+        NewGameAt120();
+        var screen = Scenes.Screen(121, 122, 0, 120);
+        screen.m_OnSaveEvent = true;
+        screen.m_SaveEventNo = 7;
+        screen.m_OnUseDarkImage = true;
+        screen.m_DarkImageEventNo = 7;
+        screen.m_OnUseDarkSpotImage = true;
+        screen.m_DarkSpotImageEventNo = 3;
+        UI.SendMessage("DispLockImage", true);
+
+        GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", 121);
+        Host.RunFrame();
+
+        Assert.Equal(121, ApplicationController.nowScreenNo);
+        Assert.Equal(120, ApplicationController.beforeScreenNo);
+        Assert.Single(Wall.m_PanelWallCanvasParent.transform);
+        Assert.False(UI.GetComponent<UIController>().m_LockImageObj.activeSelf);
+        Assert.True(ApplicationController.onMoveLock);
+        Assert.False(Wall.m_LeftButtonObj.activeSelf);
+        Assert.Equal(Const.EventInfo.ON, ApplicationController.eventInfo[7]);
+        Assert.Equal(Const.EventInfo.ON, PlayerPrefs.GetInt("EventInfo7", 0));
+        // The overlay is shown only while its event is OFF; the entry event was saved after it.
+        Assert.True(Overlay("DarkImage").activeSelf);
+        Assert.True(Overlay("DarkSpotImage").activeSelf);
+        Assert.False(Overlay("DarkSpotImage2").activeSelf);
+
+        RunUntil(() => !ApplicationController.onMoveLock);
+        Host.RunFrame();
+        Assert.True(Wall.m_LeftButtonObj.activeSelf);
+        Assert.False(Wall.m_RightButtonObj.activeSelf);
+        Assert.True(Wall.m_BackButtonObj.activeSelf);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void ArrivingFromAnIgnoredScreenSnapsTheCamera()
+    {
+        NewGameAt120();
+        Scenes.Screen(121, 0, 0, 120).m_IgnoreMoveCameraScreen = new[] { 120 };
+
+        GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", 121);
+        Host.RunFrame();
+
+        Assert.False(ApplicationController.onMoveLock);
+        Assert.True(Wall.m_BackButtonObj.activeSelf);
+    }
+
+    [Fact]
+    public void LeftRightAndBackFollowTheScreensNumbers()
+    {
+        NewGameAt120();
+        Scenes.Screen(121, 122, 123, 120);
+        Scenes.Screen(122, 0, 121, 0);
+        Scenes.Screen(123, 0, 0, 121).m_OnBeforeBack = true;
+        var eventBack = Scenes.Screen(124, 0, 0, 121);
+        eventBack.m_OnEventBack = true;
+        eventBack.m_EventNo = 7;
+        eventBack.m_EventBackScreenNo = 122;
+        GoTo(121);
+
+        Wall.OnLeftButton();
+        Settle();
+        Assert.Equal(122, ApplicationController.nowScreenNo);
+        Wall.OnLeftButton();
+        Wall.OnBackButton();
+        Assert.Equal(122, ApplicationController.nowScreenNo);
+
+        Wall.OnRightButton();
+        Settle();
+        Wall.OnRightButton();
+        Settle();
+        Assert.Equal(123, ApplicationController.nowScreenNo);
+        Wall.OnBackButton();
+        Assert.Equal(121, ApplicationController.nowScreenNo);
+
+        GoTo(124);
+        Wall.OnBackButton();
+        Assert.Equal(121, ApplicationController.nowScreenNo);
+        GoTo(124);
+        ApplicationController.SaveEventInfoProc(7);
+        Wall.OnBackButton();
+        Assert.Equal(122, ApplicationController.nowScreenNo);
+    }
+
+    [Fact]
+    public void MovesAreIgnoredWhileTheMoveLockIsHeld()
+    {
+        NewGameAt120();
+        Scenes.Screen(121, 122, 122, 120);
+        GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", 121);
+        Host.RunFrame();
+        Assert.True(ApplicationController.onMoveLock);
+
+        Wall.OnLeftButton();
+        Wall.OnRightButton();
+        Wall.OnBackButton();
+        GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", 120);
+
+        Assert.Equal(121, ApplicationController.nowScreenNo);
+    }
+
+    [Fact]
+    public void StairsPlayTheirSoundAndChangeFloorASecondLater()
+    {
+        NewGameAt120();
+        Scenes.Screen(105, 0, 0, 0, typeof(Screen105));
+        GoTo(105);
+        Assert.Equal(Const.Floor.FLOOR_OKUJO, ApplicationController.floor);
+
+        RunUntil(() => ApplicationController.floor == Const.Floor.FLOOR_5F, 2f);
+        RunUntil(() => ApplicationController.nowScreenNo == 200);
+        Assert.Equal(Const.Floor.FLOOR_5F, PlayerPrefs.GetInt(Const.PlayerPrefsKey.Floor, -1));
+        Assert.Equal("5F", UI.GetComponent<UIController>().m_FloorGuideText.text);
+        var room = GameObject.FindWithTag("RoomController").transform;
+        Assert.True(room.Find("Floor5F").gameObject.activeSelf);
+        Assert.False(room.Find("FloorRF").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void MoveFloorOpensEachFloorsEntryScreenAndSavesOnlyAChange()
+    {
+        NewGameAt120();
+        GameObject room = GameObject.FindWithTag("RoomController");
+        int[] entry = { 120, 200, 300, 400, 500, 600 };
+        string[] guide = { "RF", "5F", "4F", "3F", "2F", "1F" };
+        for (int floor = 5; floor >= 0; floor--)
+        {
+            room.SendMessage("MoveFloor", floor);
+            Host.RunFrame();
+            Assert.Equal(entry[floor], ApplicationController.nowScreenNo);
+            Assert.Equal(guide[floor], UI.GetComponent<UIController>().m_FloorGuideText.text);
+            Assert.Equal(floor, PlayerPrefs.GetInt(Const.PlayerPrefsKey.Floor, -1));
+            RunUntil(() => !ApplicationController.onMoveLock);
+        }
+
+        PlayerPrefs.SetInt(Const.PlayerPrefsKey.Floor, 9);
+        room.SendMessage("MoveFloor", Const.Floor.FLOOR_OKUJO);
+        Assert.Equal(9, PlayerPrefs.GetInt(Const.PlayerPrefsKey.Floor, -1));
+    }
+
+    [Fact]
+    public void TimelinesAndBoardsLockAndHideTheGameButtons()
+    {
+        NewGameAt120();
+        var ui = UI.GetComponent<UIController>();
+        GameObject shikake = Scenes.Obj("shikake", CurrentScreen);
+        shikake.tag = "UnitShikake";
+
+        UI.SendMessage("StartTimeLine");
+        Assert.True(ApplicationController.onTimeLineLock);
+        Assert.False(ui.m_GameButtonGroupObj.activeSelf);
+        UI.SendMessage("UnDispMenuButton");
+        UI.SendMessage("EndTimeLine");
+        Assert.False(ApplicationController.onTimeLineLock);
+        Assert.True(ui.m_GameButtonGroupObj.activeSelf);
+        Assert.True(ui.m_MenuButtonGroupObj.activeSelf);
+
+        UI.SendMessage("UnDispMenuButtonForZoomBoard");
+        Assert.False(ui.m_GameButtonGroupObj.activeSelf);
+        Assert.False(shikake.activeSelf);
+        UI.SendMessage("DispMenuButtonForZoomBoard");
+        Assert.True(ui.m_GameButtonGroupObj.activeSelf);
+        Assert.True(shikake.activeSelf);
+
+        UI.SendMessage("DispHintUI");
+        Assert.False(ui.m_GameObj.activeSelf);
+        Assert.False(CurrentScreen.activeSelf);
+        UI.SendMessage("UnDispHintUI");
+        Assert.True(ui.m_GameObj.activeSelf);
+        Assert.True(CurrentScreen.activeSelf);
+
+        GameObject.FindWithTag("PanelWall").SendMessage("UnDispMoveButton");
+        Assert.False(Wall.m_LeftButtonObj.activeSelf || Wall.m_RightButtonObj.activeSelf || Wall.m_BackButtonObj.activeSelf);
+    }
+
+    [Fact]
+    public void TheLockIconLocksAndUnlocksWithASound()
+    {
+        NewGameAt120();
+        var lockImage = UI.GetComponent<UIController>().m_LockImageObj.GetComponent<LockImageObj>();
+
+        UI.SendMessage("DispLockImage", true);
+        Assert.True(lockImage.gameObject.activeSelf);
+        Assert.Same(lockImage.m_LockSprite, lockImage.m_LockImage.sprite);
+        Assert.False(lockImage.m_AudioSource.isPlaying);
+
+        UI.SendMessage("DispLockImage", false);
+        UI.SendMessage("UnlockLockImage");
+        Assert.True(lockImage.gameObject.activeSelf);
+        Assert.Same(lockImage.m_UnLockSprite, lockImage.m_LockImage.sprite);
+        Assert.True(lockImage.m_AudioSource.isPlaying);
+    }
+}
