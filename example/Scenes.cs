@@ -94,7 +94,7 @@ public static partial class Scenes
         GameObject ui = BuildUIController();
         UIController uiController = ui.GetComponent<UIController>();
         BuildItems(items, uiController);
-        BuildMagic(ui.transform.Find("Canvas/GameObj/GameButtonGroup/MagicButtonObj").gameObject, uiController);
+        BuildMagic(ui.transform.Find("Canvas/GameObj/MagicButtonObj").gameObject, uiController);
         BuildHints(uiController);
         BuildAds(uiController);
         items.SetActive(true);
@@ -184,7 +184,8 @@ public static partial class Scenes
         Text floorGuideText = floorGuide.AddComponent<Text>();
         GameObject moveButtons = Ui("MoveButtonObj", gameButtons);
         GameObject itemButtons = Ui("ItemObj", gameButtons);
-        BuildMagicButton(gameButtons);
+        // Outside the game buttons, which the zoom boards hide: the boards still fold the menu.
+        BuildMagicButton(game);
 
         GameObject lockImage = Ui("LockImageObj", game);
         With<LockImageObj>(lockImage, c =>
