@@ -307,7 +307,7 @@ public class ItemTests : GameTest
     }
 
     [Fact]
-    public void TheMemoOpensWithItsSoundSavesItsEventOnceShowsTheMemoAndCloses()
+    public void TheMemoOpensWithItsSoundSavesItsEventShowsTheMemoAndCloses()
     {
         NewGame();
         GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", 457);
