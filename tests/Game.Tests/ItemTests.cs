@@ -6,14 +6,6 @@ using State = Const.ItemInfo;
 
 public class ItemTests : GameTest
 {
-    public ItemTests()
-    {
-        // A fresh process starts with the locks off; an earlier test may end in a camera move.
-        ApplicationController.onMoveLock = false;
-        ApplicationController.onTimeLineLock = false;
-        ApplicationController.onItemButtonLock = false;
-    }
-
     static GameObject ItemObj => GameObject.FindWithTag("ItemController");
     static ItemController Items => ItemObj.GetComponent<ItemController>();
     static GameObject Board => GameObject.FindWithTag("ZoomItemBoard");
@@ -188,10 +180,7 @@ public class ItemTests : GameTest
     {
         PlayerPrefs.SetInt("EventInfo3", Const.EventInfo.ON);
         Continue(Item.MAKI);
-        // The wand button stays reachable while a zoom board hides the game buttons: the board
-        // closers (UIController.CheckDeleteZoomBoard, the wand menu) find it by tag then.
         var magic = (MagicButtonObj)Object.FindObjectOfType(typeof(MagicButtonObj));
-        magic.transform.SetParent(UI.GetComponent<UIController>().m_GameObj.transform, false);
 
         Tap(0);
         Tap(0);
