@@ -24,24 +24,18 @@ public class Answer67 : AnswerBase
 			_ashiatoObj.transform.localRotation = Quaternion.Euler(new Vector3(0f, -23.1f, 90f));
 
 			_ashiatoObj = Instantiate(_ashiato);
-			// This line overwrites the reference to the instance made on the line above. That
-			// leaves two footprints at the origin pose for each such pair.
-			_ashiatoObj = Instantiate(Resources.Load("Original/F4_neko_ashiato")) as GameObject;
 			_ashiatoObj.transform.localPosition = new Vector3(2.565f, 6.426f, -4.259f);
 			_ashiatoObj.transform.localRotation = Quaternion.Euler(new Vector3(0f, -36.3f, -90f));
 
 			_ashiatoObj = Instantiate(_ashiato);
-			_ashiatoObj = Instantiate(Resources.Load("Original/F4_neko_ashiato")) as GameObject;
 			_ashiatoObj.transform.localPosition = new Vector3(2.098f, 6.93f, -4.444f);
 			_ashiatoObj.transform.localRotation = Quaternion.Euler(new Vector3(0f, -23.1f, 0f));
 
 			_ashiatoObj = Instantiate(_ashiato);
-			_ashiatoObj = Instantiate(Resources.Load("Original/F4_neko_ashiato")) as GameObject;
 			_ashiatoObj.transform.localPosition = new Vector3(2.827f, 7.128f, -4.069f);
 			_ashiatoObj.transform.localRotation = Quaternion.Euler(new Vector3(0f, -34.82f, -90f));
 
 			_ashiatoObj = Instantiate(_ashiato);
-			_ashiatoObj = Instantiate(Resources.Load("Original/F4_neko_ashiato")) as GameObject;
 			_ashiatoObj.transform.localPosition = new Vector3(2.639f, 7.759f, -4.201f);
 			_ashiatoObj.transform.localRotation = Quaternion.Euler(new Vector3(0f, -34.82f, 0f));
 			break;

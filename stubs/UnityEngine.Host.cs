@@ -30,6 +30,9 @@ namespace UnityEngine
         /// <summary>What Application.systemLanguage reports (default English).</summary>
         public static SystemLanguage SystemLanguage { get; set; } = SystemLanguage.English;
 
+        /// <summary>What Debug.isDebugBuild reports (default false: a release player).</summary>
+        public static bool DebugBuild { get; set; }
+
         /// <summary>
         /// The folder of PlayerPrefs.json (default: PlayerPrefs/ beside the program). Setting it
         /// drops the preferences in memory; they are read again from the new folder when used.
@@ -113,7 +116,8 @@ namespace UnityEngine
         /// <summary>
         /// A fresh world: every object is gone (no game code runs for it), assets and scenes are
         /// forgotten, time restarts with timeScale 1, the screen is 1080x1920, the language English,
-        /// Errors is empty and PlayerPrefs are read again from PlayerPrefsFolder (kept).
+        /// a release player, Errors is empty and PlayerPrefs are read again from PlayerPrefsFolder
+        /// (kept).
         /// </summary>
         public static void Reset()
         {
@@ -141,6 +145,7 @@ namespace UnityEngine
             Random.s_Random = new System.Random(0);
             SetScreen(1080, 1920);
             SystemLanguage = SystemLanguage.English;
+            DebugBuild = false;
             PlayerPrefs.s_Values = null;
             Errors.Clear();
         }

@@ -37,9 +37,9 @@ namespace UnityEngine
 
     public static class Debug
     {
-        /// <summary>False: the game runs as a release player.</summary>
+        /// <summary>Host.DebugBuild: false (a release player) unless the host sets it.</summary>
         public static bool isDebugBuild {
-            get { return false; }
+            get { return Host.DebugBuild; }
         }
 
         public static void Log(object message)

@@ -1,0 +1,294 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class HintTests : GameTest, IDisposable
+{
+    static UIController Ui => UI.GetComponent<UIController>();
+    static ItemController Items => GameObject.FindWithTag("ItemController").GetComponent<ItemController>();
+    static GameObject Room => GameObject.FindWithTag("RoomController");
+    static bool Active(GameObject parent, string path) => parent.transform.Find(path).gameObject.activeSelf;
+    static string Guide(GameObject board) => board.transform.Find("FloorGuide/Text").GetComponent<Text>().text;
+    static string[] ZoomItems => Items.m_ZoomItemSlot.transform.Cast<Transform>().Select(t => t.name).ToArray();
+    static GameObject Overlay(string name) => Items.transform.Find("ItemBGCanvas/" + name).gameObject;
+
+    // onHint is a static that no reset reaches; a test that leaves a hint open must not leak it.
+    public void Dispose() => ApplicationController.onHint = false;
+
+    /// <summary>
+    /// Continues a rooftop save with these events ON.
+    /// </summary>
+    static void Continue(params int[] on)
+    {
+        PlayerPrefs.SetInt(Const.PlayerPrefsKey.Floor, Const.Floor.FLOOR_OKUJO);
+        foreach (int e in on)
+        {
+            PlayerPrefs.SetInt("EventInfo" + e, Const.EventInfo.ON);
+        }
+        PlayerPrefs.Save();
+        Boot();
+        UI.SendMessage("StartLoadGame");
+        RunUntil(() => ApplicationController.nowScreenNo == 120);
+        Host.RunSeconds(1f);
+    }
+
+    static GameObject OpenHint(int no)
+    {
+        UI.SendMessage("DispHintBoard");
+        Host.RunSeconds(0.2f);
+        return GameObject.FindWithTag("HintBoard").transform.Find("Hint" + no + "(Clone)").gameObject;
+    }
+
+    /// <summary>
+    /// A button of the hint or answer: its message to the object, then the punch and the page.
+    /// </summary>
+    static void Tap(GameObject target, string message)
+    {
+        target.SendMessage(message);
+        Host.RunSeconds(0.3f);
+    }
+
+    /// <summary>
+    /// In this branch only the rooftop has its floor controller, so a page on another floor finds
+    /// no SetInitRoom there; no other error is allowed.
+    /// </summary>
+    static void AssertNoErrorButFloorsWithoutController() =>
+        Assert.All(Host.Errors, e => Assert.StartsWith("SendMessage SetInitRoom has no receiver", e));
+
+    [Fact]
+    public void HintBoardOpensTheFirstOffEventsHintOnceAndHidesTheGame()
+    {
+        Continue(2, 3, 7, 9);
+        UI.SendMessage("DispHintBoard");
+        UI.SendMessage("DispHintBoard");
+        GameObject hint = OpenHint(10);
+
+        GameObject board = GameObject.FindWithTag("HintBoard");
+        Assert.Single(GameObject.FindGameObjectsWithTag("HintBoard"));
+        Assert.True(ApplicationController.onHint);
+        Assert.Equal(10, ApplicationController.hintNo);
+        Assert.True(Active(hint, "Page1"));
+        Assert.False(Active(hint, "Page2"));
+        Assert.Equal("RF", Guide(board));
+        Assert.False(Ui.m_GameObj.activeSelf);
+        Assert.False(Items.m_GrpItemSlotObj.activeSelf);
+        Assert.All(Ui.m_PanelWallCanvasObj.transform.Cast<Transform>(), t => Assert.False(t.gameObject.activeSelf));
+        Assert.Equal(Const.Floor.FLOOR_OKUJO, ApplicationController.floor);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Theory]
+    [InlineData(new int[0], 2)]                  // 1 is skipped
+    [InlineData(new[] { 2, 3 }, 7)]              // 4, 5 and 6 are skipped
+    [InlineData(new[] { 2, 3, 6 }, 32)]          // 6 ON and 32 OFF: 32 replaces 7
+    [InlineData(new[] { 2, 3, 6, 39 }, 97)]      // the later replacement wins
+    [InlineData(new[] { 0 }, 0)]                 // the cleared game
+    [InlineData(new[] { 0, 39 }, 97)]            // a replacement also overrides the cleared game
+    public void HintNumberIsTheFirstOffEventAfterSkipsAndReplacements(int[] on, int expected)
+    {
+        Continue(on);
+        OpenHint(expected);
+
+        Assert.Equal(expected, ApplicationController.hintNo);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void PagingStagesEachPageAndIgnoresATapDuringThePunch()
+    {
+        Continue(2, 3, 7, 9);
+        Camera.main.transform.localPosition = new Vector3(1f, 2f, 3f);
+        Camera.main.fieldOfView = 45f;
+        GameObject hint = OpenHint(10);
+        Assert.Equal(Vector3.zero, Camera.main.transform.localPosition);
+        Assert.Equal(60f, Camera.main.fieldOfView);
+        Assert.Empty(ZoomItems);
+
+        hint.SendMessage("OnRightButton");
+        Tap(hint, "OnRightButton");
+        Assert.False(Active(hint, "Page1"));
+        Assert.True(Active(hint, "Page2"));
+        Assert.Equal(new[] { "item" + Const.Item.KEY_OKUJO + "(Clone)" }, ZoomItems);
+        Assert.False(Active(hint, "HintRightButton"));
+        Assert.True(Active(hint, "HintLeftButton"));
+        Assert.True(Active(hint, "HintAnswerButton"));
+
+        Tap(hint, "OnLeftButton");
+        Assert.True(Active(hint, "Page1"));
+        Assert.False(Active(hint, "Page2"));
+        Assert.Empty(ZoomItems);
+        Assert.True(Active(hint, "HintRightButton"));
+        Assert.False(Active(hint, "HintAnswerButton"));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void APageOnAnotherFloorMovesThereWithoutSavingAndClosingRestoresTheRoom()
+    {
+        Continue(new[] { 2, 3, 7 }.Concat(Enumerable.Range(9, 12)).ToArray());
+        Transform doorL = Room.transform.Find("Floor4F/F4_hondana_hirakiL");
+        Quaternion doorBefore = doorL.localRotation;
+        Camera.main.transform.localPosition = new Vector3(1f, 2f, 3f);
+        Camera.main.fieldOfView = 45f;
+        Overlay("DarkImage").SetActive(true);
+        Overlay("DarkSpotImage").SetActive(true);
+
+        GameObject hint = OpenHint(21);
+        GameObject board = hint.transform.parent.gameObject;
+        Assert.True(Active(Room, "Floor4F"));
+        Assert.False(Active(Room, "FloorRF"));
+        Assert.Equal("4F", Guide(board));
+        Assert.False(Overlay("DarkSpotImage").activeSelf);
+        Assert.Equal(Const.Floor.FLOOR_OKUJO, ApplicationController.floor);
+        Assert.Equal(Const.Floor.FLOOR_OKUJO, PlayerPrefs.GetInt(Const.PlayerPrefsKey.Floor, -1));
+
+        Tap(hint, "OnRightButton");
+        Assert.Equal(100f, doorL.localRotation.eulerAngles.y, 2);
+        Assert.Equal(260f, Room.transform.Find("Floor4F/F4_hondana_hirakiR").localRotation.eulerAngles.y, 2);
+
+        Tap(hint, "OnCloseButton");
+        Assert.True(board == null);
+        Assert.False(ApplicationController.onHint);
+        Assert.True(Active(Room, "FloorRF"));
+        Assert.False(Active(Room, "Floor4F"));
+        Assert.Equal(doorBefore.eulerAngles, doorL.localRotation.eulerAngles);
+        Assert.Equal(new Vector3(1f, 2f, 3f), Camera.main.transform.localPosition);
+        Assert.Equal(45f, Camera.main.fieldOfView);
+        Assert.True(Overlay("DarkImage").activeSelf);
+        Assert.True(Overlay("DarkSpotImage").activeSelf);
+        Assert.True(Ui.m_GameObj.activeSelf);
+        Assert.True(Items.m_GrpItemSlotObj.activeSelf);
+        Assert.All(Ui.m_PanelWallCanvasObj.transform.Cast<Transform>(), t => Assert.True(t.gameObject.activeSelf));
+        Assert.Equal("RF", Ui.m_FloorGuideText.text);
+        AssertNoErrorButFloorsWithoutController();
+    }
+
+    [Fact]
+    public void APagesEventIsSavedOnThatPageAndOnlyOnce()
+    {
+        Continue(2, 3, 7, 9, 10);
+        GameObject hint = OpenHint(11);
+        Assert.True(Overlay("DarkSpotImage").activeSelf);
+        Assert.False(PlayerPrefs.HasKey("EventInfo11"));
+
+        Tap(hint, "OnRightButton");
+        Assert.False(Overlay("DarkSpotImage").activeSelf);
+        Assert.True(Overlay("DarkSpotImage2").activeSelf);
+        Assert.Equal(Const.EventInfo.ON, ApplicationController.eventInfo[11]);
+        Assert.Equal(Const.EventInfo.ON, PlayerPrefs.GetInt("EventInfo11", -1));
+
+        // A second save would write ON over this mark.
+        PlayerPrefs.SetInt("EventInfo11", 7);
+        Tap(hint, "OnLeftButton");
+        Tap(hint, "OnRightButton");
+        Assert.True(Active(hint, "Page2"));
+        Assert.Equal(7, PlayerPrefs.GetInt("EventInfo11", -1));
+        AssertNoErrorButFloorsWithoutController();
+    }
+
+    [Theory]
+    [InlineData(Const.TaruKagiBasho.HIDARI, 112, -220.8f)]
+    [InlineData(0, 111, 0f)]
+    public void Hint9PagesToTheBarrelThatHoldsTheKeyAndBlinksItsTapIcon(int kagiBasho, int page2Screen, float tapX)
+    {
+        PlayerPrefs.SetInt(Const.PlayerPrefsKey.TaruKagiBasho, kagiBasho);
+        Continue(2, 3, 7);
+        GameObject hint = OpenHint(9);
+        Transform tap = hint.transform.Find("Page1/TapImage");
+        Assert.Equal(tapX, tap.localPosition.x, 2);
+        Assert.Equal("tap_off", tap.GetComponent<Image>().sprite.name);
+        Host.RunSeconds(0.8f);
+        Assert.Equal("tap_on", tap.GetComponent<Image>().sprite.name);
+
+        Tap(hint, "OnRightButton");
+        Assert.True(Active(hint, "Page2"));
+        Assert.Equal(page2Screen, hint.GetComponent<Hint9>().m_ScreenNo[1]);
+        Assert.True(Active(hint, "HintAnswerButton"));
+        Assert.Equal("RF", Guide(hint.transform.parent.gameObject));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void TheAnswerButtonOpensTheAnswerInADebugPlayerAndTheVideoBoardInARelease(bool debug)
+    {
+        Host.DebugBuild = debug;
+        Continue(2, 3, 7, 9);
+        if (Ui.m_WatchAdsAnswerBoardPrefab == null)
+        {
+            Ui.m_WatchAdsAnswerBoardPrefab = Host.NewPrefab("WatchAdsAnswerBoard");
+        }
+        GameObject hint = OpenHint(10);
+        Tap(hint, "OnRightButton");
+
+        Tap(hint, "OnAnserButton");
+        GameObject answer = GameObject.FindWithTag("AnswerBoard");
+        string videoBoard = Ui.m_WatchAdsAnswerBoardPrefab.name + "(Clone)";
+        Assert.Equal(!debug, Ui.canvasParent.Find(videoBoard) != null);
+        Assert.Equal(debug, answer != null);
+        Assert.Equal(!debug, GameObject.FindWithTag("HintBoard") != null);
+        if (debug)
+        {
+            Assert.NotNull(answer.transform.Find("Answer10(Clone)"));
+            Assert.False(ApplicationController.onHint);
+            Assert.False(Ui.m_GameObj.activeSelf);
+        }
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void Answer67ShowsSixPawPrintsAndClosingClearsThemAndTheBoard()
+    {
+        Continue(2, 3);
+        ApplicationController.hintNo = 67;
+        UI.SendMessage("DispAnswerBoard");
+        UI.SendMessage("DispAnswerBoard");
+        Host.RunSeconds(0.2f);
+        Assert.Single(GameObject.FindGameObjectsWithTag("AnswerBoard"));
+        GameObject board = GameObject.FindWithTag("AnswerBoard");
+        GameObject answer = board.transform.Find("Answer67(Clone)").gameObject;
+        Assert.True(Active(answer, "Page1"));
+        Assert.True(Active(Room, "Floor2F"));
+        Assert.Equal("2F", Guide(board));
+        Assert.False(Ui.m_GameObj.activeSelf);
+        Assert.False(Items.m_GrpItemSlotObj.activeSelf);
+        var prints = GameObject.FindGameObjectsWithTag("Ashiato");
+        Assert.Equal(6, prints.Length);
+        Assert.Equal(6, prints.Select(p => p.transform.localPosition).Distinct().Count());
+        Assert.DoesNotContain(Vector3.zero, prints.Select(p => p.transform.localPosition));
+
+        Tap(answer, "OnRightButton");
+        Assert.True(Active(answer, "Page2"));
+        Assert.False(Active(answer, "HintRightButton"));
+        Assert.True(Active(answer, "HintLeftButton"));
+
+        Tap(answer, "OnCloseButton");
+        Assert.True(board == null);
+        Assert.Empty(GameObject.FindGameObjectsWithTag("Ashiato"));
+        Assert.True(Active(Room, "FloorRF"));
+        Assert.False(Active(Room, "Floor2F"));
+        Assert.True(Ui.m_GameObj.activeSelf);
+        Assert.True(Items.m_GrpItemSlotObj.activeSelf);
+        AssertNoErrorButFloorsWithoutController();
+    }
+
+    [Theory]
+    [InlineData(SystemLanguage.Japanese, true)]
+    [InlineData(SystemLanguage.English, false)]
+    public void AnswerJPNShowsJapaneseOnlyContentInJapanese(SystemLanguage language, bool shown)
+    {
+        Host.SystemLanguage = language;
+        Continue(2, 3, 7, 9);
+        ApplicationController.hintNo = 10;
+        UI.SendMessage("DispAnswerBoard");
+        Host.RunSeconds(0.2f);
+
+        GameObject answer = GameObject.FindWithTag("AnswerBoard").transform.Find("Answer10(Clone)").gameObject;
+        Assert.True(Active(answer, "Page1"));
+        Assert.Equal(shown, Active(answer, "Page1/TextJPN"));
+        Assert.Empty(Host.Errors);
+    }
+}
