@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class HintTests : GameTest, IDisposable
+public class HintTests : GameTest
 {
     static UIController Ui => UI.GetComponent<UIController>();
     static ItemController Items => GameObject.FindWithTag("ItemController").GetComponent<ItemController>();
@@ -13,9 +13,6 @@ public class HintTests : GameTest, IDisposable
     static string Guide(GameObject board) => board.transform.Find("FloorGuide/Text").GetComponent<Text>().text;
     static string[] ZoomItems => Items.m_ZoomItemSlot.transform.Cast<Transform>().Select(t => t.name).ToArray();
     static GameObject Overlay(string name) => Items.transform.Find("ItemBGCanvas/" + name).gameObject;
-
-    // onHint is a static that no reset reaches; a test that leaves a hint open must not leak it.
-    public void Dispose() => ApplicationController.onHint = false;
 
     /// <summary>
     /// Continues a rooftop save with these events ON.
