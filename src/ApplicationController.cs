@@ -51,6 +51,7 @@ public class ApplicationController : MonoBehaviour
     public static bool m_OnDispButtonArea = false;
 
     public GameObject m_DebugObj;
+    public GameObject m_AdControllerObj;
 
     private void Awake()
     {
@@ -70,6 +71,8 @@ public class ApplicationController : MonoBehaviour
         GameObject uiControllerObj = GameObject.FindWithTag("UIController");
         uiControllerObj.SendMessage("InitUI");
         uiControllerObj.SendMessage("DispTitle");
+
+        m_AdControllerObj.SendMessage("InitAdProc");
     }
 
     private static int GetLanguage(SystemLanguage _systemLanguage)

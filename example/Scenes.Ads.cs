@@ -1,0 +1,170 @@
+// The host's part: the ad controller, the ad-error, how-to-play and other board prefabs that
+// UIController opens, and the canvas scalers.
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+    static partial void BuildAds(UIController ui)
+    {
+        GameObject ads = Obj("AdController");
+        ads.SetActive(false);
+        ads.AddComponent<AdController>();
+        ads.AddComponent<AdmobBanner>();
+        ads.AddComponent<AdmobInterstitial>();
+        ads.AddComponent<AdmobRewardedVideo>();
+        ads.AddComponent<AdgeneBanner>().m_OnTest = true;
+        Obj("ReviewManager", ads).AddComponent<ReviewManager>();
+        ads.SetActive(true);
+        GameObject.FindWithTag("ApplicationController").GetComponent<ApplicationController>().m_AdControllerObj = ads;
+
+        foreach (string canvas in new[] { "Canvas", "BoardCanvas" })
+        {
+            ui.transform.Find(canvas).gameObject.AddComponent<CanvasScaler>().matchWidthOrHeight = 1f;
+            ui.transform.Find(canvas).gameObject.AddComponent<SetCanvasScale>();
+        }
+
+        ui.m_MenuBoardPrefab = Host.NewPrefab("MenuBoard");
+        ui.m_SoundBoardPrefab = Host.NewPrefab("SoundBoard");
+        ui.m_LanguageBoardPrefab = Host.NewPrefab("LanguageBoard");
+        ui.m_NewGameKakuninBoardPrefab = Host.NewPrefab("NewGameKakuninBoard");
+        ui.m_WatchAdsBoardPrefab = Host.NewPrefab("WatchAdsBoard");
+        ui.m_WatchAdsAnswerBoardPrefab = Host.NewPrefab("WatchAdsAnswerBoard");
+        // A zoom board: opening another zoom board replaces it.
+        ui.m_ZoomBookBoardPrefab = Host.NewPrefab("ZoomBookBoard");
+        ui.m_ZoomBookBoardPrefab.tag = "ZoomItemBoard";
+        ui.m_HowToPlayBoardPrefab = HowToPlayBoardPrefab();
+        ui.m_ErrorAdsBoardPrefab = ErrorAdsBoardPrefab();
+    }
+
+    /// <summary>
+    /// A child of a prefab, made before the component that refers to it.
+    /// </summary>
+    static GameObject PrefabChild(GameObject parent, string name, bool active = true)
+    {
+        GameObject go = new GameObject(name, typeof(RectTransform));
+        go.transform.SetParent(parent.transform, false);
+        go.SetActive(active);
+        return go;
+    }
+
+    /// <summary>
+    /// A board background in the scene's grey, tinted with the theme colour at start.
+    /// </summary>
+    static void ThemeBackground(GameObject board)
+    {
+        GameObject background = PrefabChild(board, "BackgroundImage");
+        background.AddComponent<Image>().color = new Color(0.5f, 0.5f, 0.5f, 1f);
+        background.AddComponent<SetThemeColor>();
+    }
+
+    static GameObject ErrorAdsBoardPrefab()
+    {
+        GameObject board = Host.NewPrefab("ErrorMovieAdBoard");
+        ThemeBackground(board);
+        GameObject close = PrefabChild(board, "CloseButton");
+        GameObject text1 = PrefabChild(board, "Text1");
+        GameObject text2 = PrefabChild(board, "Text2");
+        GameObject arText1 = PrefabChild(board, "ARTextImage1", false);
+        GameObject arText2 = PrefabChild(board, "ARTextImage2", false);
+        With<ErrorMovieAdBoard>(board, c =>
+        {
+            c.m_CloseButtonObj = close;
+            c.m_Text1Obj = text1;
+            c.m_Text2Obj = text2;
+            c.m_ARTextImage1Obj = arText1;
+            c.m_ARTextImage2Obj = arText2;
+        });
+        return board;
+    }
+
+    static GameObject HowToPlayBoardPrefab()
+    {
+        GameObject board = Host.NewPrefab("HowToPlayBoard");
+        ThemeBackground(board);
+        var pages = new GameObject[5];
+        for (int i = 0; i < pages.Length; i++)
+        {
+            pages[i] = HowToPlayPagePrefab(board, i + 1);
+        }
+        GameObject left = PrefabChild(board, "LeftButton");
+        GameObject right = PrefabChild(board, "RightButton");
+        GameObject close = PrefabChild(board, "CloseButton");
+        foreach (GameObject button in new[] { left, right, close })
+        {
+            button.AddComponent<Image>();
+            button.AddComponent<DebugColorForButton>();
+        }
+        With<HowToPlayBoard>(board, c =>
+        {
+            c.m_Page1Obj = pages[0];
+            c.m_Page2Obj = pages[1];
+            c.m_Page3Obj = pages[2];
+            c.m_Page4Obj = pages[3];
+            c.m_Page5Obj = pages[4];
+            c.m_LeftButtonObj = left;
+            c.m_RightButtonObj = right;
+            c.m_LeftButtonImageObj = PrefabChild(left, "Image");
+            c.m_RightButtonImageObj = PrefabChild(right, "Image");
+            c.m_CloseImageObj = PrefabChild(close, "Image");
+        });
+        return board;
+    }
+
+    /// <summary>
+    /// Page N (only page 1 shown at first): its page mark, its text and Arabic text, and the
+    /// demo objects pages 1-3 animate.
+    /// </summary>
+    static GameObject HowToPlayPagePrefab(GameObject board, int no)
+    {
+        GameObject page = PrefabChild(board, "Page" + no, no == 1);
+        GameObject mark = PrefabChild(page, "PageMark");
+        GameObject localize = PrefabChild(page, "Localize");
+        GameObject localizeAR = PrefabChild(page, "LocalizeAR");
+        HowToPlayPage script;
+        if (no == 1)
+        {
+            Image tap = PrefabChild(page, "TapImage").AddComponent<Image>();
+            script = With<HowToPlayPage1>(page, c =>
+            {
+                c.m_TapImage = tap;
+                c.m_TapSprite = new Sprite { name = "tap_on" };
+                c.m_TapOffSprite = new Sprite { name = "tap_off" };
+            });
+        }
+        else if (no == 2)
+        {
+            GameObject tap = PrefabChild(page, "TapImage");
+            GameObject select = PrefabChild(page, "SelectImage", false);
+            GameObject door = PrefabChild(page, "Door");
+            GameObject openDoor = PrefabChild(page, "OpenDoor", false);
+            script = With<HowToPlayPage2>(page, c =>
+            {
+                c.m_TapImageObj = tap;
+                c.m_SelectImageObj = select;
+                c.m_DoorObj = door;
+                c.m_OpenDoorObj = openDoor;
+            });
+        }
+        else if (no == 3)
+        {
+            GameObject tap = PrefabChild(page, "TapImage");
+            GameObject select = PrefabChild(page, "SelectImage", false);
+            GameObject scaleUp = PrefabChild(page, "ScaleUpImage", false);
+            script = With<HowToPlayPage3>(page, c =>
+            {
+                c.m_TapImageObj = tap;
+                c.m_SelectImageObj = select;
+                c.m_ScaleUpObj = scaleUp;
+            });
+        }
+        else
+        {
+            script = With<HowToPlayPage>(page);
+        }
+        script.m_PageMarkObj = mark;
+        script.m_LocalizeObj = localize;
+        script.m_LocalizeARObj = localizeAR;
+        return page;
+    }
+}
