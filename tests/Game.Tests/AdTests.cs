@@ -96,7 +96,7 @@ public class AdTests : GameTest
         Boot();
         StartGame();
         GiveHintAndAnswerBoards();
-        GameObject fire = UI.GetComponent<UIController>().m_GameButtonGroupObj.transform.Find("MagicButtonObj/FireMagicButton").gameObject;
+        GameObject fire = UI.GetComponent<UIController>().m_GameObj.transform.Find("MagicButtonObj/FireMagicButton").gameObject;
         fire.SetActive(true);
         BannerView banner = Banner;
         Assert.True(Music);
