@@ -1,4 +1,5 @@
-// The host's part: the rooftop floor (FloorRF) and its screen prefabs.
+// The host's part: the rooftop floor (FloorRF), its screen prefabs and the effect pool.
+using PathologicalGames;
 using UnityEngine;
 
 public static partial class Scenes
@@ -17,10 +18,84 @@ public static partial class Scenes
         {
             Path(floor, child);
         }
+        Path(floor, "RF_dragon_sippo").AddComponent<Animator>();
+        Path(floor, "RF_wand_daiza_lock_L").transform.localPosition = new Vector3(0.05f, 0.1f, 0f);
+        Path(floor, "RF_wand_daiza_lock_R").transform.localPosition = new Vector3(-0.05f, 0.1f, 0f);
+        Path(floor, "get_item_lastkey").transform.localPosition = new Vector3(-0.0027f, 0.2f, -4.0634f);
+        room.m_GetItemObj[Const.Item.MAGIC_WAND] = Path(floor, "get_item_magicWand");
+        room.m_GetItemObj[Const.Item.TARU] = Path(floor, "get_item_taru");
+        room.m_GetItemObj[Const.Item.KEY_OKUJO] = Path(floor, "get_item_okujoKey");
+        room.m_GetItemObj[Const.Item.LAST_KEY] = Path(floor, "get_item_lastkey");
+
         var controller = floor.AddComponent<FloorRFController>();
         controller.m_UnlockShikake2 = Director(floor, "UnlockShikake2");
         controller.m_UnlockShikake2iPhoneX = Director(floor, "UnlockShikake2iPhoneX");
         controller.m_UnlockOkujoTobira = Director(floor, "UnlockOkujoTobira");
         controller.m_OpenOkujoDoor = Director(floor, "OpenOkujoDoor");
+        Host.SetDuration(controller.m_UnlockShikake2, 3f);
+        Host.SetDuration(controller.m_UnlockShikake2iPhoneX, 3f);
+        Host.SetDuration(controller.m_UnlockOkujoTobira, 2f);
+        Host.SetDuration(controller.m_OpenOkujoDoor, 2.5f);
+
+        BuildEffectPool();
+    }
+
+    /// <summary>
+    /// The "Effect" pool with the effects the RF and 5F scripts spawn. One-shot effects despawn
+    /// themselves (FX_AutoDespawn); lasting ones carry the tags RoomController sweeps on a floor change.
+    /// </summary>
+    static void BuildEffectPool()
+    {
+        GameObject poolObj = Obj("Effect");
+        var pool = poolObj.AddComponent<SpawnPool>();
+        pool.poolName = "Effect";
+        pool.prefabList.Add(Effect("EFF_PowerAura", "EFFFloor"));
+        pool.prefabList.Add(Effect("EFF_Fire", "EFFFire"));
+        pool.prefabList.Add(Effect("Heya_Candle_Flame", "EFFFire"));
+        pool.prefabList.Add(Effect("EFF_Repair", null, 1.5f));
+        pool.prefabList.Add(Effect("EFF_Hit_Fire_B_Air", null, 1.5f));
+    }
+
+    static Transform Effect(string name, string tag, float life = 0f)
+    {
+        GameObject prefab = Host.NewPrefab(name);
+        if (tag != null)
+        {
+            prefab.tag = tag;
+        }
+        if (life > 0f)
+        {
+            Host.SetDuration(prefab.AddComponent<ParticleSystem>(), life);
+            prefab.AddComponent<FX_AutoDespawn>();
+        }
+        return prefab.transform;
+    }
+
+    static partial void RegisterRF()
+    {
+        // Three views around the roof; zooms go back to the view they belong to.
+        Screen(100, 110, 120, 0);
+        Screen(110, 120, 100, 0).gameObject.AddComponent<Screen110>();
+        var roofCentre = Screen(120, 100, 110, 0);
+        roofCentre.m_IgnoreMoveCameraScreen = new[] { 150 };
+        Screen(111, 0, 0, 110);
+        Screen(112, 0, 0, 110);
+        Screen(113, 0, 0, 110);
+        // The spell floor's last step moves to 123: its arrival saves the open spell lock.
+        var unlock = Screen(123, 0, 0, 0, typeof(Screen123));
+        unlock.m_OnSaveEvent = true;
+        unlock.m_SaveEventNo = Const.EVENT_INFO.zyumonOpen;
+        Screen(121, 0, 0, 120);
+        Screen(127, 0, 0, 120).gameObject.AddComponent<Screen127>();
+        Screen(128, 0, 0, 127);
+        // The roof key used on the door moves to 103: its arrival saves the unlocked door.
+        var doorUnlock = Screen(103, 0, 0, 0, typeof(Screen103));
+        doorUnlock.m_OnSaveEvent = true;
+        doorUnlock.m_SaveEventNo = Const.EventInfo.DOOR_UNLOCK;
+        Screen(104, 0, 0, 0, typeof(Screen104));
+        Screen(136, 0, 0, 0, typeof(Screen136));
+        var chest = Screen(137, 0, 0, 100);
+        chest.m_OnSaveEvent = true;
+        chest.m_SaveEventNo = Const.EventInfo.OPEN_BOX_BLUE;
     }
 }

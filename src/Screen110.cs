@@ -234,7 +234,6 @@ public class Screen110 : MonoBehaviour {
 			}
 			if (ApplicationController.selectMagic[(int)Const.Magic.SHURI]) {
 				SaveTaruHidariStatus(Const.TaruStatus.KOWARETENAI);
-				ApplicationController.SaveEventInfoProc(Const.EventInfo.TARU_MIGI_SHURI_ON);
 
 				// Repairing the left barrel shows the hint again, undoing the hide done when it
 				// broke.

@@ -1,0 +1,92 @@
+// The host's part: the fifth floor (Floor5F) and its screen prefabs.
+using UnityEngine;
+
+public static partial class Scenes
+{
+    static readonly string[] Floor5FChildren =
+    {
+        "F5_kowareta_tansu", "F5_kowareta_tansu_naotta", "F5_kowareta_tansu_hikidashi",
+        "Floor5FBake/F5_kowareta_tansu_BAKE", "set_item_cheese", "F5_nezumiDoor", "get_item_bookOfFire",
+        "F5_cheese_kakera", "nezumi_hanaChotin", "F5_tobira",
+    };
+
+    static partial void BuildFloor5F(GameObject floor, RoomController room)
+    {
+        foreach (string child in Floor5FChildren)
+        {
+            Path(floor, child);
+        }
+        Path(floor, "F5_kowareta_tansu_hikidashi").transform.localPosition = new Vector3(0f, 0.3f, -2.8f);
+        Path(floor, "set_item_cheese").transform.localPosition = new Vector3(-3.6f, 0.05f, -3.1f);
+        GameObject mouse = Path(floor, "F5_nezumi");
+        mouse.AddComponent<Animator>();
+        Path(mouse, "Nezumi").AddComponent<SkinnedMeshRenderer>();
+        Path(mouse, "Armature/Root/Body");
+        Path(floor, "F5_ibara").AddComponent<MeshRenderer>();
+
+        var controller = floor.AddComponent<FloorF5Controller>();
+        controller.m_NezumiCheeseAri = Director(floor, "NezumiCheeseAri");
+        controller.m_NezumiCheeseAri.playableAsset = new AnimeNezumiCheeseAsset { name = "AnimeNezumiCheese" };
+        controller.m_NezumiHonDozo = Director(floor, "NezumiHonDozo");
+        controller.m_NezumiNeru = Director(floor, "NezumiNeru");
+        Host.SetDuration(controller.m_NezumiCheeseAri, 3f);
+        Host.SetDuration(controller.m_NezumiHonDozo, 4f);
+        Host.SetDuration(controller.m_NezumiNeru, 2f);
+    }
+
+    static partial void Register5F()
+    {
+        Host.RegisterAsset("Original/Nezumi", new Texture { name = "Nezumi" });
+        Host.RegisterAsset("Original/Nezumi_sleep", new Texture { name = "Nezumi_sleep" });
+
+        // Four views around the dark room; the darkness lifts once the torch burns. Zooms go back
+        // to the view they belong to.
+        Dark(Screen(200, 250, 210, 0));
+        var thorns = (Screen210)Dark(Screen(210, 200, 220, 0, typeof(Screen210)));
+        thorns.m_ScreenButton216Obj = UiChild(thorns.gameObject, "ScreenButton216");
+        Dark(Screen(220, 210, 250, 0, typeof(Screen220)));
+        Dark(Screen(250, 220, 200, 0, typeof(Screen250)));
+        Dark(Screen(201, 0, 0, 200, typeof(Screen201)));
+        Screen(211, 0, 0, 0, typeof(Screen211));
+        Screen(215, 0, 0, 0, typeof(Screen215));
+        Dark(Screen(230, 0, 0, 220, typeof(Screen230)));
+
+        // The chest: repaired at 230, looked into at 231, its drawer pulled at 232 (saving the end
+        // of the repair), open at 233.
+        Screen(231, 0, 0, 230);
+        var pull = Screen(232, 0, 0, 0, typeof(Screen232));
+        pull.m_OnSaveEvent = true;
+        pull.m_SaveEventNo = Const.EventInfo.KOWARETA_TANSU_SHURI_END;
+        Screen(233, 0, 0, 230, typeof(Screen233));
+
+        // The mouse door: 255 is the close-up with the plate; 256-258 are its cut-scenes; the
+        // mouse's advice is heard on 258.
+        var door = Dark(Screen(255, 0, 0, 250));
+        GameObject prefab = door.gameObject;
+        var knock = prefab.AddComponent<Screen255>();
+        knock.m_ScreenButton259Obj = UiChild(prefab, "ScreenButton259");
+        knock.m_KnockImage1Obj = UiChild(prefab, "KnockImage1", false);
+        knock.m_KnockImage2Obj = UiChild(prefab, "KnockImage2", false);
+        knock.m_KnockImage3Obj = UiChild(prefab, "KnockImage3", false);
+        Screen(256, 0, 0, 0, typeof(Screen256));
+        Screen(257, 0, 0, 0, typeof(Screen257));
+        var offer = Screen(258, 0, 0, 0, typeof(Screen258));
+        offer.m_OnSaveEvent = true;
+        offer.m_SaveEventNo = Const.EventInfo.NEZUMI_ADVICE;
+    }
+
+    static ScreenController Dark(ScreenController screen)
+    {
+        screen.m_OnUseDarkImage = true;
+        screen.m_DarkImageEventNo = Const.EventInfo.TAIMATSU_FIRE_ON;
+        return screen;
+    }
+
+    static GameObject UiChild(GameObject prefab, string name, bool active = true)
+    {
+        GameObject go = new GameObject(name, typeof(RectTransform));
+        go.transform.SetParent(prefab.transform, false);
+        go.SetActive(active);
+        return go;
+    }
+}
