@@ -38,7 +38,9 @@ public class RooftopTests : GameTest
         Boot();
         MagicButtonBesideTheGameButtons();
         UI.SendMessage("StartLoadGame");
-        RunUntil(() => ApplicationController.nowScreenNo == 120 && !ApplicationController.onMoveLock);
+        RunUntil(() => ApplicationController.nowScreenNo == 120);
+        Host.RunFrame();
+        RunUntil(() => !ApplicationController.onMoveLock);
     }
 
     /// <summary>
@@ -128,6 +130,8 @@ public class RooftopTests : GameTest
         Host.RunFrame();
         Assert.Equal(new[] { Const.Item.MAKI, 99 }, ApplicationController.itemTBL.Take(2));
         Assert.Equal(110, ApplicationController.nowScreenNo);
+        // No Assert.Empty(Host.Errors) yet: the zoom board that shows a new item is the items' part
+        // (UIController.m_ZoomItemBoardPrefab); add it once that board is in the scene.
     }
 
     [Fact]
