@@ -1,58 +1,18 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Playables;
 using Xunit;
 using Ev = Const.EventInfo;
 
-public class Floor5FTests : GameTest
+public class Floor5FTests : FloorTest
 {
-    public Floor5FTests()
-    {
-        // The game's statics as a fresh process has them (a test may leave a spell or a lock set).
-        Array.Clear(ApplicationController.selectMagic);
-        ApplicationController.onMoveLock = ApplicationController.onTimeLineLock = false;
-    }
-
-    static GameObject PanelWall => GameObject.FindWithTag("PanelWall");
     static Transform Floor5F => GameObject.FindWithTag("RoomController").transform.Find("Floor5F");
     static GameObject Floor(string path) => Floor5F.Find(path).gameObject;
-    static T Screen<T>() where T : Component => (T)UnityEngine.Object.FindObjectOfType(typeof(T));
-    static bool On(int eventNo) => PlayerPrefs.GetInt("EventInfo" + eventNo, 0) == Ev.ON;
     static PlayableDirector Director(string name) => Floor(name).GetComponent<PlayableDirector>();
     static GameObject Dark => GameObject.FindWithTag("ItemController").transform.Find("ItemBGCanvas/DarkImage").gameObject;
-    static int ActiveEffects(string name) => PathologicalGames.PoolManager.Pools["Effect"].transform.Cast<Transform>()
-        .Count(t => t.name == name + "(Clone)" && t.gameObject.activeSelf);
 
-    /// <summary>Continues a save on 5F (screen 200) with these events ON, holding the item if given.</summary>
-    static void Continue(int[] events, int item = 0)
-    {
-        PlayerPrefs.SetInt(Const.PlayerPrefsKey.Floor, Const.Floor.FLOOR_5F);
-        foreach (int e in events)
-        {
-            PlayerPrefs.SetInt("EventInfo" + e, Ev.ON);
-        }
-        if (item != 0)
-        {
-            PlayerPrefs.SetInt(Const.PlayerPrefsKey.Item1, item);
-            PlayerPrefs.SetInt("ItemInfo" + item, Const.ItemInfo.GET_ITEM);
-        }
-        PlayerPrefs.Save();
-        Boot();
-        RooftopTests.MagicButtonBesideTheGameButtons();
-        UI.SendMessage("StartLoadGame");
-        RunUntil(() => ApplicationController.nowScreenNo == 200);
-        Host.RunFrame();
-        RunUntil(() => !ApplicationController.onMoveLock);
-    }
-
-    static void GoTo(int screenNo)
-    {
-        PanelWall.SendMessage("OnScreenButton", screenNo);
-        Host.RunFrame();
-        RunUntil(() => !ApplicationController.onMoveLock);
-    }
+    static void Continue(int[] events, params (string, int)[] prefs) => ContinueOn(Const.Floor.FLOOR_5F, 200, events, prefs);
 
     static void Knock(int times)
     {
@@ -103,14 +63,14 @@ public class Floor5FTests : GameTest
     [Fact]
     public void CheeseGoesOnThePlateOnlyWhenSelected()
     {
-        Continue(new int[0], Const.Item.CHEESE);
+        Continue(new int[0], Item1(Const.Item.CHEESE), Got(Const.Item.CHEESE));
         GoTo(255);
         Assert.False(Floor("set_item_cheese").activeSelf);
 
         Screen<Screen255>().OnSaraButton();
         Assert.Equal(Const.Item.CHEESE, ApplicationController.itemTBL[0]);
 
-        GameObject.FindWithTag("ItemController").GetComponent<ItemController>().OnItemButton1();
+        Items.OnItemButton1();
         Screen<Screen255>().OnSaraButton();
         Assert.Equal(99, ApplicationController.itemTBL[0]);
         Assert.True(Floor("set_item_cheese").activeSelf);
@@ -188,7 +148,11 @@ public class Floor5FTests : GameTest
         Assert.False(On(Ev.IBARA_VANISH));
         RunUntil(() => !ApplicationController.onMoveLock);
         Assert.False(Screen<Screen210>().m_ScreenButton216Obj.activeSelf);
+        ApplicationController.selectMagic[Const.Magic.FIRE] = false;
+        Screen<Screen210>().OnDoorButton();
+        Assert.False(On(Ev.IBARA_VANISH));
 
+        ApplicationController.selectMagic[Const.Magic.FIRE] = true;
         Screen<Screen210>().OnDoorButton();
         Assert.True(On(Ev.IBARA_VANISH));
         Assert.Equal(211, ApplicationController.nowScreenNo);
@@ -210,17 +174,6 @@ public class Floor5FTests : GameTest
         Screen<Screen210>().OnDoorButton();
         Assert.Equal(215, ApplicationController.nowScreenNo);
         Assert.Empty(Host.Errors);
-    }
-
-    [Fact]
-    public void FireIsNeededToBurnTheThorns()
-    {
-        Continue(new int[0]);
-        GoTo(210);
-        Screen<Screen210>().OnDoorButton();
-        Host.RunFrame();
-        Assert.Equal(210, ApplicationController.nowScreenNo);
-        Assert.False(On(Ev.IBARA_VANISH));
     }
 
     [Fact]

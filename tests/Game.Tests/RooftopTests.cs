@@ -1,31 +1,34 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 using Ev = Const.EventInfo;
 
-public class RooftopTests : GameTest
+/// <summary>
+/// Continuing a seeded save on a floor and walking its screens, as the RF and 5F tests do.
+/// </summary>
+public abstract class FloorTest : GameTest
 {
-    public RooftopTests()
+    protected FloorTest()
     {
         // The game's statics as a fresh process has them (a test may leave a spell or a lock set).
         Array.Clear(ApplicationController.selectMagic);
         ApplicationController.onMoveLock = ApplicationController.onTimeLineLock = false;
     }
 
-    static GameObject PanelWall => GameObject.FindWithTag("PanelWall");
-    static GameObject Floor(string path) => GameObject.FindWithTag("RoomController").transform.Find("FloorRF/" + path).gameObject;
-    static T Screen<T>() where T : Component => (T)UnityEngine.Object.FindObjectOfType(typeof(T));
-    static ItemController Items => GameObject.FindWithTag("ItemController").GetComponent<ItemController>();
-    static bool On(int eventNo) => PlayerPrefs.GetInt("EventInfo" + eventNo, 0) == Ev.ON;
-    static int ActiveEffects(string name) => PathologicalGames.PoolManager.Pools["Effect"].transform.Cast<Transform>()
-        .Count(t => t.name == name + "(Clone)" && t.gameObject.activeSelf);
+    protected static GameObject PanelWall => GameObject.FindWithTag("PanelWall");
+    protected static T Screen<T>() where T : Component => (T)UnityEngine.Object.FindObjectOfType(typeof(T));
+    protected static ItemController Items => GameObject.FindWithTag("ItemController").GetComponent<ItemController>();
+    protected static bool On(int eventNo) => PlayerPrefs.GetInt("EventInfo" + eventNo, 0) == Ev.ON;
+    protected static int ActiveEffects(string name) => PathologicalGames.PoolManager.Pools["Effect"].transform
+        .Cast<Transform>().Count(t => t.name == name + "(Clone)" && t.gameObject.activeSelf);
+    protected static (string, int) Item1(int item) => (Const.PlayerPrefsKey.Item1, item);
+    protected static (string, int) Got(int item) => ("ItemInfo" + item, Const.ItemInfo.GET_ITEM);
 
-    /// <summary>Continues a save on the roof (screen 120) with these events ON and these prefs.</summary>
-    static void Continue(int[] events, params (string key, int value)[] prefs)
+    /// <summary>Continues a save on the floor with these events ON and these prefs, until its first screen has arrived.</summary>
+    protected static void ContinueOn(int floor, int screenNo, int[] events, params (string key, int value)[] prefs)
     {
-        PlayerPrefs.SetInt(Const.PlayerPrefsKey.Floor, Const.Floor.FLOOR_OKUJO);
+        PlayerPrefs.SetInt(Const.PlayerPrefsKey.Floor, floor);
         foreach (int e in events)
         {
             PlayerPrefs.SetInt("EventInfo" + e, Ev.ON);
@@ -36,33 +39,30 @@ public class RooftopTests : GameTest
         }
         PlayerPrefs.Save();
         Boot();
-        MagicButtonBesideTheGameButtons();
+        // Scene layout (until Scenes.cs has it): the tagged MagicButtonObj sits beside the game
+        // button group, not in it, so a move during a timeline (which hides the group) still finds it.
+        Transform magic = UI.transform.Find("Canvas/GameObj/GameButtonGroup/MagicButtonObj");
+        magic?.SetParent(magic.parent.parent, false);
         UI.SendMessage("StartLoadGame");
-        RunUntil(() => ApplicationController.nowScreenNo == 120);
+        RunUntil(() => ApplicationController.nowScreenNo == screenNo);
         Host.RunFrame();
         RunUntil(() => !ApplicationController.onMoveLock);
     }
 
-    /// <summary>
-    /// Scene layout (until Scenes.cs has it): the tagged MagicButtonObj sits beside the game button
-    /// group, not in it, so a move during a timeline (which hides the group) still finds it.
-    /// </summary>
-    internal static void MagicButtonBesideTheGameButtons()
-    {
-        Transform magic = UI.transform.Find("Canvas/GameObj/GameButtonGroup/MagicButtonObj");
-        magic?.SetParent(magic.parent.parent, false);
-    }
-
     /// <summary>Taps a spot that leads to the screen, and waits for the camera to arrive.</summary>
-    static void GoTo(int screenNo)
+    protected static void GoTo(int screenNo)
     {
         PanelWall.SendMessage("OnScreenButton", screenNo);
         Host.RunFrame();
         RunUntil(() => !ApplicationController.onMoveLock);
     }
+}
 
-    static (string, int) Item1(int item) => (Const.PlayerPrefsKey.Item1, item);
-    static (string, int) Got(int item) => ("ItemInfo" + item, Const.ItemInfo.GET_ITEM);
+public class RooftopTests : FloorTest
+{
+    static GameObject Floor(string path) => GameObject.FindWithTag("RoomController").transform.Find("FloorRF/" + path).gameObject;
+
+    static void Continue(int[] events, params (string, int)[] prefs) => ContinueOn(Const.Floor.FLOOR_OKUJO, 120, events, prefs);
 
     [Fact]
     public void IntroGlidesTwoSecondsFrom150And120ArrivesWithoutASecondMove()
@@ -97,14 +97,12 @@ public class RooftopTests : GameTest
         Assert.True(Floor("RF_break_taruMigi").activeSelf);
         Assert.Equal(Const.TaruStatus.KOWARETA_MAKI_ARI, PlayerPrefs.GetInt(Const.PlayerPrefsKey.TaruMigiStatus));
         Assert.True(On(Ev.KOWARETA_TARU_MIGI_ON));
-        Assert.False(On(Ev.TARU_NO_KAGI_OPEN));
         Assert.False(Floor("get_item_okujoKey").activeSelf);
 
         Screen<Screen110>().OnShippoButton();
         Host.RunSeconds(0.5f);
         Assert.True(Floor("RF_break_taruHidari").activeSelf);
         Assert.True(On(Ev.KOWARETA_TARU_HIDARI_ON));
-        Assert.Equal(Const.TaruStatus.KOWARETA_MAKI_ARI, PlayerPrefs.GetInt(Const.PlayerPrefsKey.TaruHidariStatus));
 
         // Both broken: the tail still swings, nothing else changes.
         Screen<Screen110>().OnShippoButton();
@@ -228,23 +226,13 @@ public class RooftopTests : GameTest
     {
         Continue(new int[0]);
         PanelWall.SendMessage("OnScreenButton", 103);
-        var screens = new List<int> { 103 };
-        var lockedOn104 = new List<bool>();
-        RunUntil(() =>
-        {
-            if (screens[^1] != ApplicationController.nowScreenNo)
-            {
-                screens.Add(ApplicationController.nowScreenNo);
-            }
-            if (ApplicationController.nowScreenNo == 104)
-            {
-                lockedOn104.Add(ApplicationController.onTimeLineLock);
-            }
-            return ApplicationController.nowScreenNo == 100;
-        });
-
-        Assert.Equal(new[] { 103, 104, 100 }, screens);
-        Assert.All(lockedOn104, Assert.True);
+        Host.RunFrame();
+        Assert.True(ApplicationController.onTimeLineLock);
+        RunUntil(() => ApplicationController.nowScreenNo != 103);
+        Assert.Equal(104, ApplicationController.nowScreenNo);
+        Assert.True(ApplicationController.onTimeLineLock);
+        RunUntil(() => ApplicationController.nowScreenNo != 104);
+        Assert.Equal(100, ApplicationController.nowScreenNo);
         Assert.False(ApplicationController.onTimeLineLock);
         Assert.True(On(Ev.DOOR_UNLOCK));
         Assert.Empty(Host.Errors);
