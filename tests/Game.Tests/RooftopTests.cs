@@ -9,13 +9,6 @@ using Ev = Const.EventInfo;
 /// </summary>
 public abstract class FloorTest : GameTest
 {
-    protected FloorTest()
-    {
-        // The game's statics as a fresh process has them (a test may leave a spell or a lock set).
-        Array.Clear(ApplicationController.selectMagic);
-        ApplicationController.onMoveLock = ApplicationController.onTimeLineLock = false;
-    }
-
     protected static GameObject PanelWall => GameObject.FindWithTag("PanelWall");
     protected static T Screen<T>() where T : Component => (T)UnityEngine.Object.FindObjectOfType(typeof(T));
     protected static ItemController Items => GameObject.FindWithTag("ItemController").GetComponent<ItemController>();
@@ -39,10 +32,6 @@ public abstract class FloorTest : GameTest
         }
         PlayerPrefs.Save();
         Boot();
-        // Scene layout (until Scenes.cs has it): the tagged MagicButtonObj sits beside the game
-        // button group, not in it, so a move during a timeline (which hides the group) still finds it.
-        Transform magic = UI.transform.Find("Canvas/GameObj/GameButtonGroup/MagicButtonObj");
-        magic?.SetParent(magic.parent.parent, false);
         UI.SendMessage("StartLoadGame");
         RunUntil(() => ApplicationController.nowScreenNo == screenNo);
         Host.RunFrame();
