@@ -1,0 +1,140 @@
+// The host's part: the 2F floor (Floor2F), its screen prefabs, and the effect pool of 2F and 1F.
+using System;
+using UnityEngine;
+
+public static partial class Scenes
+{
+    static readonly string[] Floor2FChildren =
+    {
+        "F2_poster", "F2_poster_yabureta", "F2_demado_madoL", "F2_demado_madoR", "F2_dragon_uroko", "F2_tobira",
+        "set_item_donut", "F2_nezumiDoor", "get_item_medama5", "F2_hanepen", "F2_hanepen_kowareta",
+        "get_item_dragonUroko", "F2_nezumi/Armature/Root/Body",
+    };
+
+    static partial void BuildFloor2F(GameObject floor, RoomController room)
+    {
+        foreach (string child in Floor2FChildren)
+        {
+            Path(floor, child);
+        }
+        Path(floor, "F2_scroll_hint").AddComponent<MeshRenderer>();
+        Path(floor, "F2_nezumi").AddComponent<Animator>();
+        room.m_GetItemObj[Const.Item.MEDAMA_PARTS] = floor.transform.Find("get_item_medama5").gameObject;
+        room.m_GetItemObj[Const.Item.DRAGON_UROKO] = floor.transform.Find("get_item_dragonUroko").gameObject;
+
+        var controller = floor.AddComponent<FloorF2Controller>();
+        controller.m_NezumiDonutAri = Director(floor, "NezumiDonutAri");
+        controller.m_NezumiDonutAri.playableAsset = new AnimeNezumiDonutAsset { name = "AnimeNezumiDonut" };
+        Host.SetDuration(controller.m_NezumiDonutAri, 3f);
+        controller.m_NezumiMedamaDozo = Director(floor, "NezumiMedamaDozo");
+        Host.SetDuration(controller.m_NezumiMedamaDozo, 4f);
+        controller.m_HanepenAnime = Director(floor, "HanepenAnime");
+        Host.SetDuration(controller.m_HanepenAnime, 3f);
+
+        BuildEffectPool2F1F();
+    }
+
+    /// <summary>
+    /// The "Effect" pool with the effects 2F and 1F spawn: looping ones tagged for the sweeps in
+    /// RoomController and the floors, one-shot ones that despawn themselves when they die out.
+    /// </summary>
+    static void BuildEffectPool2F1F()
+    {
+        GameObject poolObj = Obj("EffectPool2F1F");
+        var pool = poolObj.AddComponent<PathologicalGames.SpawnPool>();
+        pool.poolName = "Effect";
+        pool.prefabList.Add(Effect2F1F("EFF_Fire", "EFFFire", float.PositiveInfinity));
+        pool.prefabList.Add(Effect2F1F("EFF_Laser_Yellow", "EFFLaser", float.PositiveInfinity));
+        pool.prefabList.Add(Effect2F1F("EFF_Laser_Red", "EFFLaser", float.PositiveInfinity));
+        pool.prefabList.Add(Effect2F1F("EFF_Laser_Blue", "EFFLaser", float.PositiveInfinity));
+        pool.prefabList.Add(Effect2F1F("EFF_Repair", null, 1.5f));
+        pool.prefabList.Add(Effect2F1F("EFF_HitFlower", null, 1f));
+        pool.prefabList.Add(Effect2F1F("EFF_crystal", null, 1f));
+        pool.prefabList.Add(Effect2F1F("EFF_MagicAura_B_Runic", null, 2f));
+    }
+
+    static Transform Effect2F1F(string name, string tag, float seconds)
+    {
+        GameObject prefab = Host.NewPrefab(name);
+        if (tag != null)
+        {
+            prefab.tag = tag;
+        }
+        Host.SetDuration(prefab.AddComponent<ParticleSystem>(), seconds);
+        if (float.IsFinite(seconds))
+        {
+            prefab.AddComponent<FX_AutoDespawn>();
+        }
+        return prefab.transform;
+    }
+
+    /// <summary>
+    /// A 2F screen: dark until the 2F torch is lit (event 62).
+    /// </summary>
+    static ScreenController F2Screen(int screenNo, int left, int right, int back, Type type = null)
+    {
+        ScreenController screen = Screen(screenNo, left, right, back, type);
+        screen.m_OnUseDarkImage = true;
+        screen.m_DarkImageEventNo = 62;
+        return screen;
+    }
+
+    static partial void Register2F()
+    {
+        GameObject ashiato = Host.NewPrefab("F4_neko_ashiato");
+        ashiato.tag = "Ashiato";
+        Host.RegisterAsset("Original/F4_neko_ashiato", ashiato);
+
+        // The hall: 500 → 510 → 520 → 540 → 560 → 500 to the right.
+        F2Screen(500, 560, 510, 0);
+        F2Screen(501, 0, 0, 500).gameObject.AddComponent<Screen501>();
+        F2Screen(506, 0, 0, 0, typeof(Screen506));
+
+        // The big door; 511 is its lock (the key goes in there), 512 opens it, 517 the stairs down.
+        GameObject door = F2Screen(510, 500, 520, 0, typeof(Screen510)).gameObject;
+        var button518 = new GameObject("Screen518Button", typeof(RectTransform));
+        button518.transform.SetParent(door.transform, false);
+        door.GetComponent<Screen510>().m_ScreenButton518Obj = button518;
+        F2Screen(511, 0, 0, 510);
+        ScreenController open = F2Screen(512, 0, 0, 0, typeof(Screen512));
+        open.m_OnSaveEvent = true;
+        open.m_SaveEventNo = 75;
+        F2Screen(517, 0, 0, 0, typeof(Screen517));
+        F2Screen(518, 0, 0, 510);
+
+        // The quill and its scroll.
+        F2Screen(520, 510, 540, 0);
+        F2Screen(521, 0, 0, 520).gameObject.AddComponent<Screen521>();
+        F2Screen(522, 0, 0, 521);
+
+        // The barn: the repair book, the cat's paw prints, the poster.
+        F2Screen(540, 520, 560, 0).gameObject.AddComponent<Screen540>();
+        F2Screen(541, 0, 0, 540).gameObject.AddComponent<Screen541>();
+        F2Screen(545, 0, 0, 540);
+        F2Screen(546, 0, 0, 540, typeof(Screen546));
+
+        // The window (563 opens it) and the mouse's box.
+        F2Screen(560, 540, 500, 0);
+        F2Screen(561, 0, 0, 560).gameObject.AddComponent<Screen561>();
+        F2Screen(562, 0, 0, 561);
+        ScreenController window = F2Screen(563, 0, 0, 0, typeof(Screen563));
+        window.m_OnSaveEvent = true;
+        window.m_SaveEventNo = 71;
+        GameObject box = F2Screen(570, 0, 0, 560).gameObject;
+        var knock = box.AddComponent<Screen570>();
+        knock.m_KnockImage1Obj = F2Knock(box, 1);
+        knock.m_KnockImage2Obj = F2Knock(box, 2);
+        knock.m_KnockImage3Obj = F2Knock(box, 3);
+        F2Screen(571, 0, 0, 0, typeof(Screen571));
+        F2Screen(572, 0, 0, 0, typeof(Screen572));
+        F2Screen(573, 0, 0, 0, typeof(Screen573));
+    }
+
+    static GameObject F2Knock(GameObject screen, int no)
+    {
+        var image = new GameObject("KnockImage" + no, typeof(RectTransform));
+        image.transform.SetParent(screen.transform, false);
+        image.SetActive(false);
+        return image;
+    }
+}
