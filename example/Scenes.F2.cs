@@ -48,7 +48,7 @@ public static partial class Scenes
         pool.prefabList.Add(Effect2F1F("EFF_Laser_Red", "EFFLaser", float.PositiveInfinity));
         pool.prefabList.Add(Effect2F1F("EFF_Laser_Blue", "EFFLaser", float.PositiveInfinity));
         pool.prefabList.Add(Effect2F1F("EFF_Repair", null, 1.5f));
-        pool.prefabList.Add(Effect2F1F("EFF_HitFlower", null, 1f));
+        pool.prefabList.Add(Effect2F1F("EFF_HitFlower", null, 2f));
         pool.prefabList.Add(Effect2F1F("EFF_crystal", null, 1f));
         pool.prefabList.Add(Effect2F1F("EFF_MagicAura_B_Runic", null, 2f));
     }

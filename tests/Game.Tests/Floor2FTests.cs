@@ -8,6 +8,17 @@ using Xunit;
 public abstract class FloorTest : GameTest
 {
     /// <summary>
+    /// A fresh program's input locks and spells: these statics outlive a test's world.
+    /// </summary>
+    protected FloorTest()
+    {
+        ApplicationController.onMoveLock = false;
+        ApplicationController.onTimeLineLock = false;
+        ApplicationController.onItemButtonLock = false;
+        System.Array.Clear(ApplicationController.selectMagic);
+    }
+
+    /// <summary>
     /// Continues a save on the floor with the given events ON and items in the first slots.
     /// </summary>
     protected static void Continue(int floor, int[] events, params int[] items)
