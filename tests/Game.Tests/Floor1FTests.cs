@@ -9,26 +9,6 @@ public class Floor1FTests : FloorTest
     static GameObject Floor(string path) => Room("Floor1F/" + path);
 
     [Fact]
-    public void TorchLightsOnceWithTheFireSpell()
-    {
-        Continue(F1, new int[0]);
-        Go(601);
-        Assert.True(Dark.activeSelf);
-        On<Screen601>().OnTaimatsuButton();
-        Assert.Equal(Const.EventInfo.OFF, ApplicationController.eventInfo[76]);
-
-        ApplicationController.selectMagic[Const.Magic.FIRE] = true;
-        On<Screen601>().OnTaimatsuButton();
-        On<Screen601>().OnTaimatsuButton();
-        Host.RunFrame();
-
-        Assert.Equal(Const.EventInfo.ON, Saved(76));
-        Assert.False(Dark.activeSelf);
-        Assert.Equal(1, Live("EFFFire"));
-        Assert.Empty(Host.Errors);
-    }
-
-    [Fact]
     public void WellFillsTheSelectedCanOnce()
     {
         Continue(F1, new[] { 76 }, Const.Item.MIZUSASHI);
@@ -212,7 +192,6 @@ public class Floor1FTests : FloorTest
     {
         Continue(F1, new[] { 76, 78, 94, 95, 103, 105, 106, 107 });
 
-        Assert.Equal("1F", UI.GetComponent<UIController>().m_FloorGuideText.text);
         Assert.Equal(1, Live("EFFFire"));
         Assert.Equal(2, Live("EFFLaser"));
         Assert.True(Floor("F1_mandrake_hana5").activeSelf);

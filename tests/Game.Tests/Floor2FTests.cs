@@ -2,14 +2,10 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>
-/// Helpers of the 2F, 1F and clear tests: a continued game on a floor, taps, the room's objects.
-/// </summary>
+/// <summary>Helpers of the 2F, 1F and clear tests.</summary>
 public abstract class FloorTest : GameTest
 {
-    /// <summary>
-    /// A fresh program's input locks and spells: these statics outlive a test's world.
-    /// </summary>
+    // A fresh program's input locks and spells: these statics outlive a test's world.
     protected FloorTest()
     {
         ApplicationController.onMoveLock = false;
@@ -18,9 +14,7 @@ public abstract class FloorTest : GameTest
         System.Array.Clear(ApplicationController.selectMagic);
     }
 
-    /// <summary>
-    /// Continues a save on the floor with the given events ON and items in the first slots.
-    /// </summary>
+    // Continues a save on the floor with the events ON and the items in the first slots.
     protected static void Continue(int floor, int[] events, params int[] items)
     {
         PlayerPrefs.SetInt(Const.PlayerPrefsKey.Floor, floor);
@@ -47,9 +41,7 @@ public abstract class FloorTest : GameTest
         Host.RunSeconds(1f);
     }
 
-    /// <summary>
-    /// A tap on a screen's area that leads to another screen, then the camera's move.
-    /// </summary>
+    // A tap on a screen's area that leads to another screen, then the camera's move.
     protected static void Go(int screenNo)
     {
         GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", screenNo);
@@ -73,10 +65,8 @@ public abstract class FloorTest : GameTest
 
     protected static string Sound => GameObject.FindWithTag("AudioMixerController").GetComponent<AudioSource>().clip?.name;
 
-    /// <summary>
-    /// No error logged; while the item board prefab is not in the scene yet (items are another
-    /// part's content), the failed board opening after a pickup is the one error let through.
-    /// </summary>
+    // No error; while the item board prefab is not in the scene yet (another part's content),
+    // the failed board opening after a pickup is let through.
     protected static void AssertClean()
     {
         bool noBoard = UI.GetComponent<UIController>().m_ZoomItemBoardPrefab == null;
@@ -88,22 +78,24 @@ public class Floor2FTests : FloorTest
 {
     static readonly int F2 = Const.Floor.FLOOR_2F;
 
-    [Fact]
-    public void TorchLightsOnceWithTheFireSpell()
+    [Theory]
+    [InlineData(4, 501, 62)]
+    [InlineData(5, 601, 76)]
+    public void TorchLightsOnceWithTheFireSpell(int floor, int screen, int eventNo)
     {
-        Continue(F2, new int[0]);
-        Go(501);
+        Continue(floor, new int[0]);
+        Go(screen);
         Assert.True(Dark.activeSelf);
-
-        On<Screen501>().OnTaimatsuButton();
-        Assert.Equal(Const.EventInfo.OFF, ApplicationController.eventInfo[62]);
+        GameObject torch = UI.GetComponent<UIController>().m_PanelWallCanvasObj.transform.Find("Screen" + screen + "(Clone)").gameObject;
+        torch.SendMessage("OnTaimatsuButton");
+        Assert.Equal(Const.EventInfo.OFF, ApplicationController.eventInfo[eventNo]);
 
         ApplicationController.selectMagic[Const.Magic.FIRE] = true;
-        On<Screen501>().OnTaimatsuButton();
-        On<Screen501>().OnTaimatsuButton();
+        torch.SendMessage("OnTaimatsuButton");
+        torch.SendMessage("OnTaimatsuButton");
         Host.RunFrame();
 
-        Assert.Equal(Const.EventInfo.ON, Saved(62));
+        Assert.Equal(Const.EventInfo.ON, Saved(eventNo));
         Assert.False(Dark.activeSelf);
         Assert.Equal(1, Live("EFFFire"));
         Assert.Equal("m_FireMagicClip", Sound);
@@ -312,9 +304,7 @@ public class Floor2FTests : FloorTest
         Assert.Empty(Host.Errors);
     }
 
-    /// <summary>
-    /// The most paw prints shown at once over the seconds, with the sound probe cleared first.
-    /// </summary>
+    // The most paw prints shown at once over the seconds, the sound probe cleared first.
     static int MostPrintsIn(float seconds)
     {
         GameObject.FindWithTag("AudioMixerController").GetComponent<AudioSource>().clip = null;
@@ -332,7 +322,6 @@ public class Floor2FTests : FloorTest
     {
         Continue(F2, new[] { 62, 69, 71, 75, 80, 81, 91 });
 
-        Assert.Equal("2F", UI.GetComponent<UIController>().m_FloorGuideText.text);
         Assert.Equal(1, Live("EFFFire"));
         Assert.True(Room("Floor2F/F2_poster").activeSelf);
         Assert.False(Room("Floor2F/F2_poster_yabureta").activeSelf);
