@@ -30,42 +30,6 @@ public static partial class Scenes
         Host.SetDuration(controller.m_NezumiMedamaDozo, 4f);
         controller.m_HanepenAnime = Director(floor, "HanepenAnime");
         Host.SetDuration(controller.m_HanepenAnime, 3f);
-
-        BuildEffectPool2F1F();
-    }
-
-    /// <summary>
-    /// The "Effect" pool with the effects 2F and 1F spawn: looping ones tagged for the sweeps in
-    /// RoomController and the floors, one-shot ones that despawn themselves when they die out.
-    /// </summary>
-    static void BuildEffectPool2F1F()
-    {
-        GameObject poolObj = Obj("EffectPool2F1F");
-        var pool = poolObj.AddComponent<PathologicalGames.SpawnPool>();
-        pool.poolName = "Effect";
-        pool.prefabList.Add(Effect2F1F("EFF_Fire", "EFFFire", float.PositiveInfinity));
-        pool.prefabList.Add(Effect2F1F("EFF_Laser_Yellow", "EFFLaser", float.PositiveInfinity));
-        pool.prefabList.Add(Effect2F1F("EFF_Laser_Red", "EFFLaser", float.PositiveInfinity));
-        pool.prefabList.Add(Effect2F1F("EFF_Laser_Blue", "EFFLaser", float.PositiveInfinity));
-        pool.prefabList.Add(Effect2F1F("EFF_Repair", null, 1.5f));
-        pool.prefabList.Add(Effect2F1F("EFF_HitFlower", null, 2f));
-        pool.prefabList.Add(Effect2F1F("EFF_crystal", null, 1f));
-        pool.prefabList.Add(Effect2F1F("EFF_MagicAura_B_Runic", null, 2f));
-    }
-
-    static Transform Effect2F1F(string name, string tag, float seconds)
-    {
-        GameObject prefab = Host.NewPrefab(name);
-        if (tag != null)
-        {
-            prefab.tag = tag;
-        }
-        Host.SetDuration(prefab.AddComponent<ParticleSystem>(), seconds);
-        if (float.IsFinite(seconds))
-        {
-            prefab.AddComponent<FX_AutoDespawn>();
-        }
-        return prefab.transform;
     }
 
     /// <summary>

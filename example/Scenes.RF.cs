@@ -37,38 +37,6 @@ public static partial class Scenes
         Host.SetDuration(controller.m_UnlockOkujoTobira, 2f);
         Host.SetDuration(controller.m_OpenOkujoDoor, 2.5f);
 
-        BuildEffectPool();
-    }
-
-    /// <summary>
-    /// The "Effect" pool with the effects the RF and 5F scripts spawn. One-shot effects despawn
-    /// themselves (FX_AutoDespawn); lasting ones carry the tags RoomController sweeps on a floor change.
-    /// </summary>
-    static void BuildEffectPool()
-    {
-        GameObject poolObj = Obj("Effect");
-        var pool = poolObj.AddComponent<SpawnPool>();
-        pool.poolName = "Effect";
-        pool.prefabList.Add(Effect("EFF_PowerAura", "EFFFloor"));
-        pool.prefabList.Add(Effect("EFF_Fire", "EFFFire"));
-        pool.prefabList.Add(Effect("Heya_Candle_Flame", "EFFFire"));
-        pool.prefabList.Add(Effect("EFF_Repair", null, 1.5f));
-        pool.prefabList.Add(Effect("EFF_Hit_Fire_B_Air", null, 1.5f));
-    }
-
-    static Transform Effect(string name, string tag, float life = 0f)
-    {
-        GameObject prefab = Host.NewPrefab(name);
-        if (tag != null)
-        {
-            prefab.tag = tag;
-        }
-        if (life > 0f)
-        {
-            Host.SetDuration(prefab.AddComponent<ParticleSystem>(), life);
-            prefab.AddComponent<FX_AutoDespawn>();
-        }
-        return prefab.transform;
     }
 
     static partial void RegisterRF()

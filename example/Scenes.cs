@@ -124,6 +124,7 @@ public static partial class Scenes
         Path(root, "ItemBGCanvas/DarkImage");
         Path(root, "ItemBGCanvas/DarkSpotImage");
         Path(root, "ItemBGCanvas/DarkSpotImage2");
+        Path(root, "ItemBGCanvas/ShikakeTansuBGImage");
 
         With<ItemController>(root, c =>
         {
@@ -349,6 +350,50 @@ public static partial class Scenes
         BuildFloor2F(floors[4], roomController);
         BuildFloor1F(floors[5], roomController);
         BuildHintRoom(room, roomController);
+        BuildEffectPool();
+    }
+
+    /// <summary>
+    /// The "Effect" pool with every effect the scripts spawn: lasting ones carry the tags that
+    /// RoomController and the floors sweep, one-shot ones despawn themselves when they die out.
+    /// </summary>
+    static void BuildEffectPool()
+    {
+        var pool = Obj("Effect").AddComponent<PathologicalGames.SpawnPool>();
+        pool.poolName = "Effect";
+        float lasting = float.PositiveInfinity;
+        pool.prefabList.Add(Effect("EFF_Fire", "EFFFire", lasting));
+        pool.prefabList.Add(Effect("Heya_Candle_Flame", "EFFFire", lasting));
+        pool.prefabList.Add(Effect("EFF_PowerAura", "EFFFloor", lasting));
+        pool.prefabList.Add(Effect("EFF_KamaFire", "EFFKamaFire", lasting));
+        pool.prefabList.Add(Effect("EFF_KamaEffect", "EFFKamaEffect", lasting));
+        pool.prefabList.Add(Effect("EFF_Laser_Yellow", "EFFLaser", lasting));
+        pool.prefabList.Add(Effect("EFF_Laser_Red", "EFFLaser", lasting));
+        pool.prefabList.Add(Effect("EFF_Laser_Blue", "EFFLaser", lasting));
+        pool.prefabList.Add(Effect("EFF_Repair", null, 1.5f));
+        pool.prefabList.Add(Effect("EFF_Hit_Fire_B_Air", null, 1.5f));
+        pool.prefabList.Add(Effect("EFF_HitFlower", null, 2f));
+        pool.prefabList.Add(Effect("EFF_crystal", null, 1f));
+        pool.prefabList.Add(Effect("EFF_MagicAura_B_Runic", null, 2f));
+        pool.prefabList.Add(Effect("EFF_GetMagic", null, 1.5f));
+        pool.prefabList.Add(Effect("EFF_CircularLightWall", null, 1.5f));
+        pool.prefabList.Add(Effect("EFF_SmokePuffGroundB", null, 1.5f));
+        pool.prefabList.Add(Effect(Const.ResourceName.EFF_KAMA_SPLASH, null, 1.5f));
+    }
+
+    static Transform Effect(string name, string tag, float seconds)
+    {
+        GameObject prefab = Host.NewPrefab(name);
+        if (tag != null)
+        {
+            prefab.tag = tag;
+        }
+        Host.SetDuration(prefab.AddComponent<ParticleSystem>(), seconds);
+        if (float.IsFinite(seconds))
+        {
+            prefab.AddComponent<FX_AutoDespawn>();
+        }
+        return prefab.transform;
     }
 
     /// <summary>

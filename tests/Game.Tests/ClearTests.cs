@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class ClearTests : FloorTest
+public class ClearTests : LowerFloorTest
 {
     static readonly int[] DoorOpen = { 76, 94, 95 };
 

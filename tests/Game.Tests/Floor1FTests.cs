@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class Floor1FTests : FloorTest
+public class Floor1FTests : LowerFloorTest
 {
     static readonly int F1 = Const.Floor.FLOOR_1F;
 
@@ -27,7 +27,7 @@ public class Floor1FTests : FloorTest
         On<Screen681>().OnUseItemButton();
         Host.RunSeconds(1.1f);
         Assert.Equal(1, ApplicationController.itemTBL.Count(i => i == Const.Item.MIZUSASHI_MIZUARI));
-        AssertClean();
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -110,7 +110,7 @@ public class Floor1FTests : FloorTest
         Assert.False(Floor("F1_gaikotsu_okimono_kowareta").activeSelf);
         Assert.Equal(Const.EventInfo.OFF, ApplicationController.eventInfo[108]);
 
-        Select(1);
+        // The dagger stack is still selected from 625.
         On<Screen685>().OnUseItemButton();
         Assert.Equal(Const.EventInfo.ON, Saved(108));
         Assert.Equal(Const.ItemInfo.DELETE_ITEM, ApplicationController.itemInfo[Const.Item.TANKEN_STATUS]);
@@ -125,7 +125,7 @@ public class Floor1FTests : FloorTest
         Assert.Equal(1, LiveEffects("EFF_MagicAura_B_Runic"));
         RunUntil(() => ApplicationController.nowScreenNo == 643, 3f);
         Assert.False(ApplicationController.onTimeLineLock);
-        AssertClean();
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]

@@ -3,17 +3,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>Helpers of the 2F, 1F and clear tests.</summary>
-public abstract class FloorTest : GameTest
+public abstract class LowerFloorTest : GameTest
 {
-    // A fresh program's input locks and spells: these statics outlive a test's world.
-    protected FloorTest()
-    {
-        ApplicationController.onMoveLock = false;
-        ApplicationController.onTimeLineLock = false;
-        ApplicationController.onItemButtonLock = false;
-        System.Array.Clear(ApplicationController.selectMagic);
-    }
-
     // Continues a save on the floor with the events ON and the items in the first slots.
     protected static void Continue(int floor, int[] events, params int[] items)
     {
@@ -31,10 +22,6 @@ public abstract class FloorTest : GameTest
         PlayerPrefs.SetInt(Const.PlayerPrefsKey.TankenCount, items.Count(i => i == Const.Item.TANKEN_STATUS) * 3);
         PlayerPrefs.Save();
         Boot();
-        // The wand button must stay findable while a timeline hides the game buttons (a screen
-        // change then messages it): until the boot scene places it outside that group, move it.
-        Transform magic = UI.GetComponent<UIController>().m_GameButtonGroupObj.transform.Find("MagicButtonObj");
-        magic?.SetParent(magic.parent.parent, false);
         UI.SendMessage("StartLoadGame");
         int entry = floor == Const.Floor.FLOOR_2F ? 500 : 600;
         RunUntil(() => ApplicationController.nowScreenNo == entry);
@@ -67,14 +54,9 @@ public abstract class FloorTest : GameTest
 
     // No error; while the item board prefab is not in the scene yet (another part's content),
     // the failed board opening after a pickup is let through.
-    protected static void AssertClean()
-    {
-        bool noBoard = UI.GetComponent<UIController>().m_ZoomItemBoardPrefab == null;
-        Assert.DoesNotContain(Host.Errors, e => !(noBoard && e.Contains("instantiate is null")));
-    }
 }
 
-public class Floor2FTests : FloorTest
+public class Floor2FTests : LowerFloorTest
 {
     static readonly int F2 = Const.Floor.FLOOR_2F;
 
@@ -187,7 +169,7 @@ public class Floor2FTests : FloorTest
         Assert.Equal(Const.EventInfo.ON, Saved(72));
         Assert.Equal(1, ApplicationController.itemTBL.Count(i => i == Const.Item.DRAGON_UROKO));
         Assert.False(Room("Floor2F/get_item_dragonUroko").activeSelf);
-        AssertClean();
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -233,7 +215,7 @@ public class Floor2FTests : FloorTest
         Go(560);
         Host.RunSeconds(1f);
         Assert.Equal(0f, Room("Floor2F/F2_nezumiDoor").transform.localEulerAngles.y, 1);
-        AssertClean();
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
