@@ -124,7 +124,7 @@ public class MagicTests : GameTest
     }
 
     [Fact]
-    public void WandMenuIgnoresTapsBeforeTheWandAndWhileTheCameraMoves()
+    public void WandMenuIgnoresTapsBeforeTheWandAndUnderTheLocks()
     {
         Continue();
         Assert.Equal("magic_icon_grey", WandIcon.GetComponent<MeshRenderer>().material.mainTexture.name);
@@ -139,6 +139,12 @@ public class MagicTests : GameTest
         Magic.OnMagicButton();
         RunUntil(() => !ApplicationController.onMoveLock);
         Assert.False(Fire.gameObject.activeSelf);
+
+        UI.SendMessage("StartTimeLine");
+        Magic.OnMagicButton();
+        Host.RunSeconds(0.4f);
+        Assert.False(Fire.gameObject.activeSelf);
+        UI.SendMessage("EndTimeLine");
         OpenMenu();
     }
 
@@ -161,7 +167,7 @@ public class MagicTests : GameTest
         Assert.Equal(-360f, tap.transform.localPosition.x);
 
         // Lighting the torch ends the tutorial: the pointer goes, and folding does not pulse again.
-        Find<Screen201>().OnTaimatsuButton();
+        Find<Screen201>().OnTaimatsuButton();   // the torch's 5F effects are the 5F part's
         Host.RunFrame();
         Assert.False(tap.activeSelf);
         Magic.OnMagicButton();
@@ -178,6 +184,8 @@ public class MagicTests : GameTest
         Host.RunSeconds(0.3f);
         Assert.Equal(1f, WandIcon.localScale.x);
         Assert.False(Shuri.m_TapImageObj.activeSelf);
+        // Only the messages to 5F's controller, which is another part's, lack a receiver.
+        Assert.All(Host.Errors, e => Assert.Contains("has no receiver", e));
     }
 
     [Fact]
@@ -322,6 +330,9 @@ public class MagicTests : GameTest
         Host.RunSeconds(1.3f);
         Assert.Equal(0f, Time.timeScale);
         Assert.NotEqual(-2.235f, chest.transform.localPosition.x);
+        Transform watch = ItemBoard("TimeStopBoard").Find("StopWatchObj");
+        Assert.Equal(new Vector3(-210f, 400f, 0f), watch.localPosition);
+        Assert.True(watch.Find("StopWatchOnImage").gameObject.activeSelf);
 
         Host.RunSeconds(10f);
         Assert.Equal(0f, Time.timeScale);
@@ -362,7 +373,7 @@ public class MagicTests : GameTest
         RunUntil(() => ApplicationController.nowScreenNo == 442);
         Assert.Equal(1f, Time.timeScale);
         Assert.False(ApplicationController.selectMagic[Const.Magic.TOKI]);
-        NoErrors();
+        NoErrors();                         // checked before 442's own arrival work (3F's part)
     }
 
     [Fact]
