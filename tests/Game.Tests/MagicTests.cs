@@ -289,13 +289,13 @@ public class MagicTests : GameTest
     }
 
     /// <summary>
-    /// The running chest of 3F (tagged HashiruTansu), standing where the time stop adjusts it.
-    /// </summary>
-    /// <summary>
     /// The chest lock's backdrop the time stop looks up (not in the example's ItemController yet).
     /// </summary>
     static void ChestBG() => Scenes.Path(Items, "ItemBGCanvas/ShikakeTansuBGImage");
 
+    /// <summary>
+    /// The running chest of 3F (tagged HashiruTansu), standing where the time stop adjusts it.
+    /// </summary>
     static GameObject Chest()
     {
         GameObject chest = Scenes.Obj("F3_hashiru_tansu", null, "HashiruTansu");
