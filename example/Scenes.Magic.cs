@@ -1,6 +1,6 @@
 // The host's part: magic. The four spell buttons under the wand button, the magic boards' prefabs
-// on UIController, the art those boards load from Original/, the effect pool holding the magic
-// effects, and the screens that only open a magic board.
+// on UIController, the art those boards load from Original/, and the screens that only open a
+// magic board.
 using Coffee.UIExtensions;
 using PathologicalGames;
 using UnityEngine;
@@ -10,10 +10,6 @@ public static partial class Scenes
 {
     static partial void BuildMagic(GameObject magicButtonObj, UIController ui)
     {
-        // The wand stays on screen while a zoom board hides the game buttons: the open teleport
-        // board is closed through it, and opening it closes a zoom board. So it sits beside the
-        // game button group, not inside it.
-        magicButtonObj.transform.SetParent(ui.m_GameButtonGroupObj.transform.parent, false);
         Spell<FireMagicButton>(magicButtonObj, "FireMagicButton", true, (c, icon, image, tap, batsu) =>
         {
             c.m_IconObj = icon;
@@ -78,20 +74,6 @@ public static partial class Scenes
 
         ui.m_TimeStopBoardPrefab = BuildTimeStopBoard();
         ui.m_MoveFloorBoardPrefab = BuildMoveFloorBoard();
-
-        // The effect pool the magic effects are spawned from; it lasts across scene loads.
-        GameObject pool = Obj("EffectPool");
-        pool.SetActive(false);
-        With<SpawnPool>(pool, c =>
-        {
-            c.poolName = "Effect";
-            foreach (string name in new[] { "EFF_GetMagic", "EFF_CircularLightWall", "EFF_PowerAura" })
-            {
-                c.prefabList.Add(Host.NewPrefab(name).transform);
-            }
-        });
-        UnityEngine.Object.DontDestroyOnLoad(pool);
-        pool.SetActive(true);
     }
 
     /// <summary>

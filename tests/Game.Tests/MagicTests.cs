@@ -10,14 +10,6 @@ public class MagicTests : GameTest
     /// <summary>
     /// The game's statics outlive a test as they would a process; each test starts unlocked.
     /// </summary>
-    public MagicTests()
-    {
-        ApplicationController.onMoveLock = false;
-        ApplicationController.onTimeLineLock = false;
-        ApplicationController.onItemButtonLock = false;
-        MagicButtonObj.m_OnMove = false;
-    }
-
     static UIController Ui => UI.GetComponent<UIController>();
     static GameObject MagicObj => GameObject.FindWithTag("MagicButton");
     static MagicButtonObj Magic => MagicObj.GetComponent<MagicButtonObj>();
@@ -291,7 +283,6 @@ public class MagicTests : GameTest
     /// <summary>
     /// The chest lock's backdrop the time stop looks up (not in the example's ItemController yet).
     /// </summary>
-    static void ChestBG() => Scenes.Path(Items, "ItemBGCanvas/ShikakeTansuBGImage");
 
     /// <summary>
     /// The running chest of 3F (tagged HashiruTansu), standing where the time stop adjusts it.
@@ -301,7 +292,6 @@ public class MagicTests : GameTest
         GameObject chest = Scenes.Obj("F3_hashiru_tansu", null, "HashiruTansu");
         chest.AddComponent<F3HashiruTansu>();
         chest.transform.localPosition = new Vector3(-2.235f, 0f, 2f);
-        ChestBG();
         return chest;
     }
 
@@ -506,7 +496,6 @@ public class MagicTests : GameTest
         book.OnCloseButton();
         Host.RunSeconds(0.3f);
         Assert.Null(Find<AnimeBookOfTime>());
-        ChestBG();
         OpenMenu();
         Toki.OnTokiMagicButton();
         Assert.True(ApplicationController.selectMagic[Const.Magic.TOKI]);
