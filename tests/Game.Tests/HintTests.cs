@@ -47,13 +47,6 @@ public class HintTests : GameTest
         Host.RunSeconds(0.3f);
     }
 
-    /// <summary>
-    /// In this branch only the rooftop has its floor controller, so a page on another floor finds
-    /// no SetInitRoom there; no other error is allowed.
-    /// </summary>
-    static void AssertNoErrorButFloorsWithoutController() =>
-        Assert.All(Host.Errors, e => Assert.StartsWith("SendMessage SetInitRoom has no receiver", e));
-
     [Fact]
     public void HintBoardOpensTheFirstOffEventsHintOnceAndHidesTheGame()
     {
@@ -159,7 +152,7 @@ public class HintTests : GameTest
         Assert.True(Items.m_GrpItemSlotObj.activeSelf);
         Assert.All(Ui.m_PanelWallCanvasObj.transform.Cast<Transform>(), t => Assert.True(t.gameObject.activeSelf));
         Assert.Equal("RF", Ui.m_FloorGuideText.text);
-        AssertNoErrorButFloorsWithoutController();
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -182,7 +175,7 @@ public class HintTests : GameTest
         Tap(hint, "OnRightButton");
         Assert.True(Active(hint, "Page2"));
         Assert.Equal(7, PlayerPrefs.GetInt("EventInfo11", -1));
-        AssertNoErrorButFloorsWithoutController();
+        Assert.Empty(Host.Errors);
     }
 
     [Theory]
@@ -269,7 +262,7 @@ public class HintTests : GameTest
         Assert.False(Active(Room, "Floor2F"));
         Assert.True(Ui.m_GameObj.activeSelf);
         Assert.True(Items.m_GrpItemSlotObj.activeSelf);
-        AssertNoErrorButFloorsWithoutController();
+        Assert.Empty(Host.Errors);
     }
 
     [Theory]

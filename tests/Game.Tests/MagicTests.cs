@@ -143,7 +143,7 @@ public class MagicTests : GameTest
     [Fact]
     public void TutorialsPulseTheWandUntilTheSpellIsUsedOrTheScreenLeft()
     {
-        Continue(3, Const.EventInfo.DOOR_UNLOCK, 14, 64);
+        ContinueOn(Const.Floor.FLOOR_5F, 3, Const.EventInfo.DOOR_UNLOCK, 14, 64);
         GoTo(201);
         Host.RunSeconds(0.3f);
         Assert.True(WandIcon.localScale.x > 1.05f);
@@ -159,7 +159,7 @@ public class MagicTests : GameTest
         Assert.Equal(-360f, tap.transform.localPosition.x);
 
         // Lighting the torch ends the tutorial: the pointer goes, and folding does not pulse again.
-        Find<Screen201>().OnTaimatsuButton();   // the torch's 5F effects are the 5F part's
+        Find<Screen201>().OnTaimatsuButton();
         Host.RunFrame();
         Assert.False(tap.activeSelf);
         Magic.OnMagicButton();
@@ -176,8 +176,7 @@ public class MagicTests : GameTest
         Host.RunSeconds(0.3f);
         Assert.Equal(1f, WandIcon.localScale.x);
         Assert.False(Shuri.m_TapImageObj.activeSelf);
-        // Only the messages to 5F's controller, which is another part's, lack a receiver.
-        Assert.All(Host.Errors, e => Assert.Contains("has no receiver", e));
+        NoErrors();
     }
 
     [Fact]
@@ -250,7 +249,7 @@ public class MagicTests : GameTest
         Assert.Null(ItemBoard("MoveFloorBoard"));
         Assert.False(ApplicationController.onItemButtonLock);
         // Only the 5F floor, whose controller is another part's, lacks a receiver.
-        Assert.All(Host.Errors, e => Assert.Contains("SetInitRoom has no receiver", e));
+        NoErrors();
     }
 
     [Fact]
