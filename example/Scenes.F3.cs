@@ -1,0 +1,154 @@
+// The host's part: the 3F floor (Floor3F), its screen prefabs, the ingredient prefabs of the
+// cauldron, and the rune lock of the running chest that the time stop board shows.
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+    static readonly string[] Floor3FChildren =
+    {
+        "set_item_maki", "F3_tansu_hint_hikidashi", "F3_kabe_shikake_dialL/set_item_tsuki_partsL",
+        "F3_kabe_shikake_dialR/set_item_tsuki_partsR", "anime_item_key_pixie", "F3_pixie_kago_jyomae",
+        "F3_pixie_kago_tobira", "F3_tobira/set_item_tobira_medama", "F3_tobira/F3_tobira_shikake_hiraki",
+        "F3_tobira/F3_tobira_shikake_dial", "F3_table_hikidashi", "F3_neko_stamp_kumonosu",
+        "F3_neko_stamp_hone", "F3_neko_stamp_pixiehane", "F3_neko_stamp_uroko", "F3_neko_stamp_mandrake",
+        "F3_neko_stamp_jewel",
+    };
+
+    static partial void BuildFloor3F(GameObject floor, RoomController room)
+    {
+        foreach (string child in Floor3FChildren)
+        {
+            Path(floor, child);
+        }
+        for (int i = 1; i <= 7; i++)
+        {
+            Path(floor, "F3_wallBlock" + i).transform.localPosition = new Vector3(-4f, 0.3f * i, 2f);
+        }
+        for (int i = 1; i <= 5; i++)
+        {
+            Path(floor, "F3_medama" + i);
+        }
+
+        // The running chest: its model holds the sound, its drawer rests at z 0.4679.
+        GameObject tansu = Path(floor, "F3_hashiru_tansu");
+        tansu.tag = Const.Tag.HASHIRU_TANSU;
+        tansu.transform.localPosition = new Vector3(0f, 0f, -4.18f);
+        tansu.AddComponent<Animator>();
+        tansu.AddComponent<F3HashiruTansu>();
+        GameObject tansuModel = Path(tansu, "F3_hashiru_tansu");
+        tansuModel.AddComponent<AudioSource>();
+        tansuModel.AddComponent<F3HashiruTansuCheckCamera>();
+        Path(tansu, "F3_hashiru_tansu_hikidashi").transform.localPosition = new Vector3(0f, 0.5f, 0.4679f);
+
+        GameObject houki = Path(floor, "F3_houki");
+        Path(houki, "houkiArmature/houki/HoukiHintCamera").AddComponent<Camera>();
+        houki.AddComponent<Animator>();
+        houki.AddComponent<F3Houki>();
+
+        GameObject pixie = Path(floor, "pixie");
+        pixie.AddComponent<AudioSource>();
+        pixie.AddComponent<Pixie>();
+
+        // The bone and the dagger behind the wall; the eye parts set on the table mechanism (83).
+        room.m_GetItemObj[Const.Item.HONE] = Path(floor, "get_item_hone");
+        room.m_GetItemObj[Const.Item.TANKEN1] = Path(floor, "get_item_tanken1");
+        SetItem(room, 83, Path(floor, "set_item_medama_parts"));
+
+        var controller = floor.AddComponent<FloorF3Controller>();
+        controller.m_OpenWall = Director(floor, "OpenWall");
+        controller.m_UnlockPixieKago = Director(floor, "UnlockPixieKago");
+        controller.m_PixieEscape = Director(floor, "PixieEscape");
+        Host.SetDuration(controller.m_OpenWall, 2f);
+        Host.SetDuration(controller.m_UnlockPixieKago, 1.5f);
+        Host.SetDuration(controller.m_PixieEscape, 2f);
+
+        // The backdrop the time stop board shows behind the rune lock.
+        Path(GameObject.FindWithTag("ItemController"), "ItemBGCanvas/ShikakeTansuBGImage");
+    }
+
+    /// <summary>
+    /// The rune lock of the running chest: the child ShikakeHasiruTansuBoard of the time stop board
+    /// (TimeStopBoard shows it when the stopped chest is tapped).
+    /// </summary>
+    public static GameObject ShikakeHasiruTansuBoard(GameObject timeStopBoard)
+    {
+        GameObject board = Ui("ShikakeHasiruTansuBoard", timeStopBoard);
+        Ui("GrpButtonObj", board);
+        for (int i = 1; i <= 4; i++)
+        {
+            Ui("RuneButton" + i, board).AddComponent<Image>();
+        }
+        GameObject lockImage = Ui("LockImageObj", board);
+        With<LockImageObj>(lockImage, c =>
+        {
+            c.m_LockImage = lockImage.AddComponent<Image>();
+            c.m_LockSprite = new Sprite { name = "lock" };
+            c.m_UnLockSprite = new Sprite { name = "unlock" };
+            c.m_AudioSource = Audio(lockImage);
+        });
+        board.AddComponent<ShikakeHasiruTansuBoard>();
+        return board;
+    }
+
+    static partial void Register3F()
+    {
+        foreach (string ingredient in new[] { "kumonosu", "hone", "pixie_hane", "dragon_uroko", "jewel", "mandrake" })
+        {
+            Host.RegisterAsset("Original/anime_" + ingredient, Host.NewPrefab("anime_" + ingredient));
+        }
+
+        // The hall and its torch stay dark until the torch is lit (event 34).
+        ScreenController hall = Screen(400, 410, 440, 0);
+        ScreenController torch = Screen(401, 0, 0, 400);
+        torch.gameObject.AddComponent<Screen401>();
+        foreach (ScreenController dark in new[] { hall, torch })
+        {
+            dark.m_OnUseDarkImage = true;
+            dark.m_DarkImageEventNo = 34;
+        }
+        Screen(405, 0, 0, 400, typeof(Screen405));
+        ScreenController door = Screen(410, 460, 400, 0, typeof(Screen410));
+        ((Screen410)door).m_ScreenButton418Obj = Ui("ScreenButton418", door.gameObject);
+        Screen(411, 0, 0, 410).gameObject.AddComponent<Screen411>();
+        Screen(412, 0, 0, 0, typeof(Screen412));
+        Screen(415, 0, 0, 410, typeof(Screen415));
+        // The door opens once its dial is solved (415 → 416): event 61.
+        ScreenController open = Screen(416, 0, 0, 0, typeof(Screen416));
+        open.m_OnSaveEvent = true;
+        open.m_SaveEventNo = Const.EventInfo.SAVE_KOUSHI_KURUMI;
+        Screen(417, 0, 0, 0, typeof(Screen417));
+        Screen(420, 440, 460, 0);
+        Screen(421, 0, 0, 420, typeof(Screen421));
+        Screen(422, 0, 0, 420).gameObject.AddComponent<Screen422>();
+        Screen(440, 400, 420, 0, typeof(Screen440));
+        // The chest's runes seen up close give the code's order: event 97.
+        ScreenController runes = Screen(441, 0, 0, 440, typeof(Screen441));
+        runes.m_OnSaveEvent = true;
+        runes.m_SaveEventNo = 97;
+        Screen(442, 0, 0, 0, typeof(Screen442));
+        Screen(443, 0, 0, 440, typeof(Screen443));
+        // The hint chest's face shows the moon dial's setting: event 42.
+        ScreenController hintChest = Screen(455, 0, 0, 460, typeof(Screen455));
+        hintChest.m_OnSaveEvent = true;
+        hintChest.m_SaveEventNo = 42;
+        Screen(457, 0, 0, 455, typeof(Screen457));
+        Screen(460, 420, 410, 0, typeof(Screen460));
+        ScreenController dial = Screen(461, 0, 0, 460, typeof(Screen461));
+        Ui("GrpButtonObj", Ui("ShikakeObj", dial.gameObject));
+        Ui("OKButton", dial.transform.Find("ShikakeObj").gameObject);
+        Screen(462, 0, 0, 0, typeof(Screen462));
+        Screen(463, 0, 0, 460).gameObject.AddComponent<Screen463>();
+        Screen(470, 0, 0, 460, typeof(Screen470));
+        Screen(471, 0, 0, 470, typeof(Screen471));
+        // The pixie key used on the cage (470 → 472) opens it: event 48.
+        ScreenController cage = Screen(472, 0, 0, 0, typeof(Screen472));
+        cage.m_OnSaveEvent = true;
+        cage.m_SaveEventNo = 48;
+        Screen(473, 0, 0, 0, typeof(Screen473));
+        Screen(474, 0, 0, 470, typeof(Screen474));
+        Screen(480, 0, 0, 460, typeof(Screen480));
+        Screen(485, 0, 0, 460, typeof(Screen485));
+        Screen(486, 0, 0, 485, typeof(Screen486));
+    }
+}

@@ -1,0 +1,125 @@
+// The host's part: the 4F floor (Floor4F), its screen prefabs and the flying key and paw print
+// prefabs, and the effect pool of the 4F and 3F effects.
+using PathologicalGames;
+using UnityEngine;
+
+public static partial class Scenes
+{
+    static readonly string[] Floor4FChildren =
+    {
+        "F4_hondana_hirakiL", "F4_hondana_hirakiR", "F4_eraso_tansu_hirakiL",
+        "F4_eraso_tansu_hirakiR/F4_eraso_tansu_dial1", "F4_eraso_tansu_hirakiR/F4_eraso_tansu_dial2",
+        "F4_eraso_tansu_hirakiR/F4_eraso_tansu_dial3", "anime_key4f", "F4_tobira", "F4_kumonosu_zangai",
+    };
+
+    static partial void BuildFloor4F(GameObject floor, RoomController room)
+    {
+        foreach (string child in Floor4FChildren)
+        {
+            Path(floor, child);
+        }
+        // The drawer rests short of its open x (-3.485); the lid rests below its open place.
+        Path(floor, "F4_eraso_tansu_hikidashi").transform.localPosition = new Vector3(-3.2f, 0.6f, 2.4f);
+        Path(floor, "F4_neko_shikake_futa").transform.localPosition = new Vector3(-3.398f, 1.1f, -3.396f);
+        Path(floor, "F4_neko_okimono").AddComponent<MeshRenderer>().material = new Material { name = "neko_okimono" };
+
+        GameObject kumo = Path(floor, "F4_kumo");
+        kumo.transform.localPosition = new Vector3(3.982f, 1.869f, 2.145f);
+        kumo.AddComponent<Animator>();
+        kumo.AddComponent<F4Kumo>();
+
+        // The cobweb is taken on screen 322.
+        room.m_GetItemObj[Const.Item.KUMONOSU] = Path(floor, "get_item_kumonosu");
+
+        var controller = floor.AddComponent<FloorF4Controller>();
+        controller.m_UnlockTobira = Director(floor, "UnlockTobira");
+        Host.SetDuration(controller.m_UnlockTobira, 2f);
+
+        BuildEffectPool4F3F();
+    }
+
+    /// <summary>
+    /// The effects 4F and 3F spawn. Looping ones carry the tag the floors despawn them by and the
+    /// children the hints pause; one-shot ones despawn themselves when their particles end.
+    /// </summary>
+    static void BuildEffectPool4F3F()
+    {
+        GameObject poolObj = Obj("EffectPool4F3F");
+        var pool = poolObj.AddComponent<SpawnPool>();
+        pool.poolName = "Effect";
+        pool.prefabList.Add(LoopingEffect("EFF_Fire", "EFFFire", "Fire"));
+        pool.prefabList.Add(LoopingEffect("EFF_KamaFire", "EFFKamaFire", "Fire"));
+        pool.prefabList.Add(LoopingEffect("EFF_KamaEffect", "EFFKamaEffect", "Poison-Flash2", "Poison-Smoke"));
+        pool.prefabList.Add(OneShotEffect("EFF_Hit_Fire_B_Air"));
+        pool.prefabList.Add(OneShotEffect("EFF_SmokePuffGroundB"));
+        pool.prefabList.Add(OneShotEffect(Const.ResourceName.EFF_KAMA_SPLASH));
+    }
+
+    static Transform LoopingEffect(string name, string tag, params string[] children)
+    {
+        GameObject prefab = Host.NewPrefab(name);
+        prefab.tag = tag;
+        foreach (string child in children)
+        {
+            GameObject part = new GameObject(child);
+            part.transform.SetParent(prefab.transform, false);
+            Host.SetDuration(part.AddComponent<ParticleSystem>(), float.PositiveInfinity);
+        }
+        return prefab.transform;
+    }
+
+    static Transform OneShotEffect(string name)
+    {
+        GameObject prefab = Host.NewPrefab(name);
+        prefab.AddComponent<ParticleSystem>();
+        prefab.AddComponent<FX_AutoDespawn>();
+        return prefab.transform;
+    }
+
+    static partial void Register4F()
+    {
+        // The flying key: the real one gets the gold material on its model.
+        GameObject key = Host.NewPrefab("F4_flyingKey");
+        key.tag = "FlyingKey";
+        GameObject keyModel = new GameObject("F4_flyingKey");
+        keyModel.transform.SetParent(key.transform, false);
+        keyModel.AddComponent<SkinnedMeshRenderer>().material = new Material { name = "key" };
+        key.AddComponent<F4FlyingKey>().m_GoldMaterial = new Material { name = "gold" };
+        Host.RegisterAsset("Original/F4_flyingKey", key);
+        GameObject ashiato = Host.NewPrefab("F4_neko_ashiato");
+        ashiato.tag = "Ashiato";
+        Host.RegisterAsset("Original/F4_neko_ashiato", ashiato);
+
+        // The hall and its torch stay dark until the torch is lit (event 17).
+        ScreenController hall = Screen(300, 355, 330, 0);
+        ScreenController torch = Screen(301, 0, 0, 300);
+        torch.gameObject.AddComponent<Screen301>();
+        foreach (ScreenController dark in new[] { hall, torch })
+        {
+            dark.m_OnUseDarkImage = true;
+            dark.m_DarkImageEventNo = 17;
+        }
+        Screen(330, 300, 310, 0, typeof(Screen330));
+        Screen(337, 0, 0, 330, typeof(Screen337));
+        ScreenController door = Screen(310, 330, 321, 0, typeof(Screen310));
+        ((Screen310)door).m_ScreenButton316Obj = Ui("ScreenButton316", door.gameObject);
+        Screen(311, 0, 0, 310);
+        // Using the 4F key on the lock (311 → 312) unlocks the door: event 31.
+        ScreenController unlock = Screen(312, 0, 0, 0, typeof(Screen312));
+        unlock.m_OnSaveEvent = true;
+        unlock.m_SaveEventNo = Const.EventInfo.TOBIRA_UNLOCK;
+        Screen(313, 0, 0, 0, typeof(Screen313));
+        Screen(315, 0, 0, 0, typeof(Screen315));
+        Screen(321, 310, 355, 0);
+        Screen(322, 0, 0, 321).gameObject.AddComponent<Screen322>();
+        // The cat ornament vanishes once: event 36.
+        ScreenController neko = Screen(342, 0, 0, 0, typeof(Screen342));
+        neko.m_OnSaveEvent = true;
+        neko.m_SaveEventNo = 36;
+        Screen(343, 0, 0, 0, typeof(Screen343));
+        Screen(344, 0, 0, 300);
+        Screen(355, 321, 300, 0, typeof(Screen355));
+        Screen(361, 0, 0, 355, typeof(Screen361));
+        Screen(371, 0, 0, 361, typeof(Screen371));
+    }
+}

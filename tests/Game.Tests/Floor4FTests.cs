@@ -1,0 +1,333 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Continues a saved game on a floor and moves as the scene's screen buttons do.
+/// </summary>
+public abstract class FloorTest : GameTest
+{
+    protected FloorTest()
+    {
+        ApplicationController.selectMagic = new bool[4];
+        ApplicationController.onHint = ApplicationController.onMoveLock = ApplicationController.onTimeLineLock = false;
+        ApplicationController.nowScreenNo = ApplicationController.beforeScreenNo = 0;
+    }
+
+    /// <summary>
+    /// A save on the floor with these events ON and these items held in slots 1, 2, ...; then
+    /// Continue, up to the floor's entry screen.
+    /// </summary>
+    protected static void Continue(int floor, int[] events, params int[] items)
+    {
+        PlayerPrefs.SetInt(Const.PlayerPrefsKey.Floor, floor);
+        foreach (int e in events)
+        {
+            PlayerPrefs.SetInt("EventInfo" + e, Const.EventInfo.ON);
+        }
+        for (int i = 0; i < items.Length; i++)
+        {
+            PlayerPrefs.SetInt("Item" + (i + 1), items[i]);
+            PlayerPrefs.SetInt("ItemInfo" + items[i], Const.ItemInfo.GET_ITEM);
+        }
+        PlayerPrefs.Save();
+        Boot();
+        // The zoom board an item pickup opens, while the scene has none.
+        var ui = UI.GetComponent<UIController>();
+        if (ui.m_ZoomItemBoardPrefab == null)
+        {
+            ui.m_ZoomItemBoardPrefab = Host.NewPrefab("ZoomItemBoard");
+            ui.m_ZoomItemBoardPrefab.AddComponent<ZoomBoardStandIn>();
+        }
+        UI.SendMessage("StartLoadGame");
+        Arrive(300 + 100 * (floor - Const.Floor.FLOOR_4F));
+    }
+
+    protected static void Go(int screen)
+    {
+        GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", screen);
+        Arrive(screen);
+    }
+
+    protected static void Arrive(int screen, float seconds = 10f)
+    {
+        // The new screen starts a frame after it is placed, and holds the move lock until its
+        // camera arrives.
+        RunUntil(() => ApplicationController.nowScreenNo == screen, seconds);
+        Host.RunFrame();
+        RunUntil(() => !ApplicationController.onMoveLock);
+        Host.RunFrame();
+    }
+
+    protected static T Find<T>(string path) where T : Component
+        => GameObject.FindWithTag("RoomController").transform.Find(path).GetComponent<T>();
+
+    protected static GameObject Obj(string path) => GameObject.FindWithTag("RoomController").transform.Find(path).gameObject;
+
+    protected static T OnScreen<T>() where T : Object => (T)Object.FindObjectOfType(typeof(T));
+
+    protected static ItemController Items => GameObject.FindWithTag("ItemController").GetComponent<ItemController>();
+
+    protected static bool On(int e) => ApplicationController.eventInfo[e] == Const.EventInfo.ON
+        && PlayerPrefs.GetInt("EventInfo" + e, 0) == Const.EventInfo.ON;
+
+    protected static GameObject[] Tagged(string tag) => GameObject.FindGameObjectsWithTag(tag);
+
+    protected static bool Near(Vector3 a, Vector3 b)
+        => System.Math.Abs(a.x - b.x) + System.Math.Abs(a.y - b.y) + System.Math.Abs(a.z - b.z) < 0.01f;
+
+    protected static bool Angle(float a, float b) => System.Math.Abs(((a - b) % 360f + 540f) % 360f - 180f) < 0.5f;
+
+    protected static bool MenuShown => UI.GetComponent<UIController>().m_MenuButtonGroupObj.activeInHierarchy;
+}
+
+public class ZoomBoardStandIn : MonoBehaviour
+{
+    void DispItem(ZoomItemInfo info)
+    {
+    }
+}
+
+public class Floor4FTests : FloorTest
+{
+    static readonly int F4 = Const.Floor.FLOOR_4F;
+
+    [Fact]
+    public void TorchLightsWithFireOnlyAndOnce()
+    {
+        Continue(F4, new int[0]);
+        Go(301);
+        GameObject dark = Items.transform.Find("ItemBGCanvas/DarkImage").gameObject;
+        Assert.True(dark.activeSelf);
+
+        OnScreen<Screen301>().OnTaimatsuButton();
+        Assert.False(On(17));
+        Assert.True(dark.activeSelf);
+
+        ApplicationController.selectMagic[Const.Magic.FIRE] = true;
+        OnScreen<Screen301>().OnTaimatsuButton();
+        OnScreen<Screen301>().OnTaimatsuButton();
+        Assert.True(On(17));
+        Assert.False(dark.activeSelf);
+        Assert.True(Near(new Vector3(0f, 16.571f, 4.62f), Assert.Single(Tagged("EFFFire")).transform.position));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void SpiderWandersWalksOffWithoutFireAndFleesBurnedOn321()
+    {
+        Continue(F4, new int[0]);
+        var kumo = Find<F4Kumo>("Floor4F/F4_kumo");
+        var anime = kumo.GetComponent<Animator>();
+        Vector3 start = kumo.transform.localPosition;
+        RunUntil(() => Host.Triggers(anime).Contains("Walk"), 10.5f);
+        Host.RunSeconds(2.1f);
+        Assert.False(Near(start, kumo.transform.localPosition));
+
+        // Fire away from screen 321 does nothing.
+        ApplicationController.selectMagic[Const.Magic.FIRE] = true;
+        kumo.OnTapButton();
+        Assert.False(On(23));
+
+        Go(321);
+        ApplicationController.selectMagic[Const.Magic.FIRE] = false;
+        int walks = Host.Triggers(anime).Count(t => t == "Walk");
+        kumo.OnTapButton();
+        kumo.OnTapButton();
+        Assert.Equal(walks + 1, Host.Triggers(anime).Count(t => t == "Walk"));
+
+        ApplicationController.selectMagic[Const.Magic.FIRE] = true;
+        kumo.OnTapButton();
+        Assert.True(On(23));
+        Arrive(322);
+        Host.RunSeconds(3f);
+        Assert.True(Near(new Vector3(4.18f, 6f, 1.55f), kumo.transform.localPosition));
+        Assert.Contains("Runaway", Host.Triggers(anime));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void CobwebIsTakenOnce()
+    {
+        Continue(F4, new[] { 23 });
+        GameObject pickup = Obj("Floor4F/get_item_kumonosu");
+        Assert.True(pickup.activeSelf);
+        Assert.False(Obj("Floor4F/F4_kumonosu_zangai").activeSelf);
+        Go(322);
+
+        OnScreen<Screen322>().OnKumonosuButton();
+        OnScreen<Screen322>().OnKumonosuButton();
+        Assert.True(On(Const.EventInfo.SAVE_BUTSUZONKO_KUMONOSU));
+        Assert.Equal(new[] { Const.Item.KUMONOSU, 99 }, ApplicationController.itemTBL.Take(2));
+        Assert.Equal(Const.Item.KUMONOSU, PlayerPrefs.GetInt("Item1", 0));
+        Assert.False(pickup.activeSelf);
+        Assert.True(Obj("Floor4F/F4_kumonosu_zangai").activeSelf);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void NetCatchesTheGoldKeyOnlyDuringTimeStop()
+    {
+        Continue(F4, new int[0], Const.Item.MUSHI_AMI);
+        Items.OnItemButton1();
+        GameObject[] keys = Tagged("FlyingKey");
+        Assert.Equal(5, keys.Length);
+        GameObject gold = Assert.Single(keys, k => k.transform.Find("F4_flyingKey").GetComponent<SkinnedMeshRenderer>().material.name == "gold");
+        GameObject fake = keys.First(k => k != gold);
+
+        // The net without time stop: the key flies off.
+        Vector3 before = fake.transform.localPosition;
+        fake.GetComponent<F4FlyingKey>().OnTapKey();
+        Host.RunSeconds(1.1f);
+        Assert.False(Near(before, fake.transform.localPosition));
+
+        // Time stop, as the time stop board leaves it.
+        ApplicationController.selectMagic[Const.Magic.TOKI] = true;
+        Time.timeScale = 0f;
+        fake.GetComponent<F4FlyingKey>().OnTapKey();
+        Host.RunFrame();
+        Assert.Equal(4, Tagged("FlyingKey").Length);
+        Assert.Equal(Const.ItemInfo.SELECT_ITEM, ApplicationController.itemInfo[Const.Item.MUSHI_AMI]);
+
+        gold.GetComponent<F4FlyingKey>().OnTapKey();
+        Host.RunFrame();
+        Assert.Equal(3, Tagged("FlyingKey").Length);
+        Assert.True(On(30));
+        Assert.Equal(Const.ItemInfo.DELETE_ITEM, ApplicationController.itemInfo[Const.Item.MUSHI_AMI]);
+        Assert.Equal(Const.Item.KEY_4F, ApplicationController.itemTBL[0]);
+
+        // Without the net selected a key is left alone.
+        Tagged("FlyingKey")[0].GetComponent<F4FlyingKey>().OnTapKey();
+        Host.RunFrame();
+        Assert.Equal(3, Tagged("FlyingKey").Length);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void DoorUnlocksOpensAndLeadsDownTo3F()
+    {
+        Continue(F4, new int[0], Const.Item.KEY_4F);
+        Go(310);
+        Assert.False(OnScreen<Screen310>().m_ScreenButton316Obj.activeSelf);
+        OnScreen<Screen310>().OnDoorButton();
+        Arrive(311);
+
+        // The key used on the lock.
+        GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", 312);
+        Arrive(312);
+        Assert.True(ApplicationController.onTimeLineLock);
+        Assert.False(MenuShown);
+        Arrive(313);
+        Assert.False(ApplicationController.onTimeLineLock);
+        Assert.False(Obj("Floor4F/anime_key4f").activeSelf);
+        Arrive(310);
+        Assert.True(On(Const.EventInfo.TOBIRA_UNLOCK));
+        Assert.True(Angle(-70f, Obj("Floor4F/F4_tobira").transform.localEulerAngles.y));
+        Assert.True(MenuShown);
+        Assert.True(OnScreen<Screen310>().m_ScreenButton316Obj.activeSelf);
+
+        OnScreen<Screen310>().OnDoorButton();
+        Arrive(315);
+        RunUntil(() => ApplicationController.nowScreenNo == 400);
+        Assert.Equal(Const.Floor.FLOOR_3F, PlayerPrefs.GetInt(Const.PlayerPrefsKey.Floor, -1));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void BookshelfOpensOn337AndClosesOn330WhereTheKeyStoneUnlocks()
+    {
+        Continue(F4, new int[0]);
+        Transform left = Obj("Floor4F/F4_hondana_hirakiL").transform, right = Obj("Floor4F/F4_hondana_hirakiR").transform;
+        Go(337);
+        Host.RunSeconds(1.3f);
+        Assert.True(Angle(100f, left.localEulerAngles.y) && Angle(-100f, right.localEulerAngles.y));
+
+        Go(330);
+        Host.RunSeconds(1.3f);
+        Assert.True(Angle(0f, left.localEulerAngles.y) && Angle(0f, right.localEulerAngles.y));
+        Assert.False(On(Const.EventInfo.SAVE_HONDANA_KAGISEKI_UNLOCK));
+
+        // Once the key stone is taken, arriving on 330 unlocks it.
+        ApplicationController.SaveEventInfoProc(Const.EventInfo.SAVE_HONDANA_KAGISEKI_GET);
+        Go(300);
+        Go(330);
+        Assert.True(On(Const.EventInfo.SAVE_HONDANA_KAGISEKI_UNLOCK));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void DresserDoorsAndDrawerOpenOn361And371AndCloseOn355()
+    {
+        Continue(F4, new int[0]);
+        Transform left = Obj("Floor4F/F4_eraso_tansu_hirakiL").transform, drawer = Obj("Floor4F/F4_eraso_tansu_hikidashi").transform;
+        Go(361);
+        Go(371);
+        Host.RunSeconds(1.3f);
+        Assert.True(Angle(85f, left.localEulerAngles.y));
+        Assert.Equal(-3.485f, drawer.localPosition.x, 3);
+
+        Go(355);
+        Host.RunSeconds(1.3f);
+        Assert.True(Angle(0f, left.localEulerAngles.y));
+        Assert.Equal(-3.2f, drawer.localPosition.x, 3);
+        Assert.False(RoomController.m_OnF4OpenErasoTansuHiraki || RoomController.m_OnF4OpenErasoTansuHikidashi);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void CatOrnamentVanishesAndPawPrintsLeadToTheOpenLid()
+    {
+        Continue(F4, new int[0]);
+        var statue = Find<MeshRenderer>("Floor4F/F4_neko_okimono");
+        Go(342);
+        Assert.True(ApplicationController.onTimeLineLock);
+        Assert.False(MenuShown);
+        RunUntil(() => statue.material.GetFloat("_Progress") < 0.5f);
+        RunUntil(() => Tagged("Ashiato").Length == 4);
+        Arrive(344, 15f);
+
+        Assert.Empty(Tagged("Ashiato"));
+        Assert.True(Near(new Vector3(-3.398f, 1.2387f, -3.396f), Obj("Floor4F/F4_neko_shikake_futa").transform.localPosition));
+        Assert.False(ApplicationController.onTimeLineLock);
+        Assert.True(MenuShown);
+        Assert.True(On(36));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void FloorIsRebuiltFromTheSavedEventsOnEachEntry()
+    {
+        Continue(F4, new[] { 17, 23, 24, 30, 31, 36 });
+        Assert.Single(Tagged("EFFFire"));
+        Assert.Empty(Tagged("FlyingKey"));
+        Assert.False(Obj("Floor4F/F4_kumo").activeSelf);
+        Assert.True(Obj("Floor4F/F4_kumonosu_zangai").activeSelf);
+        Assert.False(Obj("Floor4F/F4_neko_okimono").activeSelf);
+        Assert.True(Angle(-70f, Obj("Floor4F/F4_tobira").transform.localEulerAngles.y));
+        Assert.True(Near(new Vector3(-3.398f, 1.2387f, -3.396f), Obj("Floor4F/F4_neko_shikake_futa").transform.localPosition));
+
+        // Leaving removes the torch fire; coming back lights one again and shuts the bookshelf.
+        Go(337);
+        Host.RunSeconds(1.3f);
+        var room = GameObject.FindWithTag("RoomController");
+        room.SendMessage("MoveFloor", Const.Floor.FLOOR_3F);
+        Assert.Empty(Tagged("EFFFire"));
+        room.SendMessage("MoveFloor", Const.Floor.FLOOR_4F);
+        Arrive(300);
+        Assert.Single(Tagged("EFFFire"));
+        Assert.True(Angle(0f, Obj("Floor4F/F4_hondana_hirakiL").transform.localEulerAngles.y));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void NewFloorHasTheSpiderFiveKeysAndTheCatAndNoFire()
+    {
+        Continue(F4, new int[0]);
+        Assert.Empty(Tagged("EFFFire"));
+        Assert.Equal(5, Tagged("FlyingKey").Length);
+        Assert.True(Obj("Floor4F/F4_kumo").activeSelf);
+        Assert.True(Obj("Floor4F/F4_neko_okimono").activeSelf);
+        Assert.False(Obj("Floor4F/F4_kumonosu_zangai").activeSelf);
+        Assert.True(Angle(0f, Obj("Floor4F/F4_tobira").transform.localEulerAngles.y));
+    }
+}
