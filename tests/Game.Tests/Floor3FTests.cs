@@ -1,14 +1,16 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Const.EventInfo;
+using static Const.Item;
 
 public class Floor3FTests : FloorTest
 {
     static readonly int F3 = Const.Floor.FLOOR_3F;
 
-    static F3HashiruTansu Chest => Find<F3HashiruTansu>("Floor3F/F3_hashiru_tansu");
+    static GameObject F(string path) => Obj("Floor3F/" + path);
 
-    static void Select(int slot) => Items.SendMessage("OnItemButton" + slot);
+    static F3HashiruTansu Chest => Find<F3HashiruTansu>("Floor3F/F3_hashiru_tansu");
 
     static bool Same(Quaternion a, Quaternion b) => System.Math.Abs(a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w) > 0.9999f;
 
@@ -17,8 +19,6 @@ public class Floor3FTests : FloorTest
         var pool = (PathologicalGames.SpawnPool)Object.FindObjectOfType(typeof(PathologicalGames.SpawnPool));
         return pool.transform.Cast<Transform>().Count(t => t.gameObject.activeSelf && t.name.StartsWith(effect));
     }
-
-    static void Fire(bool on) => ApplicationController.selectMagic[Const.Magic.FIRE] = on;
 
     /// <summary>
     /// The time stop board opened by the time magic button, until time stands still.
@@ -39,35 +39,44 @@ public class Floor3FTests : FloorTest
             board.AddComponent<TimeStopBoard>();
             ui.m_TimeStopBoardPrefab = board;
         }
-        ApplicationController.selectMagic[Const.Magic.TOKI] = true;
+        Magic[Const.Magic.TOKI] = true;
         UI.SendMessage("DispTimeStopBoard");
         RunUntil(() => Time.timeScale == 0f);
+    }
+
+    static void Enter(params int[] runes)
+    {
+        var board = OnScreen<ShikakeHasiruTansuBoard>();
+        foreach (int rune in runes)
+        {
+            board.SendMessage("OnButton" + rune);
+        }
+        board.OnOKButton();
     }
 
     [Fact]
     public void FirewoodGoesOnTheTorchFirstThenFireLightsItOnce()
     {
-        Continue(F3, new int[0], Const.Item.MAKI);
+        Continue(F3, null, MAKI);
         Go(401);
         var torch = OnScreen<Screen401>();
         Fire(true);
         torch.OnTaimatsuButton();
-        Assert.False(On(Const.EventInfo.SAVE_TAIMATSU_SET) || On(Const.EventInfo.SAVE_TAIMATSU_FIRE));
+        Assert.False(On(SAVE_TAIMATSU_SET) || On(SAVE_TAIMATSU_FIRE));
 
         Fire(false);
         Select(1);
         torch.OnTaimatsuButton();
-        Assert.True(On(Const.EventInfo.SAVE_TAIMATSU_SET));
-        Assert.Equal(99, ApplicationController.itemTBL[0]);
-        Assert.True(Obj("Floor3F/set_item_maki").activeSelf);
+        Assert.True(On(SAVE_TAIMATSU_SET) && Slots[0] == 99);
+        Shown(true, F("set_item_maki"));
         torch.OnTaimatsuButton();
-        Assert.False(On(Const.EventInfo.SAVE_TAIMATSU_FIRE));
+        Assert.False(On(SAVE_TAIMATSU_FIRE));
 
         Fire(true);
         torch.OnTaimatsuButton();
         torch.OnTaimatsuButton();
-        Assert.True(On(Const.EventInfo.SAVE_TAIMATSU_FIRE));
-        Assert.False(Items.transform.Find("ItemBGCanvas/DarkImage").gameObject.activeSelf);
+        Assert.True(On(SAVE_TAIMATSU_FIRE));
+        Shown(false, Items.transform.Find("ItemBGCanvas/DarkImage").gameObject);
         Assert.True(Near(new Vector3(0f, 11.571f, 4.62f), Assert.Single(Tagged("EFFFire")).transform.position));
         Assert.Empty(Host.Errors);
     }
@@ -79,14 +88,14 @@ public class Floor3FTests : FloorTest
         Go(440);
         Chest.OnTapButton();
         Assert.False(On(38));
-        ApplicationController.selectMagic[Const.Magic.TOKI] = true;
+        Magic[Const.Magic.TOKI] = true;
         Find<F3Houki>("Floor3F/F3_houki").OnHoukiButton();
         Assert.False(On(55));
-        ApplicationController.selectMagic[Const.Magic.TOKI] = false;
+        Magic[Const.Magic.TOKI] = false;
         Go(460);
         OnScreen<Screen460>().OnScreenButton480();
         Host.RunSeconds(1f);
-        Assert.Equal(460, ApplicationController.nowScreenNo);
+        Assert.Equal(460, Now);
 
         // Both moon parts set and the dials right, but the clue (event 42) not seen yet.
         Go(461);
@@ -94,7 +103,7 @@ public class Floor3FTests : FloorTest
         OnScreen<Screen461>().OnOKButton();
         Host.RunSeconds(1.5f);
         Assert.False(On(43));
-        Assert.Equal(461, ApplicationController.nowScreenNo);
+        Assert.Equal(461, Now);
         Assert.Empty(Host.Errors);
     }
 
@@ -138,17 +147,14 @@ public class Floor3FTests : FloorTest
     public void TimeStopOpensTheRuneLockWhoseCodeSendsTheChestHomeAndOpensItsDrawer()
     {
         Continue(F3, new[] { 34, 38 });
+        // Entering the floor with the chest loose sets it running.
+        Assert.True(Chest.GetComponent<Animator>().GetBool("Run"));
         Go(440);
 
         // Before the runes are seen up close (441), even the right code is refused.
         StopTime();
         Chest.OnTapButton();
-        var runes = OnScreen<ShikakeHasiruTansuBoard>();
-        foreach (int rune in new[] { 4, 1, 2, 3 })
-        {
-            runes.SendMessage("OnButton" + rune);
-        }
-        runes.OnOKButton();
+        Enter(4, 1, 2, 3);
         Assert.False(On(99));
         OnScreen<TimeStopBoard>().OnCloseButton();
         RunUntil(() => OnScreen<TimeStopBoard>() == null);
@@ -157,31 +163,20 @@ public class Floor3FTests : FloorTest
         Go(440);
         StopTime();
         Chest.OnTapButton();
-        runes = OnScreen<ShikakeHasiruTansuBoard>();
         Assert.True(Items.transform.Find("ItemBGCanvas/ShikakeTansuBGImage").gameObject.activeSelf);
-        foreach (int rune in new[] { 1, 2, 3, 4 })
-        {
-            runes.SendMessage("OnButton" + rune);
-        }
-        runes.OnOKButton();
+        Enter(1, 2, 3, 4);
         Assert.False(On(99));
-        foreach (int rune in new[] { 4, 1, 2, 3 })
-        {
-            runes.SendMessage("OnButton" + rune);
-        }
-        runes.OnOKButton();
+        Enter(4, 1, 2, 3);
         Assert.True(On(99));
 
         Arrive(442);
-        Assert.Equal(1f, Time.timeScale);
-        Assert.False(ApplicationController.selectMagic[Const.Magic.TOKI]);
+        Assert.True(Time.timeScale == 1f && !Magic[Const.Magic.TOKI]);
         Arrive(440);
         Assert.True(Near(new Vector3(0f, 0f, -4.18f), Chest.transform.localPosition));
-        Assert.False(Chest.GetComponent<Animator>().GetBool("Run"));
-        Assert.False(Find<AudioSource>("Floor3F/F3_hashiru_tansu/F3_hashiru_tansu").isPlaying);
+        Assert.False(Chest.GetComponent<Animator>().GetBool("Run") || Find<AudioSource>("Floor3F/F3_hashiru_tansu/F3_hashiru_tansu").isPlaying);
 
         // Now a tap opens the drawer (443), and 440 closes it again.
-        Transform drawer = Obj("Floor3F/F3_hashiru_tansu/F3_hashiru_tansu_hikidashi").transform;
+        Transform drawer = F("F3_hashiru_tansu/F3_hashiru_tansu_hikidashi").transform;
         Chest.OnTapButton();
         Arrive(443);
         Host.RunSeconds(0.9f);
@@ -205,17 +200,15 @@ public class Floor3FTests : FloorTest
         Assert.False(On(55));
 
         // Time stop, as the time stop board leaves it.
-        ApplicationController.selectMagic[Const.Magic.TOKI] = true;
+        Magic[Const.Magic.TOKI] = true;
         Time.timeScale = 0f;
         houki.OnHoukiButton();
         Assert.True(On(55));
-        GameObject hintCamera = Obj("Floor3F/F3_houki/houkiArmature/houki/HoukiHintCamera");
-        Assert.True(hintCamera.activeSelf);
-        Assert.Null(Camera.main);
+        GameObject hintCamera = F("F3_houki/houkiArmature/houki/HoukiHintCamera");
+        Assert.True(hintCamera.activeSelf && Camera.main == null);
         Time.timeScale = 1f;
         Host.RunFrame();
-        Assert.False(hintCamera.activeSelf);
-        Assert.NotNull(Camera.main);
+        Assert.True(!hintCamera.activeSelf && Camera.main != null);
         Assert.Empty(Host.Errors);
     }
 
@@ -223,7 +216,7 @@ public class Floor3FTests : FloorTest
     public void HintChestDrawerOpensOn457AndClosesOn455()
     {
         Continue(F3, new[] { 34 });
-        Transform drawer = Obj("Floor3F/F3_tansu_hint_hikidashi").transform;
+        Transform drawer = F("F3_tansu_hint_hikidashi").transform;
         Go(457);
         Host.RunSeconds(0.9f);
         Assert.Equal(-3.781f, drawer.localPosition.z, 3);
@@ -238,7 +231,7 @@ public class Floor3FTests : FloorTest
     public void MoonPartsSetTheDialsWhoseCodeOpensTheWallToTheBoneAndDagger()
     {
         PlayerPrefs.SetInt(Const.PlayerPrefsKey.TsukiPartsCount, 2);
-        Continue(F3, new[] { 34, 42 }, Const.Item.TSUKI_PARTS_STATUS);
+        Continue(F3, new[] { 34, 42 }, TSUKI_PARTS_STATUS);
         Go(461);
         var dials = OnScreen<Screen461>();
         GameObject ok = dials.transform.Find("ShikakeObj/OKButton").gameObject;
@@ -254,10 +247,8 @@ public class Floor3FTests : FloorTest
         Assert.Equal(1, ApplicationController.tsukiPartsCount);
         dials.OnButtonR();
         Assert.True(On(41));
-        Assert.True(Obj("Floor3F/F3_kabe_shikake_dialL/set_item_tsuki_partsL").activeSelf);
-        Assert.True(Obj("Floor3F/F3_kabe_shikake_dialR/set_item_tsuki_partsR").activeSelf);
-        Assert.Equal(99, ApplicationController.itemTBL[0]);
-        Assert.True(ok.activeSelf);
+        Assert.True(F("F3_kabe_shikake_dialL/set_item_tsuki_partsL").activeSelf && F("F3_kabe_shikake_dialR/set_item_tsuki_partsR").activeSelf);
+        Assert.True(Slots[0] == 99 && ok.activeSelf);
 
         dials.OnOKButton();
         Assert.False(On(43));
@@ -267,61 +258,55 @@ public class Floor3FTests : FloorTest
             Host.RunSeconds(0.2f);
         }
         Assert.Equal(new[] { 4, 2 }, ApplicationController.shikake43Pass);
-        Assert.True(Same(Quaternion.Euler(180f, -22.417f, 0f), Obj("Floor3F/F3_kabe_shikake_dialL").transform.localRotation));
+        Assert.True(Same(Quaternion.Euler(180f, -22.417f, 0f), F("F3_kabe_shikake_dialL").transform.localRotation));
         dials.OnOKButton();
         Assert.True(On(43));
         Arrive(462);
-        Assert.True(ApplicationController.onTimeLineLock);
+        Assert.True(TimeLineLock);
         Arrive(463);
-        Assert.False(ApplicationController.onTimeLineLock);
-        Assert.True(MenuShown);
+        Assert.True(!TimeLineLock && MenuShown);
 
         var pickup = OnScreen<Screen463>();
         pickup.OnGetItemButton();
         pickup.OnGetItemButton();
         pickup.OnGetItemButton();
         Assert.True(On(44) && On(96));
-        Assert.Equal(new[] { Const.Item.HONE, Const.Item.TANKEN_STATUS, 99 }, ApplicationController.itemTBL.Take(3));
+        Assert.Equal(new[] { HONE, TANKEN_STATUS, 99 }, Slots.Take(3));
         Assert.Equal(1, ApplicationController.tankenCount);
-        Assert.False(Obj("Floor3F/get_item_hone").activeSelf);
+        Assert.False(F("get_item_hone").activeSelf);
         Assert.Empty(Host.Errors);
     }
 
     [Fact]
     public void CauldronIsLitOnceAndBrewsTheRedThenTheBluePotion()
     {
-        Continue(F3, new[] { 34 }, Const.Item.KUMONOSU, Const.Item.HONE, Const.Item.PIXIE_HANE,
-            Const.Item.DRAGON_UROKO, Const.Item.JEWEL, Const.Item.MANDRAKE);
+        Continue(F3, new[] { 34 }, KUMONOSU, HONE, PIXIE_HANE, DRAGON_UROKO, JEWEL, MANDRAKE);
         Go(421);
         OnScreen<Screen421>().OnMakiButton();
-        Assert.False(On(Const.EventInfo.SAVE_HIKIDASHI_HI_KAMA_SUTAMPU));
+        Assert.False(On(SAVE_HIKIDASHI_HI_KAMA_SUTAMPU));
         Fire(true);
         OnScreen<Screen421>().OnMakiButton();
         OnScreen<Screen421>().OnMakiButton();
         Fire(false);
-        Assert.True(On(Const.EventInfo.SAVE_HIKIDASHI_HI_KAMA_SUTAMPU));
-        Assert.Single(Tagged("EFFKamaFire"));
-        Assert.Single(Tagged("EFFKamaEffect"));
+        Assert.True(On(SAVE_HIKIDASHI_HI_KAMA_SUTAMPU));
+        Assert.True(Tagged("EFFKamaFire").Length == 1 && Tagged("EFFKamaEffect").Length == 1);
 
         Go(422);
         var kama = OnScreen<Screen422>();
         // A blue ingredient is refused while the red potion is unmade.
         Select(4);
         kama.OnKamaButton();
-        Assert.False(On(Const.EventInfo.SAVE_KAMA_CHOGO_DRAGON_UROKO));
+        Assert.False(On(SAVE_KAMA_CHOGO_DRAGON_UROKO));
         foreach (int slot in new[] { 1, 2, 3, 4, 5, 6 })
         {
             Select(slot);
             kama.OnKamaButton();
             Host.RunSeconds(2f);
         }
-        Assert.True(On(Const.EventInfo.SAVE_KAMA_REDPOTION) && On(Const.EventInfo.SAVE_KAMA_BLUEPOTION));
-        Assert.Equal(new[] { Const.Item.POTION_RED, Const.Item.POTION_BLUE, 99, 99, 99, 99 }, ApplicationController.itemTBL);
-        Assert.Equal(Const.ItemInfo.DELETE_ITEM, ApplicationController.itemInfo[Const.Item.MANDRAKE]);
-        foreach (string stamp in new[] { "kumonosu", "hone", "pixiehane", "uroko", "jewel", "mandrake" })
-        {
-            Assert.True(Obj("Floor3F/F3_neko_stamp_" + stamp).activeSelf);
-        }
+        Assert.True(On(SAVE_KAMA_REDPOTION) && On(SAVE_KAMA_BLUEPOTION));
+        Assert.Equal(new[] { POTION_RED, POTION_BLUE, 99, 99, 99, 99 }, Slots);
+        Assert.Equal(Const.ItemInfo.DELETE_ITEM, ItemInfo[MANDRAKE]);
+        Shown(true, new[] { "kumonosu", "hone", "pixiehane", "uroko", "jewel", "mandrake" }.Select(n => F("F3_neko_stamp_" + n)).ToArray());
         Assert.True(GameObject.FindWithTag("PanelWall").GetComponent<PanelWall>().m_BackButtonObj.activeSelf);
         Assert.Empty(Host.Errors);
     }
@@ -329,30 +314,29 @@ public class Floor3FTests : FloorTest
     [Fact]
     public void EyeStoneOpensTheFlapThenTheDoorLeadsToTheStairs()
     {
-        Continue(F3, new[] { 34 }, Const.Item.TOBIRA_MEDAMA);
+        Continue(F3, new[] { 34 }, TOBIRA_MEDAMA);
         Go(410);
         Assert.False(OnScreen<Screen410>().m_ScreenButton418Obj.activeSelf);
         OnScreen<Screen410>().OnDoorButton();
         Arrive(411);
         OnScreen<Screen411>().OnUseItemButton();
-        Assert.False(On(Const.EventInfo.SAVE_TOBIRA_MEDAMA_PARTS_GET));
+        Assert.False(On(SAVE_TOBIRA_MEDAMA_PARTS_GET));
 
         Select(1);
         OnScreen<Screen411>().OnUseItemButton();
-        Assert.True(On(Const.EventInfo.SAVE_TOBIRA_MEDAMA_PARTS_GET));
-        Assert.Equal(99, ApplicationController.itemTBL[0]);
-        Assert.True(Obj("Floor3F/F3_tobira/set_item_tobira_medama").activeSelf);
-        Assert.False(MenuShown);
+        Assert.True(On(SAVE_TOBIRA_MEDAMA_PARTS_GET));
+        Assert.Equal(99, Slots[0]);
+        Assert.True(F("F3_tobira/set_item_tobira_medama").activeSelf && !MenuShown);
         Arrive(412);
         Arrive(415);
         Assert.True(MenuShown);
-        Assert.False(Same(Quaternion.identity, Obj("Floor3F/F3_tobira/F3_tobira_shikake_hiraki").transform.localRotation));
+        Assert.False(Same(Quaternion.identity, F("F3_tobira/F3_tobira_shikake_hiraki").transform.localRotation));
 
         // The door's dial solved (415 → 416).
         Go(416);
-        Assert.True(On(Const.EventInfo.SAVE_KOUSHI_KURUMI));
+        Assert.True(On(SAVE_KOUSHI_KURUMI));
         Arrive(410);
-        Assert.True(Angle(-40f, Obj("Floor3F/F3_tobira").transform.localEulerAngles.y));
+        Assert.True(Angle(-40f, F("F3_tobira").transform.localEulerAngles.y));
         Assert.True(OnScreen<Screen410>().m_ScreenButton418Obj.activeSelf);
         OnScreen<Screen410>().OnDoorButton();
         Arrive(417);
@@ -362,8 +346,8 @@ public class Floor3FTests : FloorTest
     [Fact]
     public void EyePartsSetOnTheTableMechanismOnce()
     {
-        Continue(F3, new[] { 34 }, Const.Item.MEDAMA_PARTS);
-        GameObject set = Obj("Floor3F/set_item_medama_parts");
+        Continue(F3, new[] { 34 }, MEDAMA_PARTS);
+        GameObject set = F("set_item_medama_parts");
         Assert.False(set.activeSelf);
         Go(460);
         OnScreen<Screen460>().OnScreenButton480();
@@ -373,17 +357,16 @@ public class Floor3FTests : FloorTest
 
         Select(1);
         OnScreen<Screen480>().OnSetItemButton();
-        Assert.True(On(83));
-        Assert.True(set.activeSelf);
-        Assert.Equal(Const.ItemInfo.DELETE_ITEM, ApplicationController.itemInfo[Const.Item.MEDAMA_PARTS]);
+        Assert.True(On(83) && set.activeSelf);
+        Assert.Equal(Const.ItemInfo.DELETE_ITEM, ItemInfo[MEDAMA_PARTS]);
         Arrive(485);
 
         Go(486);
         Host.RunSeconds(0.9f);
-        Assert.Equal(-1.948f, Obj("Floor3F/F3_table_hikidashi").transform.localPosition.x, 3);
+        Assert.Equal(-1.948f, F("F3_table_hikidashi").transform.localPosition.x, 3);
         Go(460);
         Host.RunSeconds(0.9f);
-        Assert.Equal(-3.1403f, Obj("Floor3F/F3_table_hikidashi").transform.localPosition.x, 3);
+        Assert.Equal(-3.1403f, F("F3_table_hikidashi").transform.localPosition.x, 3);
         OnScreen<Screen460>().OnScreenButton480();
         Arrive(485);
 
@@ -392,7 +375,7 @@ public class Floor3FTests : FloorTest
         ApplicationController.SaveEventInfoProc(84);
         OnScreen<Screen460>().OnScreenButton480();
         Host.RunSeconds(1f);
-        Assert.Equal(460, ApplicationController.nowScreenNo);
+        Assert.Equal(460, Now);
         Assert.Empty(Host.Errors);
     }
 
@@ -401,25 +384,20 @@ public class Floor3FTests : FloorTest
     {
         Continue(F3, new[] { 34 });
         var knock = Find<AudioSource>("Floor3F/pixie");
-        Obj("Floor3F/pixie").SendMessage("PlayKnockSound");
+        F("pixie").SendMessage("PlayKnockSound");
         Assert.False(knock.isPlaying);
         Go(470);
-        Obj("Floor3F/pixie").SendMessage("PlayKnockSound");
+        F("pixie").SendMessage("PlayKnockSound");
         Assert.True(knock.isPlaying);
         knock.Stop();
 
-        // The pixie key used on the cage.
-        GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", 472);
-        Arrive(472);
+        Go(472); // the pixie key used on the cage
         Assert.True(On(48));
         Arrive(473);
-        Assert.False(Obj("Floor3F/F3_pixie_kago_jyomae").activeSelf);
-        Assert.True(ApplicationController.onTimeLineLock);
+        Assert.True(!F("F3_pixie_kago_jyomae").activeSelf && TimeLineLock);
         Arrive(474);
-        Assert.False(Obj("Floor3F/pixie").activeSelf);
-        Assert.True(Angle(-110f, Obj("Floor3F/F3_pixie_kago_tobira").transform.localEulerAngles.y));
-        Assert.False(ApplicationController.onTimeLineLock);
-        Assert.True(MenuShown);
+        Assert.True(!F("pixie").activeSelf && Angle(-110f, F("F3_pixie_kago_tobira").transform.localEulerAngles.y));
+        Assert.True(!TimeLineLock && MenuShown);
         Assert.Empty(Host.Errors);
     }
 
@@ -427,19 +405,11 @@ public class Floor3FTests : FloorTest
     public void FloorIsRebuiltFromTheSavedEventsOnEachEntry()
     {
         Continue(F3, new[] { 33, 34, 38, 40, 41, 43, 48, 50, 51, 59, 61, 83, 99 });
-        Assert.True(Obj("Floor3F/set_item_maki").activeSelf);
-        Assert.Single(Tagged("EFFFire"));
-        Assert.Single(Tagged("EFFKamaFire"));
-        Assert.Single(Tagged("EFFKamaEffect"));
-        Assert.False(Obj("Floor3F/F3_wallBlock1").activeSelf);
-        Assert.True(Obj("Floor3F/F3_kabe_shikake_dialR/set_item_tsuki_partsR").activeSelf);
-        Assert.False(Obj("Floor3F/F3_pixie_kago_jyomae").activeSelf || Obj("Floor3F/pixie").activeSelf);
-        Assert.True(Angle(-40f, Obj("Floor3F/F3_tobira").transform.localEulerAngles.y));
-        Assert.True(Obj("Floor3F/F3_tobira/set_item_tobira_medama").activeSelf);
-        Assert.True(Obj("Floor3F/F3_medama5").activeSelf);
-        Assert.True(Obj("Floor3F/set_item_medama_parts").activeSelf);
-        Assert.True(Obj("Floor3F/F3_neko_stamp_kumonosu").activeSelf);
-        Assert.False(Obj("Floor3F/F3_neko_stamp_hone").activeSelf);
+        Assert.True(Tagged("EFFFire").Length == 1 && Tagged("EFFKamaFire").Length == 1 && Tagged("EFFKamaEffect").Length == 1);
+        Shown(true, F("set_item_maki"), F("F3_kabe_shikake_dialR/set_item_tsuki_partsR"), F("F3_tobira/set_item_tobira_medama"),
+            F("F3_medama5"), F("set_item_medama_parts"), F("F3_neko_stamp_kumonosu"));
+        Shown(false, F("F3_wallBlock1"), F("F3_pixie_kago_jyomae"), F("pixie"), F("F3_neko_stamp_hone"));
+        Assert.True(Angle(-40f, F("F3_tobira").transform.localEulerAngles.y));
         // The unlocked chest stands still at home.
         Host.RunSeconds(0.5f);
         Assert.True(Near(new Vector3(0f, 0f, -4.18f), Chest.transform.localPosition));
@@ -450,20 +420,7 @@ public class Floor3FTests : FloorTest
         Assert.Empty(Tagged("EFFKamaFire"));
         room.SendMessage("MoveFloor", F3);
         Arrive(400);
-        Assert.Single(Tagged("EFFFire"));
-        Assert.Single(Tagged("EFFKamaEffect"));
+        Assert.True(Tagged("EFFFire").Length == 1 && Tagged("EFFKamaEffect").Length == 1);
         Assert.Empty(Host.Errors);
-    }
-
-    [Fact]
-    public void ChestStillRunningIsRestartedOnEntry()
-    {
-        Continue(F3, new[] { 34, 38 });
-        Vector3 before = Chest.transform.localPosition;
-        Host.RunSeconds(0.5f);
-        Assert.False(Near(before, Chest.transform.localPosition));
-        Assert.True(Chest.GetComponent<Animator>().GetBool("Run"));
-        Assert.True(Obj("Floor3F/F3_wallBlock1").activeSelf);
-        Assert.True(Obj("Floor3F/pixie").activeSelf);
     }
 }

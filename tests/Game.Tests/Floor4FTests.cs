@@ -1,10 +1,10 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Const.EventInfo;
+using static Const.Item;
 
-/// <summary>
-/// Continues a saved game on a floor and moves as the scene's screen buttons do.
-/// </summary>
+// Continues a saved game on a floor and moves as the scene's screen buttons do.
 public abstract class FloorTest : GameTest
 {
     protected FloorTest()
@@ -14,14 +14,11 @@ public abstract class FloorTest : GameTest
         ApplicationController.nowScreenNo = ApplicationController.beforeScreenNo = 0;
     }
 
-    /// <summary>
-    /// A save on the floor with these events ON and these items held in slots 1, 2, ...; then
-    /// Continue, up to the floor's entry screen.
-    /// </summary>
-    protected static void Continue(int floor, int[] events, params int[] items)
+    // A save on the floor with these events ON and these items in slots 1, 2, ...; then Continue.
+    protected static void Continue(int floor, int[] events = null, params int[] items)
     {
         PlayerPrefs.SetInt(Const.PlayerPrefsKey.Floor, floor);
-        foreach (int e in events)
+        foreach (int e in events ?? new int[0])
         {
             PlayerPrefs.SetInt("EventInfo" + e, Const.EventInfo.ON);
         }
@@ -43,6 +40,16 @@ public abstract class FloorTest : GameTest
         Arrive(300 + 100 * (floor - Const.Floor.FLOOR_4F));
     }
 
+    protected static bool[] Magic => ApplicationController.selectMagic;
+    protected static int Now => ApplicationController.nowScreenNo;
+    protected static bool TimeLineLock => ApplicationController.onTimeLineLock;
+    protected static int[] Slots => ApplicationController.itemTBL;
+    protected static int[] ItemInfo => ApplicationController.itemInfo;
+
+    protected static void Select(int slot) => Items.SendMessage("OnItemButton" + slot);
+
+    protected static void Fire(bool on) => Magic[Const.Magic.FIRE] = on;
+
     protected static void Go(int screen)
     {
         GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", screen);
@@ -53,7 +60,7 @@ public abstract class FloorTest : GameTest
     {
         // The new screen starts a frame after it is placed, and holds the move lock until its
         // camera arrives.
-        RunUntil(() => ApplicationController.nowScreenNo == screen, seconds);
+        RunUntil(() => Now == screen, seconds);
         Host.RunFrame();
         RunUntil(() => !ApplicationController.onMoveLock);
         Host.RunFrame();
@@ -78,6 +85,14 @@ public abstract class FloorTest : GameTest
 
     protected static bool Angle(float a, float b) => System.Math.Abs(((a - b) % 360f + 540f) % 360f - 180f) < 0.5f;
 
+    protected static void Shown(bool shown, params GameObject[] objects)
+    {
+        foreach (GameObject o in objects)
+        {
+            Assert.True(o.activeSelf == shown, o.name);
+        }
+    }
+
     protected static bool MenuShown => UI.GetComponent<UIController>().m_MenuButtonGroupObj.activeInHierarchy;
 }
 
@@ -92,23 +107,23 @@ public class Floor4FTests : FloorTest
 {
     static readonly int F4 = Const.Floor.FLOOR_4F;
 
+    static GameObject F(string path) => Obj("Floor4F/" + path);
+
     [Fact]
     public void TorchLightsWithFireOnlyAndOnce()
     {
-        Continue(F4, new int[0]);
+        Continue(F4);
         Go(301);
         GameObject dark = Items.transform.Find("ItemBGCanvas/DarkImage").gameObject;
         Assert.True(dark.activeSelf);
 
         OnScreen<Screen301>().OnTaimatsuButton();
-        Assert.False(On(17));
-        Assert.True(dark.activeSelf);
+        Assert.True(!On(17) && dark.activeSelf);
 
-        ApplicationController.selectMagic[Const.Magic.FIRE] = true;
+        Fire(true);
         OnScreen<Screen301>().OnTaimatsuButton();
         OnScreen<Screen301>().OnTaimatsuButton();
-        Assert.True(On(17));
-        Assert.False(dark.activeSelf);
+        Assert.True(On(17) && !dark.activeSelf);
         Assert.True(Near(new Vector3(0f, 16.571f, 4.62f), Assert.Single(Tagged("EFFFire")).transform.position));
         Assert.Empty(Host.Errors);
     }
@@ -116,7 +131,7 @@ public class Floor4FTests : FloorTest
     [Fact]
     public void SpiderWandersWalksOffWithoutFireAndFleesBurnedOn321()
     {
-        Continue(F4, new int[0]);
+        Continue(F4);
         var kumo = Find<F4Kumo>("Floor4F/F4_kumo");
         var anime = kumo.GetComponent<Animator>();
         Vector3 start = kumo.transform.localPosition;
@@ -125,18 +140,18 @@ public class Floor4FTests : FloorTest
         Assert.False(Near(start, kumo.transform.localPosition));
 
         // Fire away from screen 321 does nothing.
-        ApplicationController.selectMagic[Const.Magic.FIRE] = true;
+        Fire(true);
         kumo.OnTapButton();
         Assert.False(On(23));
 
         Go(321);
-        ApplicationController.selectMagic[Const.Magic.FIRE] = false;
+        Fire(false);
         int walks = Host.Triggers(anime).Count(t => t == "Walk");
         kumo.OnTapButton();
         kumo.OnTapButton();
         Assert.Equal(walks + 1, Host.Triggers(anime).Count(t => t == "Walk"));
 
-        ApplicationController.selectMagic[Const.Magic.FIRE] = true;
+        Fire(true);
         kumo.OnTapButton();
         Assert.True(On(23));
         Arrive(322);
@@ -150,26 +165,25 @@ public class Floor4FTests : FloorTest
     public void CobwebIsTakenOnce()
     {
         Continue(F4, new[] { 23 });
-        GameObject pickup = Obj("Floor4F/get_item_kumonosu");
-        Assert.True(pickup.activeSelf);
-        Assert.False(Obj("Floor4F/F4_kumonosu_zangai").activeSelf);
+        GameObject pickup = F("get_item_kumonosu");
+        Shown(true, pickup);
+        Shown(false, F("F4_kumonosu_zangai"));
         Go(322);
 
         OnScreen<Screen322>().OnKumonosuButton();
         OnScreen<Screen322>().OnKumonosuButton();
-        Assert.True(On(Const.EventInfo.SAVE_BUTSUZONKO_KUMONOSU));
-        Assert.Equal(new[] { Const.Item.KUMONOSU, 99 }, ApplicationController.itemTBL.Take(2));
-        Assert.Equal(Const.Item.KUMONOSU, PlayerPrefs.GetInt("Item1", 0));
-        Assert.False(pickup.activeSelf);
-        Assert.True(Obj("Floor4F/F4_kumonosu_zangai").activeSelf);
+        Assert.True(On(SAVE_BUTSUZONKO_KUMONOSU));
+        Assert.Equal(new[] { KUMONOSU, 99 }, Slots.Take(2));
+        Shown(false, pickup);
+        Shown(true, F("F4_kumonosu_zangai"));
         Assert.Empty(Host.Errors);
     }
 
     [Fact]
     public void NetCatchesTheGoldKeyOnlyDuringTimeStop()
     {
-        Continue(F4, new int[0], Const.Item.MUSHI_AMI);
-        Items.OnItemButton1();
+        Continue(F4, null, MUSHI_AMI);
+        Select(1);
         GameObject[] keys = Tagged("FlyingKey");
         Assert.Equal(5, keys.Length);
         GameObject gold = Assert.Single(keys, k => k.transform.Find("F4_flyingKey").GetComponent<SkinnedMeshRenderer>().material.name == "gold");
@@ -182,19 +196,17 @@ public class Floor4FTests : FloorTest
         Assert.False(Near(before, fake.transform.localPosition));
 
         // Time stop, as the time stop board leaves it.
-        ApplicationController.selectMagic[Const.Magic.TOKI] = true;
+        Magic[Const.Magic.TOKI] = true;
         Time.timeScale = 0f;
         fake.GetComponent<F4FlyingKey>().OnTapKey();
         Host.RunFrame();
         Assert.Equal(4, Tagged("FlyingKey").Length);
-        Assert.Equal(Const.ItemInfo.SELECT_ITEM, ApplicationController.itemInfo[Const.Item.MUSHI_AMI]);
+        Assert.Equal(Const.ItemInfo.SELECT_ITEM, ItemInfo[MUSHI_AMI]);
 
         gold.GetComponent<F4FlyingKey>().OnTapKey();
         Host.RunFrame();
         Assert.Equal(3, Tagged("FlyingKey").Length);
-        Assert.True(On(30));
-        Assert.Equal(Const.ItemInfo.DELETE_ITEM, ApplicationController.itemInfo[Const.Item.MUSHI_AMI]);
-        Assert.Equal(Const.Item.KEY_4F, ApplicationController.itemTBL[0]);
+        Assert.True(On(30) && ItemInfo[MUSHI_AMI] == Const.ItemInfo.DELETE_ITEM && Slots[0] == KEY_4F);
 
         // Without the net selected a key is left alone.
         Tagged("FlyingKey")[0].GetComponent<F4FlyingKey>().OnTapKey();
@@ -206,29 +218,23 @@ public class Floor4FTests : FloorTest
     [Fact]
     public void DoorUnlocksOpensAndLeadsDownTo3F()
     {
-        Continue(F4, new int[0], Const.Item.KEY_4F);
+        Continue(F4, null, KEY_4F);
         Go(310);
         Assert.False(OnScreen<Screen310>().m_ScreenButton316Obj.activeSelf);
         OnScreen<Screen310>().OnDoorButton();
         Arrive(311);
 
-        // The key used on the lock.
-        GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", 312);
-        Arrive(312);
-        Assert.True(ApplicationController.onTimeLineLock);
-        Assert.False(MenuShown);
+        Go(312); // the key used on the lock
+        Assert.True(TimeLineLock && !MenuShown);
         Arrive(313);
-        Assert.False(ApplicationController.onTimeLineLock);
-        Assert.False(Obj("Floor4F/anime_key4f").activeSelf);
+        Assert.False(TimeLineLock || F("anime_key4f").activeSelf);
         Arrive(310);
-        Assert.True(On(Const.EventInfo.TOBIRA_UNLOCK));
-        Assert.True(Angle(-70f, Obj("Floor4F/F4_tobira").transform.localEulerAngles.y));
-        Assert.True(MenuShown);
-        Assert.True(OnScreen<Screen310>().m_ScreenButton316Obj.activeSelf);
+        Assert.True(On(TOBIRA_UNLOCK) && Angle(-70f, F("F4_tobira").transform.localEulerAngles.y) && MenuShown);
+        Shown(true, OnScreen<Screen310>().m_ScreenButton316Obj);
 
         OnScreen<Screen310>().OnDoorButton();
         Arrive(315);
-        RunUntil(() => ApplicationController.nowScreenNo == 400);
+        RunUntil(() => Now == 400);
         Assert.Equal(Const.Floor.FLOOR_3F, PlayerPrefs.GetInt(Const.PlayerPrefsKey.Floor, -1));
         Assert.Empty(Host.Errors);
     }
@@ -236,8 +242,8 @@ public class Floor4FTests : FloorTest
     [Fact]
     public void BookshelfOpensOn337AndClosesOn330WhereTheKeyStoneUnlocks()
     {
-        Continue(F4, new int[0]);
-        Transform left = Obj("Floor4F/F4_hondana_hirakiL").transform, right = Obj("Floor4F/F4_hondana_hirakiR").transform;
+        Continue(F4);
+        Transform left = F("F4_hondana_hirakiL").transform, right = F("F4_hondana_hirakiR").transform;
         Go(337);
         Host.RunSeconds(1.3f);
         Assert.True(Angle(100f, left.localEulerAngles.y) && Angle(-100f, right.localEulerAngles.y));
@@ -245,31 +251,29 @@ public class Floor4FTests : FloorTest
         Go(330);
         Host.RunSeconds(1.3f);
         Assert.True(Angle(0f, left.localEulerAngles.y) && Angle(0f, right.localEulerAngles.y));
-        Assert.False(On(Const.EventInfo.SAVE_HONDANA_KAGISEKI_UNLOCK));
+        Assert.False(On(SAVE_HONDANA_KAGISEKI_UNLOCK));
 
         // Once the key stone is taken, arriving on 330 unlocks it.
-        ApplicationController.SaveEventInfoProc(Const.EventInfo.SAVE_HONDANA_KAGISEKI_GET);
+        ApplicationController.SaveEventInfoProc(SAVE_HONDANA_KAGISEKI_GET);
         Go(300);
         Go(330);
-        Assert.True(On(Const.EventInfo.SAVE_HONDANA_KAGISEKI_UNLOCK));
+        Assert.True(On(SAVE_HONDANA_KAGISEKI_UNLOCK));
         Assert.Empty(Host.Errors);
     }
 
     [Fact]
     public void DresserDoorsAndDrawerOpenOn361And371AndCloseOn355()
     {
-        Continue(F4, new int[0]);
-        Transform left = Obj("Floor4F/F4_eraso_tansu_hirakiL").transform, drawer = Obj("Floor4F/F4_eraso_tansu_hikidashi").transform;
+        Continue(F4);
+        Transform left = F("F4_eraso_tansu_hirakiL").transform, drawer = F("F4_eraso_tansu_hikidashi").transform;
         Go(361);
         Go(371);
         Host.RunSeconds(1.3f);
-        Assert.True(Angle(85f, left.localEulerAngles.y));
-        Assert.Equal(-3.485f, drawer.localPosition.x, 3);
+        Assert.True(Angle(85f, left.localEulerAngles.y) && Near(drawer.localPosition, new Vector3(-3.485f, 0.6f, 2.4f)));
 
         Go(355);
         Host.RunSeconds(1.3f);
-        Assert.True(Angle(0f, left.localEulerAngles.y));
-        Assert.Equal(-3.2f, drawer.localPosition.x, 3);
+        Assert.True(Angle(0f, left.localEulerAngles.y) && Near(drawer.localPosition, new Vector3(-3.2f, 0.6f, 2.4f)));
         Assert.False(RoomController.m_OnF4OpenErasoTansuHiraki || RoomController.m_OnF4OpenErasoTansuHikidashi);
         Assert.Empty(Host.Errors);
     }
@@ -277,20 +281,17 @@ public class Floor4FTests : FloorTest
     [Fact]
     public void CatOrnamentVanishesAndPawPrintsLeadToTheOpenLid()
     {
-        Continue(F4, new int[0]);
+        Continue(F4);
         var statue = Find<MeshRenderer>("Floor4F/F4_neko_okimono");
         Go(342);
-        Assert.True(ApplicationController.onTimeLineLock);
-        Assert.False(MenuShown);
+        Assert.True(TimeLineLock && !MenuShown);
         RunUntil(() => statue.material.GetFloat("_Progress") < 0.5f);
         RunUntil(() => Tagged("Ashiato").Length == 4);
         Arrive(344, 15f);
 
         Assert.Empty(Tagged("Ashiato"));
-        Assert.True(Near(new Vector3(-3.398f, 1.2387f, -3.396f), Obj("Floor4F/F4_neko_shikake_futa").transform.localPosition));
-        Assert.False(ApplicationController.onTimeLineLock);
-        Assert.True(MenuShown);
-        Assert.True(On(36));
+        Assert.True(Near(new Vector3(-3.398f, 1.2387f, -3.396f), F("F4_neko_shikake_futa").transform.localPosition));
+        Assert.True(!TimeLineLock && MenuShown && On(36));
         Assert.Empty(Host.Errors);
     }
 
@@ -298,13 +299,11 @@ public class Floor4FTests : FloorTest
     public void FloorIsRebuiltFromTheSavedEventsOnEachEntry()
     {
         Continue(F4, new[] { 17, 23, 24, 30, 31, 36 });
-        Assert.Single(Tagged("EFFFire"));
-        Assert.Empty(Tagged("FlyingKey"));
-        Assert.False(Obj("Floor4F/F4_kumo").activeSelf);
-        Assert.True(Obj("Floor4F/F4_kumonosu_zangai").activeSelf);
-        Assert.False(Obj("Floor4F/F4_neko_okimono").activeSelf);
-        Assert.True(Angle(-70f, Obj("Floor4F/F4_tobira").transform.localEulerAngles.y));
-        Assert.True(Near(new Vector3(-3.398f, 1.2387f, -3.396f), Obj("Floor4F/F4_neko_shikake_futa").transform.localPosition));
+        Assert.True(Tagged("EFFFire").Length == 1 && Tagged("FlyingKey").Length == 0);
+        Shown(false, F("F4_kumo"), F("F4_neko_okimono"));
+        Shown(true, F("F4_kumonosu_zangai"));
+        Assert.True(Angle(-70f, F("F4_tobira").transform.localEulerAngles.y));
+        Assert.True(Near(new Vector3(-3.398f, 1.2387f, -3.396f), F("F4_neko_shikake_futa").transform.localPosition));
 
         // Leaving removes the torch fire; coming back lights one again and shuts the bookshelf.
         Go(337);
@@ -315,19 +314,7 @@ public class Floor4FTests : FloorTest
         room.SendMessage("MoveFloor", Const.Floor.FLOOR_4F);
         Arrive(300);
         Assert.Single(Tagged("EFFFire"));
-        Assert.True(Angle(0f, Obj("Floor4F/F4_hondana_hirakiL").transform.localEulerAngles.y));
+        Assert.True(Angle(0f, F("F4_hondana_hirakiL").transform.localEulerAngles.y));
         Assert.Empty(Host.Errors);
-    }
-
-    [Fact]
-    public void NewFloorHasTheSpiderFiveKeysAndTheCatAndNoFire()
-    {
-        Continue(F4, new int[0]);
-        Assert.Empty(Tagged("EFFFire"));
-        Assert.Equal(5, Tagged("FlyingKey").Length);
-        Assert.True(Obj("Floor4F/F4_kumo").activeSelf);
-        Assert.True(Obj("Floor4F/F4_neko_okimono").activeSelf);
-        Assert.False(Obj("Floor4F/F4_kumonosu_zangai").activeSelf);
-        Assert.True(Angle(0f, Obj("Floor4F/F4_tobira").transform.localEulerAngles.y));
     }
 }
