@@ -45,10 +45,6 @@ public static partial class Scenes
 
     static partial void Register2F()
     {
-        GameObject ashiato = Host.NewPrefab("F4_neko_ashiato");
-        ashiato.tag = "Ashiato";
-        Host.RegisterAsset("Original/F4_neko_ashiato", ashiato);
-
         // The hall: 500 → 510 → 520 → 540 → 560 → 500 to the right.
         F2Screen(500, 560, 510, 0);
         F2Screen(501, 0, 0, 500).gameObject.AddComponent<Screen501>();

@@ -62,33 +62,6 @@ public static partial class Scenes
         Host.SetDuration(controller.m_OpenWall, 2f);
         Host.SetDuration(controller.m_UnlockPixieKago, 1.5f);
         Host.SetDuration(controller.m_PixieEscape, 2f);
-
-        // The backdrop the time stop board shows behind the rune lock.
-        Path(GameObject.FindWithTag("ItemController"), "ItemBGCanvas/ShikakeTansuBGImage");
-    }
-
-    /// <summary>
-    /// The rune lock of the running chest: the child ShikakeHasiruTansuBoard of the time stop board
-    /// (TimeStopBoard shows it when the stopped chest is tapped).
-    /// </summary>
-    public static GameObject ShikakeHasiruTansuBoard(GameObject timeStopBoard)
-    {
-        GameObject board = Ui("ShikakeHasiruTansuBoard", timeStopBoard);
-        Ui("GrpButtonObj", board);
-        for (int i = 1; i <= 4; i++)
-        {
-            Ui("RuneButton" + i, board).AddComponent<Image>();
-        }
-        GameObject lockImage = Ui("LockImageObj", board);
-        With<LockImageObj>(lockImage, c =>
-        {
-            c.m_LockImage = lockImage.AddComponent<Image>();
-            c.m_LockSprite = new Sprite { name = "lock" };
-            c.m_UnLockSprite = new Sprite { name = "unlock" };
-            c.m_AudioSource = Audio(lockImage);
-        });
-        board.AddComponent<ShikakeHasiruTansuBoard>();
-        return board;
     }
 
     static partial void Register3F()
@@ -117,6 +90,7 @@ public static partial class Scenes
         ScreenController open = Screen(416, 0, 0, 0, typeof(Screen416));
         open.m_OnSaveEvent = true;
         open.m_SaveEventNo = Const.EventInfo.SAVE_KOUSHI_KURUMI;
+        Screen(406, 0, 0, 0, typeof(Screen406));
         Screen(417, 0, 0, 0, typeof(Screen417));
         Screen(420, 440, 460, 0);
         Screen(421, 0, 0, 420, typeof(Screen421));

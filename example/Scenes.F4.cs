@@ -35,45 +35,6 @@ public static partial class Scenes
         controller.m_UnlockTobira = Director(floor, "UnlockTobira");
         Host.SetDuration(controller.m_UnlockTobira, 2f);
 
-        BuildEffectPool4F3F();
-    }
-
-    /// <summary>
-    /// The effects 4F and 3F spawn. Looping ones carry the tag the floors despawn them by and the
-    /// children the hints pause; one-shot ones despawn themselves when their particles end.
-    /// </summary>
-    static void BuildEffectPool4F3F()
-    {
-        GameObject poolObj = Obj("EffectPool4F3F");
-        var pool = poolObj.AddComponent<SpawnPool>();
-        pool.poolName = "Effect";
-        pool.prefabList.Add(LoopingEffect("EFF_Fire", "EFFFire", "Fire"));
-        pool.prefabList.Add(LoopingEffect("EFF_KamaFire", "EFFKamaFire", "Fire"));
-        pool.prefabList.Add(LoopingEffect("EFF_KamaEffect", "EFFKamaEffect", "Poison-Flash2", "Poison-Smoke"));
-        pool.prefabList.Add(OneShotEffect("EFF_Hit_Fire_B_Air"));
-        pool.prefabList.Add(OneShotEffect("EFF_SmokePuffGroundB"));
-        pool.prefabList.Add(OneShotEffect(Const.ResourceName.EFF_KAMA_SPLASH));
-    }
-
-    static Transform LoopingEffect(string name, string tag, params string[] children)
-    {
-        GameObject prefab = Host.NewPrefab(name);
-        prefab.tag = tag;
-        foreach (string child in children)
-        {
-            GameObject part = new GameObject(child);
-            part.transform.SetParent(prefab.transform, false);
-            Host.SetDuration(part.AddComponent<ParticleSystem>(), float.PositiveInfinity);
-        }
-        return prefab.transform;
-    }
-
-    static Transform OneShotEffect(string name)
-    {
-        GameObject prefab = Host.NewPrefab(name);
-        prefab.AddComponent<ParticleSystem>();
-        prefab.AddComponent<FX_AutoDespawn>();
-        return prefab.transform;
     }
 
     static partial void Register4F()
@@ -109,6 +70,7 @@ public static partial class Scenes
         unlock.m_OnSaveEvent = true;
         unlock.m_SaveEventNo = Const.EventInfo.TOBIRA_UNLOCK;
         Screen(313, 0, 0, 0, typeof(Screen313));
+        Screen(306, 0, 0, 0, typeof(Screen306));
         Screen(315, 0, 0, 0, typeof(Screen315));
         Screen(321, 310, 355, 0);
         Screen(322, 0, 0, 321).gameObject.AddComponent<Screen322>();

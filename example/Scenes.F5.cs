@@ -48,6 +48,7 @@ public static partial class Scenes
         Dark(Screen(250, 220, 200, 0, typeof(Screen250)));
         Dark(Screen(201, 0, 0, 200, typeof(Screen201)));
         Screen(211, 0, 0, 0, typeof(Screen211));
+        Screen(206, 0, 0, 0, typeof(Screen206));
         Screen(215, 0, 0, 0, typeof(Screen215));
         Dark(Screen(230, 0, 0, 220, typeof(Screen230)));
 

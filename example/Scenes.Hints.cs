@@ -54,9 +54,6 @@ public static partial class Scenes
         AnswerBase answer10 = AnswerPrefab<AnswerBase>(10, new[] { 103 }, "Page1/TextJPN");
         answer10.transform.Find("Page1/TextJPN").gameObject.AddComponent<AnswerJPN>();
         AnswerPrefab<Answer67>(67, new[] { 545, 540 });
-        GameObject ashiato = Host.NewPrefab("F4_neko_ashiato");
-        ashiato.tag = "Ashiato";
-        Host.RegisterAsset("Original/F4_neko_ashiato", ashiato);
     }
 
     /// <summary>

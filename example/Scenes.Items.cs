@@ -15,11 +15,11 @@ public static partial class Scenes
         itemBoard.AddComponent<ZoomItemBoard>();
         ui.m_ZoomItemBoardPrefab = itemBoard;
 
-        // Reading the memo is event 36, which the 4F cat puzzle waits for.
+        // Reading the memo found in the 3F hint chest's drawer is event 35 (Hint35 opens that drawer).
         GameObject memoBoard = Host.NewPrefab("ZoomMemoBoard");
         memoBoard.tag = "ZoomItemBoard";
         Ui("Image", Path(memoBoard, "CloseButton"));
-        With<ZoomMemoBoard>(memoBoard, c => { c.m_OnEvent = true; c.m_EventNo = 36; });
+        With<ZoomMemoBoard>(memoBoard, c => { c.m_OnEvent = true; c.m_EventNo = 35; });
         ui.m_ZoomMemoBoardPrefab = memoBoard;
     }
 

@@ -43,6 +43,7 @@ public static partial class Scenes
     {
         // Three views around the roof; zooms go back to the view they belong to.
         Screen(100, 110, 120, 0);
+        Screen(105, 0, 0, 0, typeof(Screen105));
         Screen(110, 120, 100, 0).gameObject.AddComponent<Screen110>();
         var roofCentre = Screen(120, 100, 110, 0);
         roofCentre.m_IgnoreMoveCameraScreen = new[] { 150 };

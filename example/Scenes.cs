@@ -362,11 +362,11 @@ public static partial class Scenes
         var pool = Obj("Effect").AddComponent<PathologicalGames.SpawnPool>();
         pool.poolName = "Effect";
         float lasting = float.PositiveInfinity;
-        pool.prefabList.Add(Effect("EFF_Fire", "EFFFire", lasting));
+        pool.prefabList.Add(Effect("EFF_Fire", "EFFFire", lasting, "Fire"));
         pool.prefabList.Add(Effect("Heya_Candle_Flame", "EFFFire", lasting));
         pool.prefabList.Add(Effect("EFF_PowerAura", "EFFFloor", lasting));
-        pool.prefabList.Add(Effect("EFF_KamaFire", "EFFKamaFire", lasting));
-        pool.prefabList.Add(Effect("EFF_KamaEffect", "EFFKamaEffect", lasting));
+        pool.prefabList.Add(Effect("EFF_KamaFire", "EFFKamaFire", lasting, "Fire"));
+        pool.prefabList.Add(Effect("EFF_KamaEffect", "EFFKamaEffect", lasting, "Poison-Flash2", "Poison-Smoke"));
         pool.prefabList.Add(Effect("EFF_Laser_Yellow", "EFFLaser", lasting));
         pool.prefabList.Add(Effect("EFF_Laser_Red", "EFFLaser", lasting));
         pool.prefabList.Add(Effect("EFF_Laser_Blue", "EFFLaser", lasting));
@@ -381,12 +381,19 @@ public static partial class Scenes
         pool.prefabList.Add(Effect(Const.ResourceName.EFF_KAMA_SPLASH, null, 1.5f));
     }
 
-    static Transform Effect(string name, string tag, float seconds)
+    /// <summary>
+    /// An effect prefab; its named parts are particle systems of their own that the hints pause.
+    /// </summary>
+    static Transform Effect(string name, string tag, float seconds, params string[] parts)
     {
         GameObject prefab = Host.NewPrefab(name);
         if (tag != null)
         {
             prefab.tag = tag;
+        }
+        foreach (string part in parts)
+        {
+            Host.SetDuration(Obj(part, prefab).AddComponent<ParticleSystem>(), seconds);
         }
         Host.SetDuration(prefab.AddComponent<ParticleSystem>(), seconds);
         if (float.IsFinite(seconds))

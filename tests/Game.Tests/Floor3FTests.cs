@@ -4,7 +4,7 @@ using Xunit;
 using static Const.EventInfo;
 using static Const.Item;
 
-public class Floor3FTests : FloorTest
+public class Floor3FTests : MiddleFloorTest
 {
     static readonly int F3 = Const.Floor.FLOOR_3F;
 
@@ -25,20 +25,6 @@ public class Floor3FTests : FloorTest
     /// </summary>
     static void StopTime()
     {
-        var ui = UI.GetComponent<UIController>();
-        if (ui.m_TimeStopBoardPrefab == null)
-        {
-            GameObject board = Host.NewPrefab("TimeStopBoard");
-            board.tag = "ZoomItemBoard";
-            foreach (string path in new[] { "CloseButton/CloseImage", "StopWatchObj/StopWatchOffImage", "StopWatchObj/StopWatchOnImage", "StopWatchObj/StopWatchHariImage" })
-            {
-                Scenes.Path(board, path);
-            }
-            Scenes.ShikakeHasiruTansuBoard(board);
-            board.AddComponent<AudioSource>();
-            board.AddComponent<TimeStopBoard>();
-            ui.m_TimeStopBoardPrefab = board;
-        }
         Magic[Const.Magic.TOKI] = true;
         UI.SendMessage("DispTimeStopBoard");
         RunUntil(() => Time.timeScale == 0f);

@@ -5,15 +5,8 @@ using static Const.EventInfo;
 using static Const.Item;
 
 // Continues a saved game on a floor and moves as the scene's screen buttons do.
-public abstract class FloorTest : GameTest
+public abstract class MiddleFloorTest : GameTest
 {
-    protected FloorTest()
-    {
-        ApplicationController.selectMagic = new bool[4];
-        ApplicationController.onHint = ApplicationController.onMoveLock = ApplicationController.onTimeLineLock = false;
-        ApplicationController.nowScreenNo = ApplicationController.beforeScreenNo = 0;
-    }
-
     // A save on the floor with these events ON and these items in slots 1, 2, ...; then Continue.
     protected static void Continue(int floor, int[] events = null, params int[] items)
     {
@@ -29,13 +22,6 @@ public abstract class FloorTest : GameTest
         }
         PlayerPrefs.Save();
         Boot();
-        // The zoom board an item pickup opens, while the scene has none.
-        var ui = UI.GetComponent<UIController>();
-        if (ui.m_ZoomItemBoardPrefab == null)
-        {
-            ui.m_ZoomItemBoardPrefab = Host.NewPrefab("ZoomItemBoard");
-            ui.m_ZoomItemBoardPrefab.AddComponent<ZoomBoardStandIn>();
-        }
         UI.SendMessage("StartLoadGame");
         Arrive(300 + 100 * (floor - Const.Floor.FLOOR_4F));
     }
@@ -96,14 +82,7 @@ public abstract class FloorTest : GameTest
     protected static bool MenuShown => UI.GetComponent<UIController>().m_MenuButtonGroupObj.activeInHierarchy;
 }
 
-public class ZoomBoardStandIn : MonoBehaviour
-{
-    void DispItem(ZoomItemInfo info)
-    {
-    }
-}
-
-public class Floor4FTests : FloorTest
+public class Floor4FTests : MiddleFloorTest
 {
     static readonly int F4 = Const.Floor.FLOOR_4F;
 

@@ -299,6 +299,8 @@ public class ItemTests : GameTest
     public void TheMemoOpensWithItsSoundSavesItsEventShowsTheMemoAndCloses()
     {
         NewGame();
+        GameObject.FindWithTag("RoomController").SendMessage("MoveFloor", Const.Floor.FLOOR_3F);
+        Host.RunSeconds(1f);
         GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", 457);
         Host.RunFrame();
         var screen = (Screen457)Object.FindObjectOfType(typeof(Screen457));
@@ -308,7 +310,7 @@ public class ItemTests : GameTest
         var memo = Board.GetComponent<ZoomMemoBoard>();
         Assert.NotNull(memo);
         Assert.Equal("m_OpenMemoClip", GameObject.FindWithTag("AudioMixerController").GetComponent<AudioSource>().clip.name);
-        Assert.Equal(Const.EventInfo.ON, PlayerPrefs.GetInt("EventInfo36", -1));
+        Assert.Equal(Const.EventInfo.ON, PlayerPrefs.GetInt("EventInfo35", -1));
         Assert.Equal(new[] { "item10(Clone)" }, Models(Items.m_ZoomItemSlot));
         Assert.False(GameButtons);
 
@@ -316,8 +318,7 @@ public class ItemTests : GameTest
         RunUntil(() => memo == null && !ApplicationController.onMoveLock);
         Assert.Empty(Models(Items.m_ZoomItemSlot));
         Assert.True(GameButtons);
-        // The 3F floor's drawer that the memo screen opens on arrival belongs to the 3F floor.
-        Assert.All(Host.Errors, e => Assert.Contains("OpenHintTansuHikidashi", e));
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]

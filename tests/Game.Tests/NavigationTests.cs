@@ -151,19 +151,30 @@ public class NavigationTests : GameTest
     public void StairsPlayTheirSoundAndChangeFloorASecondLater()
     {
         NewGameAt120();
-        Scenes.Screen(105, 0, 0, 0, typeof(Screen105));
-        GoTo(105);
-        Assert.Equal(Const.Floor.FLOOR_OKUJO, ApplicationController.floor);
+        var sound = GameObject.FindWithTag("AudioMixerController").GetComponent<AudioSource>();
+        // Each stairs or ladder screen, the floor it leads to and that floor's entry screen.
+        int[,] stairs =
+        {
+            { 105, 1, 200 }, { 206, 0, 120 }, { 215, 2, 300 }, { 306, 1, 200 }, { 315, 3, 400 },
+            { 406, 2, 300 }, { 417, 4, 500 }, { 506, 3, 400 }, { 517, 5, 600 }, { 606, 4, 500 },
+        };
+        for (int i = 0; i < stairs.GetLength(0); i++)
+        {
+            int from = ApplicationController.floor;
+            GoTo(stairs[i, 0]);
+            Assert.True(sound.isPlaying);
+            Assert.Equal(from, ApplicationController.floor);
 
-        RunUntil(() => ApplicationController.floor == Const.Floor.FLOOR_5F, 2f);
-        RunUntil(() => ApplicationController.nowScreenNo == 200);
-        Assert.Equal(Const.Floor.FLOOR_5F, PlayerPrefs.GetInt(Const.PlayerPrefsKey.Floor, -1));
-        Assert.Equal("5F", UI.GetComponent<UIController>().m_FloorGuideText.text);
-        var room = GameObject.FindWithTag("RoomController").transform;
-        Assert.True(room.Find("Floor5F").gameObject.activeSelf);
-        Assert.False(room.Find("FloorRF").gameObject.activeSelf);
+            RunUntil(() => ApplicationController.nowScreenNo == stairs[i, 2], 2f);
+            Assert.Equal(stairs[i, 1], ApplicationController.floor);
+            Assert.Equal(stairs[i, 1], PlayerPrefs.GetInt(Const.PlayerPrefsKey.Floor, -1));
+            var room = GameObject.FindWithTag("RoomController").transform;
+            Assert.True(room.Find(new[] { "FloorRF", "Floor5F", "Floor4F", "Floor3F", "Floor2F", "Floor1F" }[stairs[i, 1]]).gameObject.activeSelf);
+            Assert.False(room.Find(new[] { "FloorRF", "Floor5F", "Floor4F", "Floor3F", "Floor2F", "Floor1F" }[from]).gameObject.activeSelf);
+            Settle();
+        }
+        Assert.Empty(Host.Errors);
     }
-
     [Fact]
     public void MoveFloorOpensEachFloorsEntryScreenAndSavesOnlyAChange()
     {
@@ -184,6 +195,7 @@ public class NavigationTests : GameTest
         PlayerPrefs.SetInt(Const.PlayerPrefsKey.Floor, 9);
         room.SendMessage("MoveFloor", Const.Floor.FLOOR_OKUJO);
         Assert.Equal(9, PlayerPrefs.GetInt(Const.PlayerPrefsKey.Floor, -1));
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
