@@ -44,10 +44,7 @@ public static partial class Scenes
     /// </summary>
     static ScreenController F1Screen(int screenNo, int left, int right, int back, Type type = null)
     {
-        ScreenController screen = Screen(screenNo, left, right, back, type);
-        screen.m_OnUseDarkImage = true;
-        screen.m_DarkImageEventNo = 76;
-        return screen;
+        return Dark(Screen(screenNo, left, right, back, type), 76);
     }
 
     static partial void Register1F()

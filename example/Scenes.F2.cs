@@ -37,10 +37,7 @@ public static partial class Scenes
     /// </summary>
     static ScreenController F2Screen(int screenNo, int left, int right, int back, Type type = null)
     {
-        ScreenController screen = Screen(screenNo, left, right, back, type);
-        screen.m_OnUseDarkImage = true;
-        screen.m_DarkImageEventNo = 62;
-        return screen;
+        return Dark(Screen(screenNo, left, right, back, type), 62);
     }
 
     static partial void Register2F()

@@ -75,11 +75,8 @@ public static partial class Scenes
         ScreenController hall = Screen(400, 410, 440, 0);
         ScreenController torch = Screen(401, 0, 0, 400);
         torch.gameObject.AddComponent<Screen401>();
-        foreach (ScreenController dark in new[] { hall, torch })
-        {
-            dark.m_OnUseDarkImage = true;
-            dark.m_DarkImageEventNo = 34;
-        }
+        Dark(hall, 34);
+        Dark(torch, 34);
         Screen(405, 0, 0, 400, typeof(Screen405));
         ScreenController door = Screen(410, 460, 400, 0, typeof(Screen410));
         ((Screen410)door).m_ScreenButton418Obj = Ui("ScreenButton418", door.gameObject);

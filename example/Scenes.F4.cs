@@ -55,11 +55,8 @@ public static partial class Scenes
         ScreenController hall = Screen(300, 355, 330, 0);
         ScreenController torch = Screen(301, 0, 0, 300);
         torch.gameObject.AddComponent<Screen301>();
-        foreach (ScreenController dark in new[] { hall, torch })
-        {
-            dark.m_OnUseDarkImage = true;
-            dark.m_DarkImageEventNo = 17;
-        }
+        Dark(hall, 17);
+        Dark(torch, 17);
         Screen(330, 300, 310, 0, typeof(Screen330));
         Screen(337, 0, 0, 330, typeof(Screen337));
         ScreenController door = Screen(310, 330, 321, 0, typeof(Screen310));

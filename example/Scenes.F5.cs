@@ -78,9 +78,7 @@ public static partial class Scenes
 
     static ScreenController Dark(ScreenController screen)
     {
-        screen.m_OnUseDarkImage = true;
-        screen.m_DarkImageEventNo = Const.EventInfo.TAIMATSU_FIRE_ON;
-        return screen;
+        return Dark(screen, Const.EventInfo.TAIMATSU_FIRE_ON);
     }
 
     static GameObject UiChild(GameObject prefab, string name, bool active = true)

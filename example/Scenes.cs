@@ -404,6 +404,16 @@ public static partial class Scenes
     }
 
     /// <summary>
+    /// Makes a screen dark (the DarkImage overlay) until its floor's torch event is ON.
+    /// </summary>
+    public static ScreenController Dark(ScreenController screen, int torchEventNo)
+    {
+        screen.m_OnUseDarkImage = true;
+        screen.m_DarkImageEventNo = torchEventNo;
+        return screen;
+    }
+
+    /// <summary>
     /// Adds a set item: an object shown once its event is ON.
     /// </summary>
     public static void SetItem(RoomController room, int eventNo, GameObject obj)
