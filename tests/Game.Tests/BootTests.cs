@@ -86,4 +86,21 @@ public class BootTests : GameTest
         Assert.False(TitleButtons.m_StartButtonObj.activeSelf);
         Assert.True(TitleButtons.m_LoadButtonObj.activeSelf);
     }
+
+    [Fact]
+    public void TitleTextFollowsTheSystemLanguage()
+    {
+        Host.SystemLanguage = SystemLanguage.Japanese;
+        Boot();
+        var title = UI.GetComponent<UIController>().m_TitleUIObj.GetComponent<TitleUIObj>();
+        Assert.True(title.m_StartButtonTextJPNObj.activeSelf);
+        Assert.False(title.m_StartButtonTextENGObj.activeSelf);
+
+        Host.Reset();
+        Host.SystemLanguage = SystemLanguage.French;
+        Boot();
+        title = UI.GetComponent<UIController>().m_TitleUIObj.GetComponent<TitleUIObj>();
+        Assert.False(title.m_LoadButtonTextJPNObj.activeSelf);
+        Assert.True(title.m_LoadButtonTextENGObj.activeSelf);
+    }
 }
