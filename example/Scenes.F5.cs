@@ -74,6 +74,8 @@ public static partial class Scenes
         var offer = Screen(258, 0, 0, 0, typeof(Screen258));
         offer.m_OnSaveEvent = true;
         offer.m_SaveEventNo = Const.EventInfo.NEZUMI_ADVICE;
+        // The book the mouse offers, seen through its open door.
+        Screen(260, 0, 0, 255, typeof(Screen260));
     }
 
     static ScreenController Dark(ScreenController screen)

@@ -111,6 +111,19 @@ public class Floor5FTests : FloorTest
     }
 
     [Fact]
+    public void TheOfferedBookOpensTheDoorAndTheFireBook()
+    {
+        Continue(new[] { Ev.PUT_CHEESE, Ev.NEZUMI_HON_DOZO });
+        GoTo(260);
+        Assert.True(RoomController.m_OnF5OpenNezumiTobira);
+
+        Screen<Screen260>().OnBookButton();
+        Host.RunFrame();
+        Assert.NotNull(Screen<ZoomBookOfFireBoard>());
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
     public void FireMagicLightsTheTorchOnceAndTheMouseSleeps()
     {
         Continue(new[] { Ev.PUT_CHEESE, Ev.NEZUMI_HON_DOZO, Ev.NEZUMI_ADVICE });
