@@ -40,20 +40,12 @@ public static partial class Scenes
     /// <summary>
     /// A child of a prefab, made before the component that refers to it.
     /// </summary>
-    static GameObject PrefabChild(GameObject parent, string name, bool active = true)
-    {
-        GameObject go = new GameObject(name, typeof(RectTransform));
-        go.transform.SetParent(parent.transform, false);
-        go.SetActive(active);
-        return go;
-    }
-
     /// <summary>
     /// A board background in the scene's grey, tinted with the theme colour at start.
     /// </summary>
     static void ThemeBackground(GameObject board)
     {
-        GameObject background = PrefabChild(board, "BackgroundImage");
+        GameObject background = Ui("BackgroundImage", board);
         background.AddComponent<Image>().color = new Color(0.5f, 0.5f, 0.5f, 1f);
         background.AddComponent<SetThemeColor>();
     }
@@ -62,11 +54,11 @@ public static partial class Scenes
     {
         GameObject board = Host.NewPrefab("ErrorMovieAdBoard");
         ThemeBackground(board);
-        GameObject close = PrefabChild(board, "CloseButton");
-        GameObject text1 = PrefabChild(board, "Text1");
-        GameObject text2 = PrefabChild(board, "Text2");
-        GameObject arText1 = PrefabChild(board, "ARTextImage1", false);
-        GameObject arText2 = PrefabChild(board, "ARTextImage2", false);
+        GameObject close = Ui("CloseButton", board);
+        GameObject text1 = Ui("Text1", board);
+        GameObject text2 = Ui("Text2", board);
+        GameObject arText1 = Ui("ARTextImage1", board, false);
+        GameObject arText2 = Ui("ARTextImage2", board, false);
         With<ErrorMovieAdBoard>(board, c =>
         {
             c.m_CloseButtonObj = close;
@@ -87,9 +79,9 @@ public static partial class Scenes
         {
             pages[i] = HowToPlayPagePrefab(board, i + 1);
         }
-        GameObject left = PrefabChild(board, "LeftButton");
-        GameObject right = PrefabChild(board, "RightButton");
-        GameObject close = PrefabChild(board, "CloseButton");
+        GameObject left = Ui("LeftButton", board);
+        GameObject right = Ui("RightButton", board);
+        GameObject close = Ui("CloseButton", board);
         foreach (GameObject button in new[] { left, right, close })
         {
             button.AddComponent<Image>();
@@ -104,9 +96,9 @@ public static partial class Scenes
             c.m_Page5Obj = pages[4];
             c.m_LeftButtonObj = left;
             c.m_RightButtonObj = right;
-            c.m_LeftButtonImageObj = PrefabChild(left, "Image");
-            c.m_RightButtonImageObj = PrefabChild(right, "Image");
-            c.m_CloseImageObj = PrefabChild(close, "Image");
+            c.m_LeftButtonImageObj = Ui("Image", left);
+            c.m_RightButtonImageObj = Ui("Image", right);
+            c.m_CloseImageObj = Ui("Image", close);
         });
         return board;
     }
@@ -117,14 +109,14 @@ public static partial class Scenes
     /// </summary>
     static GameObject HowToPlayPagePrefab(GameObject board, int no)
     {
-        GameObject page = PrefabChild(board, "Page" + no, no == 1);
-        GameObject mark = PrefabChild(page, "PageMark");
-        GameObject localize = PrefabChild(page, "Localize");
-        GameObject localizeAR = PrefabChild(page, "LocalizeAR");
+        GameObject page = Ui("Page" + no, board, no == 1);
+        GameObject mark = Ui("PageMark", page);
+        GameObject localize = Ui("Localize", page);
+        GameObject localizeAR = Ui("LocalizeAR", page);
         HowToPlayPage script;
         if (no == 1)
         {
-            Image tap = PrefabChild(page, "TapImage").AddComponent<Image>();
+            Image tap = Ui("TapImage", page).AddComponent<Image>();
             script = With<HowToPlayPage1>(page, c =>
             {
                 c.m_TapImage = tap;
@@ -134,10 +126,10 @@ public static partial class Scenes
         }
         else if (no == 2)
         {
-            GameObject tap = PrefabChild(page, "TapImage");
-            GameObject select = PrefabChild(page, "SelectImage", false);
-            GameObject door = PrefabChild(page, "Door");
-            GameObject openDoor = PrefabChild(page, "OpenDoor", false);
+            GameObject tap = Ui("TapImage", page);
+            GameObject select = Ui("SelectImage", page, false);
+            GameObject door = Ui("Door", page);
+            GameObject openDoor = Ui("OpenDoor", page, false);
             script = With<HowToPlayPage2>(page, c =>
             {
                 c.m_TapImageObj = tap;
@@ -148,9 +140,9 @@ public static partial class Scenes
         }
         else if (no == 3)
         {
-            GameObject tap = PrefabChild(page, "TapImage");
-            GameObject select = PrefabChild(page, "SelectImage", false);
-            GameObject scaleUp = PrefabChild(page, "ScaleUpImage", false);
+            GameObject tap = Ui("TapImage", page);
+            GameObject select = Ui("SelectImage", page, false);
+            GameObject scaleUp = Ui("ScaleUpImage", page, false);
             script = With<HowToPlayPage3>(page, c =>
             {
                 c.m_TapImageObj = tap;

@@ -43,7 +43,7 @@ public static partial class Scenes
         // to the view they belong to.
         Dark(Screen(200, 250, 210, 0));
         var thorns = (Screen210)Dark(Screen(210, 200, 220, 0, typeof(Screen210)));
-        thorns.m_ScreenButton216Obj = UiChild(thorns.gameObject, "ScreenButton216");
+        thorns.m_ScreenButton216Obj = Ui("ScreenButton216", thorns.gameObject);
         Dark(Screen(220, 210, 250, 0, typeof(Screen220)));
         Dark(Screen(250, 220, 200, 0, typeof(Screen250)));
         Dark(Screen(201, 0, 0, 200, typeof(Screen201)));
@@ -65,10 +65,10 @@ public static partial class Scenes
         var door = Dark(Screen(255, 0, 0, 250));
         GameObject prefab = door.gameObject;
         var knock = prefab.AddComponent<Screen255>();
-        knock.m_ScreenButton259Obj = UiChild(prefab, "ScreenButton259");
-        knock.m_KnockImage1Obj = UiChild(prefab, "KnockImage1", false);
-        knock.m_KnockImage2Obj = UiChild(prefab, "KnockImage2", false);
-        knock.m_KnockImage3Obj = UiChild(prefab, "KnockImage3", false);
+        knock.m_ScreenButton259Obj = Ui("ScreenButton259", prefab);
+        knock.m_KnockImage1Obj = Ui("KnockImage1", prefab, false);
+        knock.m_KnockImage2Obj = Ui("KnockImage2", prefab, false);
+        knock.m_KnockImage3Obj = Ui("KnockImage3", prefab, false);
         Screen(256, 0, 0, 0, typeof(Screen256));
         Screen(257, 0, 0, 0, typeof(Screen257));
         var offer = Screen(258, 0, 0, 0, typeof(Screen258));
@@ -81,13 +81,5 @@ public static partial class Scenes
     static ScreenController Dark(ScreenController screen)
     {
         return Dark(screen, Const.EventInfo.TAIMATSU_FIRE_ON);
-    }
-
-    static GameObject UiChild(GameObject prefab, string name, bool active = true)
-    {
-        GameObject go = new GameObject(name, typeof(RectTransform));
-        go.transform.SetParent(prefab.transform, false);
-        go.SetActive(active);
-        return go;
     }
 }

@@ -62,12 +62,12 @@ public static partial class Scenes
         ui.m_ZoomBookOfTeleportBoardPrefab = teleportBoard;
 
         GameObject timeBook = Board("ShikakeBookOfTimeBoard");
-        BoardLock(timeBook);
+        LockImage(timeBook);
         timeBook.AddComponent<ShikakeBookOfTimeBoard>();
         ui.m_ShikakeBookOfTimeBoardPrefab = timeBook;
 
         GameObject repairBook = Board("ShikakeBookofRepairBoard");
-        BoardLock(repairBook);
+        LockImage(repairBook);
         Ui("GrpButtonObj", repairBook);
         repairBook.AddComponent<ShikakeBookofRepairBoard>();
         ui.m_ShikakeBookOfRepairBoardPrefab = repairBook;
@@ -103,18 +103,6 @@ public static partial class Scenes
         return board;
     }
 
-    static void BoardLock(GameObject board)
-    {
-        GameObject lockObj = Ui("LockImageObj", board);
-        With<LockImageObj>(lockObj, c =>
-        {
-            c.m_LockImage = lockObj.AddComponent<Image>();
-            c.m_LockSprite = new Sprite { name = "lock" };
-            c.m_UnLockSprite = new Sprite { name = "unlock" };
-            c.m_AudioSource = Audio(lockObj);
-        });
-    }
-
     static GameObject BuildTimeStopBoard()
     {
         GameObject board = Board("TimeStopBoard");
@@ -127,7 +115,7 @@ public static partial class Scenes
 
         GameObject chest = Ui("ShikakeHasiruTansuBoard", board);
         Ui("GrpButtonObj", chest);
-        BoardLock(chest);
+        LockImage(chest);
         for (int i = 1; i <= 4; i++)
         {
             Ui("RuneButton" + i, chest).AddComponent<Image>();

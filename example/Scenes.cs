@@ -22,11 +22,28 @@ public static partial class Scenes
         return go;
     }
 
-    public static GameObject Ui(string name, GameObject parent)
+    public static GameObject Ui(string name, GameObject parent, bool active = true)
     {
         GameObject go = new GameObject(name, typeof(RectTransform));
         go.transform.SetParent(parent.transform, false);
+        go.SetActive(active);
         return go;
+    }
+
+    /// <summary>
+    /// The lock icon: an Image swapped between its locked and unlocked sprites, with its sound.
+    /// </summary>
+    public static GameObject LockImage(GameObject parent)
+    {
+        GameObject lockImage = Ui("LockImageObj", parent);
+        With<LockImageObj>(lockImage, c =>
+        {
+            c.m_LockImage = lockImage.AddComponent<Image>();
+            c.m_LockSprite = new Sprite { name = "lock" };
+            c.m_UnLockSprite = new Sprite { name = "unlock" };
+            c.m_AudioSource = Audio(lockImage);
+        });
+        return lockImage;
     }
 
     /// <summary>
@@ -188,14 +205,7 @@ public static partial class Scenes
         // Outside the game buttons, which the zoom boards hide: the boards still fold the menu.
         BuildMagicButton(game);
 
-        GameObject lockImage = Ui("LockImageObj", game);
-        With<LockImageObj>(lockImage, c =>
-        {
-            c.m_LockImage = lockImage.AddComponent<Image>();
-            c.m_LockSprite = new Sprite { name = "lock" };
-            c.m_UnLockSprite = new Sprite { name = "unlock" };
-            c.m_AudioSource = Audio(lockImage);
-        });
+        GameObject lockImage = LockImage(game);
 
         // Clear UI
         GameObject clear = Ui("ClearObj", canvas);
