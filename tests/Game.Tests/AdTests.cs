@@ -47,7 +47,7 @@ public class AdTests : GameTest
     }
 
     /// <summary>
-    /// The hint and answer boards are issue 9's; here a tagged stand-in board with a probe.
+    /// Hint and answer boards with a probe that records what the player had when the reward opened them.
     /// </summary>
     static void GiveHintAndAnswerBoards()
     {

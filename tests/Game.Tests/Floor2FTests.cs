@@ -51,9 +51,6 @@ public abstract class LowerFloorTest : GameTest
         PathologicalGames.PoolManager.Pools["Effect"].transform.Cast<Transform>().Count(t => t.name == name + "(Clone)" && t.gameObject.activeSelf);
 
     protected static string Sound => GameObject.FindWithTag("AudioMixerController").GetComponent<AudioSource>().clip?.name;
-
-    // No error; while the item board prefab is not in the scene yet (another part's content),
-    // the failed board opening after a pickup is let through.
 }
 
 public class Floor2FTests : LowerFloorTest

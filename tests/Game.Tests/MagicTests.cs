@@ -248,7 +248,6 @@ public class MagicTests : GameTest
         Assert.Equal(Const.Floor.FLOOR_OKUJO, PlayerPrefs.GetInt(Const.PlayerPrefsKey.Floor));
         Assert.Null(ItemBoard("MoveFloorBoard"));
         Assert.False(ApplicationController.onItemButtonLock);
-        // Only the 5F floor, whose controller is another part's, lacks a receiver.
         NoErrors();
     }
 

@@ -117,8 +117,7 @@ public class RooftopTests : FloorTest
         Host.RunFrame();
         Assert.Equal(new[] { Const.Item.MAKI, 99 }, ApplicationController.itemTBL.Take(2));
         Assert.Equal(110, ApplicationController.nowScreenNo);
-        // No Assert.Empty(Host.Errors) yet: the zoom board that shows a new item is the items' part
-        // (UIController.m_ZoomItemBoardPrefab); add it once that board is in the scene.
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
