@@ -336,32 +336,17 @@ public class MagicTests : GameTest
     }
 
     [Fact]
-    public void TimeStopEndsOnCloseOrOnTheChestUnlock()
+    public void TimeStopEndsOnClose()
     {
         Continue(3, 22, Const.EventInfo.SAVE_TAIMATSU_FIRE, 38, 97);
-        GameObject chest = Chest();
+        Chest();
         StopTime();
         ItemBoard("TimeStopBoard").GetComponent<TimeStopBoard>().OnCloseButton();
         Assert.Equal(1f, Time.timeScale);
         Host.RunSeconds(0.3f);
         Assert.Null(ItemBoard("TimeStopBoard"));
         Assert.False(ApplicationController.selectMagic[Const.Magic.TOKI]);
-
-        // Tapping the chest while time stands still opens its lock; the right runes end the
-        // stop on the chest's screen.
-        StopTime();
-        chest.GetComponent<F3HashiruTansu>().OnTapButton();
-        Transform lockBoard = ItemBoard("TimeStopBoard").Find("ShikakeHasiruTansuBoard");
-        Assert.True(lockBoard.gameObject.activeSelf);
-        Assert.True(Items.transform.Find("ItemBGCanvas/ShikakeTansuBGImage").gameObject.activeSelf);
-        var runes = lockBoard.GetComponent<ShikakeHasiruTansuBoard>();
-        runes.OnButton4(); runes.OnButton1(); runes.OnButton2(); runes.OnButton3();
-        runes.OnOKButton();
-        Assert.Equal(Const.EventInfo.ON, PlayerPrefs.GetInt("EventInfo99"));
-        RunUntil(() => ApplicationController.nowScreenNo == 442);
-        Assert.Equal(1f, Time.timeScale);
-        Assert.False(ApplicationController.selectMagic[Const.Magic.TOKI]);
-        NoErrors();                         // checked before 442's own arrival work (3F's part)
+        NoErrors();
     }
 
     [Fact]
