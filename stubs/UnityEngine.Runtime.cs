@@ -112,11 +112,6 @@ namespace UnityEngine
             return Values.ContainsKey(key);
         }
 
-        public static void DeleteAll()
-        {
-            Values.Clear();
-        }
-
         public static void Save()
         {
             Directory.CreateDirectory(Host.PlayerPrefsFolder);
