@@ -30,9 +30,15 @@ public static class Program
         }
 
         int screen = ApplicationController.nowScreenNo;
+        bool gameScene = false;
         for (int frame = 0; frame < 30 * 15; frame++)
         {
             Host.RunFrame();
+            if (!gameScene && GameObject.FindWithTag("RoomController") != null)
+            {
+                gameScene = true;
+                Console.WriteLine("game scene loaded; game UI " + (ui.GetComponent<UIController>().m_GameObj.activeSelf ? "shown" : "hidden"));
+            }
             if (ApplicationController.nowScreenNo != screen)
             {
                 screen = ApplicationController.nowScreenNo;
