@@ -8,21 +8,9 @@ public abstract class LowerFloorTest : GameTest
     // Continues a save on the floor with the events ON and the items in the first slots.
     protected static void Continue(int floor, int[] events, params int[] items)
     {
-        PlayerPrefs.SetInt(Const.PlayerPrefsKey.Floor, floor);
-        foreach (int e in events)
-        {
-            PlayerPrefs.SetInt("EventInfo" + e, Const.EventInfo.ON);
-        }
-        string[] slots = { Const.PlayerPrefsKey.Item1, Const.PlayerPrefsKey.Item2, Const.PlayerPrefsKey.Item3 };
-        for (int i = 0; i < items.Length; i++)
-        {
-            PlayerPrefs.SetInt(slots[i], items[i]);
-            PlayerPrefs.SetInt("ItemInfo" + items[i], Const.ItemInfo.GET_ITEM);
-        }
         PlayerPrefs.SetInt(Const.PlayerPrefsKey.TankenCount, items.Count(i => i == Const.Item.TANKEN_STATUS) * 3);
-        PlayerPrefs.Save();
-        Boot();
-        UI.SendMessage("StartLoadGame");
+        SaveGame(floor, events, items);
+        ContinueGame();
         int entry = floor == Const.Floor.FLOOR_2F ? 500 : 600;
         RunUntil(() => ApplicationController.nowScreenNo == entry);
         Host.RunSeconds(1f);

@@ -10,19 +10,8 @@ public abstract class MiddleFloorTest : GameTest
     // A save on the floor with these events ON and these items in slots 1, 2, ...; then Continue.
     protected static void Continue(int floor, int[] events = null, params int[] items)
     {
-        PlayerPrefs.SetInt(Const.PlayerPrefsKey.Floor, floor);
-        foreach (int e in events ?? new int[0])
-        {
-            PlayerPrefs.SetInt("EventInfo" + e, Const.EventInfo.ON);
-        }
-        for (int i = 0; i < items.Length; i++)
-        {
-            PlayerPrefs.SetInt("Item" + (i + 1), items[i]);
-            PlayerPrefs.SetInt("ItemInfo" + items[i], Const.ItemInfo.GET_ITEM);
-        }
-        PlayerPrefs.Save();
-        Boot();
-        UI.SendMessage("StartLoadGame");
+        SaveGame(floor, events ?? new int[0], items);
+        ContinueGame();
         Arrive(300 + 100 * (floor - Const.Floor.FLOOR_4F));
     }
 

@@ -55,6 +55,33 @@ public abstract class GameTest
         Host.RunFrame();
     }
 
+    /// <summary>
+    /// Saves a game on the floor with these events ON and these items held in slots 1, 2, ...
+    /// </summary>
+    protected static void SaveGame(int floor, int[] events, params int[] items)
+    {
+        PlayerPrefs.SetInt(Const.PlayerPrefsKey.Floor, floor);
+        foreach (int e in events)
+        {
+            PlayerPrefs.SetInt("EventInfo" + e, Const.EventInfo.ON);
+        }
+        for (int i = 0; i < items.Length; i++)
+        {
+            PlayerPrefs.SetInt("Item" + (i + 1), items[i]);
+            PlayerPrefs.SetInt("ItemInfo" + items[i], Const.ItemInfo.GET_ITEM);
+        }
+        PlayerPrefs.Save();
+    }
+
+    /// <summary>
+    /// Boots and taps Load on the title.
+    /// </summary>
+    protected static void ContinueGame()
+    {
+        Boot();
+        UI.SendMessage("StartLoadGame");
+    }
+
     protected static GameObject UI => GameObject.FindWithTag("UIController");
 
     /// <summary>

@@ -19,14 +19,8 @@ public class HintTests : GameTest
     /// </summary>
     static void Continue(params int[] on)
     {
-        PlayerPrefs.SetInt(Const.PlayerPrefsKey.Floor, Const.Floor.FLOOR_OKUJO);
-        foreach (int e in on)
-        {
-            PlayerPrefs.SetInt("EventInfo" + e, Const.EventInfo.ON);
-        }
-        PlayerPrefs.Save();
-        Boot();
-        UI.SendMessage("StartLoadGame");
+        SaveGame(Const.Floor.FLOOR_OKUJO, on);
+        ContinueGame();
         RunUntil(() => ApplicationController.nowScreenNo == 120);
         Host.RunSeconds(1f);
     }

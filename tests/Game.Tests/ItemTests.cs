@@ -37,13 +37,7 @@ public class ItemTests : GameTest
     /// </summary>
     static void Continue(System.Action<RoomController> room, params int[] items)
     {
-        PlayerPrefs.SetInt(Const.PlayerPrefsKey.Floor, Const.Floor.FLOOR_OKUJO);
-        for (int i = 0; i < items.Length; i++)
-        {
-            PlayerPrefs.SetInt("Item" + (i + 1), items[i]);
-            PlayerPrefs.SetInt("ItemInfo" + items[i], State.GET_ITEM);
-        }
-        PlayerPrefs.Save();
+        SaveGame(Const.Floor.FLOOR_OKUJO, new int[0], items);
         Boot();
         if (room != null)
         {

@@ -38,14 +38,8 @@ public class MagicTests : GameTest
     /// </summary>
     static void ContinueOn(int floor, params int[] events)
     {
-        PlayerPrefs.SetInt(Const.PlayerPrefsKey.Floor, floor);
-        foreach (int e in events)
-        {
-            PlayerPrefs.SetInt("EventInfo" + e, Const.EventInfo.ON);
-        }
-        PlayerPrefs.Save();
-        Boot();
-        UI.SendMessage("StartLoadGame");
+        SaveGame(floor, events);
+        ContinueGame();
         RunUntil(() => ApplicationController.nowScreenNo != 0);
         Host.RunFrame();
         RunUntil(() => !ApplicationController.onMoveLock);

@@ -21,18 +21,12 @@ public abstract class FloorTest : GameTest
     /// <summary>Continues a save on the floor with these events ON and these prefs, until its first screen has arrived.</summary>
     protected static void ContinueOn(int floor, int screenNo, int[] events, params (string key, int value)[] prefs)
     {
-        PlayerPrefs.SetInt(Const.PlayerPrefsKey.Floor, floor);
-        foreach (int e in events)
-        {
-            PlayerPrefs.SetInt("EventInfo" + e, Ev.ON);
-        }
         foreach (var (key, value) in prefs)
         {
             PlayerPrefs.SetInt(key, value);
         }
-        PlayerPrefs.Save();
-        Boot();
-        UI.SendMessage("StartLoadGame");
+        SaveGame(floor, events);
+        ContinueGame();
         RunUntil(() => ApplicationController.nowScreenNo == screenNo);
         Host.RunFrame();
         RunUntil(() => !ApplicationController.onMoveLock);
