@@ -38,9 +38,6 @@ public static partial class Scenes
     }
 
     /// <summary>
-    /// A child of a prefab, made before the component that refers to it.
-    /// </summary>
-    /// <summary>
     /// A board background in the scene's grey, tinted with the theme colour at start.
     /// </summary>
     static void ThemeBackground(GameObject board)

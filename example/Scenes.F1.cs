@@ -50,13 +50,15 @@ public static partial class Scenes
     static partial void Register1F()
     {
         // The hall: 600 → 610 → 620 → 640 → 660 → 680 → 600 to the right; 606 the stairs up.
-        F1Screen(600, 680, 610, 0);
+        ScreenController entry = F1Screen(600, 680, 610, 0);
+        Button(entry, 601);
+        Button(entry, 606);
         F1Screen(601, 0, 0, 600).gameObject.AddComponent<Screen601>();
         F1Screen(606, 0, 0, 0, typeof(Screen606));
 
         // The dragon-room door: 611 its last-key lock, 612/613 unlock it, 614 the sliders, 615 opens it.
         F1Screen(610, 600, 620, 0, typeof(Screen610));
-        F1Screen(611, 0, 0, 610);
+        KeyUse(F1Screen(611, 0, 0, 610), Const.Item.LAST_KEY, 612);
         F1Screen(612, 0, 0, 0, typeof(Screen612));
         ScreenController leaves = F1Screen(613, 0, 0, 0, typeof(Screen613));
         leaves.m_OnSaveEvent = true;
@@ -67,30 +69,40 @@ public static partial class Scenes
         door.m_SaveEventNo = 95;
 
         // The mandrake and the first skeleton.
-        F1Screen(620, 610, 640, 0);
+        ScreenController mandrakeSide = F1Screen(620, 610, 640, 0);
+        Button(mandrakeSide, 621);
+        Button(mandrakeSide, 625);
         GameObject mandrake = F1Screen(621, 0, 0, 620).gameObject;
         var pot = mandrake.AddComponent<Screen621>();
         pot.m_UseItemButtonObj = F1Button(mandrake, "UseItemButton");
-        pot.m_GetItemButtonObj = F1Button(mandrake, "GetItemButton");
+        // Pulling the mandrake out takes it: event 86.
+        pot.m_GetItemButtonObj = Pickup(mandrake.GetComponent<ScreenController>(), Const.Item.MANDRAKE, 86, "GetItemButton").gameObject;
         F1Screen(625, 0, 0, 620).gameObject.AddComponent<Screen625>();
 
         // The crystal: 642 is its cut-scene, 643 the saddle after it.
-        F1Screen(640, 620, 660, 0);
+        // Taking the saddle is event 110; it is seen again at 643 once the crystal is gone (109).
+        Button(F1Screen(640, 620, 660, 0), 643, 109);
         F1Screen(642, 0, 0, 0, typeof(Screen642));
-        F1Screen(643, 0, 0, 640);
+        Pickup(F1Screen(643, 0, 0, 640), Const.Item.DRAGON_KURA, 110);
 
         // The second skeleton and the spoon-key chest (666 its lock, 667/668 open it).
-        F1Screen(660, 640, 680, 0);
+        // The chest takes the spoon key's key part; a dagger lies in it (event 104).
+        ScreenController chestSide = F1Screen(660, 640, 680, 0);
+        Button(chestSide, 661);
+        Button(chestSide, 666);
+        Button(chestSide, 669, 103);
         F1Screen(661, 0, 0, 660).gameObject.AddComponent<Screen661>();
-        F1Screen(666, 0, 0, 660);
+        KeyUse(F1Screen(666, 0, 0, 660), Const.Item.KEY_SPOON_KAGIBUBUN, 667);
         F1Screen(667, 0, 0, 0, typeof(Screen667));
         ScreenController chest = F1Screen(668, 0, 0, 0, typeof(Screen668));
         chest.m_OnSaveEvent = true;
         chest.m_SaveEventNo = 103;
-        F1Screen(669, 0, 0, 660);
+        Pickup(F1Screen(669, 0, 0, 660), Const.Item.TANKEN2, 104);
 
         // The well and the skeleton ornament.
-        F1Screen(680, 660, 600, 0);
+        ScreenController wellSide = F1Screen(680, 660, 600, 0);
+        Button(wellSide, 681);
+        Button(wellSide, 685);
         F1Screen(681, 0, 0, 680).gameObject.AddComponent<Screen681>();
         F1Screen(685, 0, 0, 680).gameObject.AddComponent<Screen685>();
     }

@@ -43,37 +43,51 @@ public static partial class Scenes
     static partial void Register2F()
     {
         // The hall: 500 → 510 → 520 → 540 → 560 → 500 to the right.
-        F2Screen(500, 560, 510, 0);
+        // The torch (501) and the stairs up (506) are by 500.
+        ScreenController entry = F2Screen(500, 560, 510, 0);
+        Button(entry, 501);
+        Button(entry, 506);
         F2Screen(501, 0, 0, 500).gameObject.AddComponent<Screen501>();
         F2Screen(506, 0, 0, 0, typeof(Screen506));
 
-        // The big door; 511 is its lock (the key goes in there), 512 opens it, 517 the stairs down.
-        GameObject door = F2Screen(510, 500, 520, 0, typeof(Screen510)).gameObject;
-        var button518 = new GameObject("Screen518Button", typeof(RectTransform));
-        button518.transform.SetParent(door.transform, false);
-        door.GetComponent<Screen510>().m_ScreenButton518Obj = button518;
-        F2Screen(511, 0, 0, 510);
+        // The big door; 511 is its lock, 512 opens it, 517 the stairs down. No item opens it:
+        // the lock answers once the barrel hint on the roof has been brought out (event 74).
+        // Past the open door, 518 holds a dagger (event 101).
+        var door = (Screen510)F2Screen(510, 500, 520, 0, typeof(Screen510));
+        door.m_ScreenButton518Obj = Button(door, 518).gameObject;
+        Button(F2Screen(511, 0, 0, 510), 512, Const.EventInfo.TARU_HIDARI_SHURI_ON);
         ScreenController open = F2Screen(512, 0, 0, 0, typeof(Screen512));
         open.m_OnSaveEvent = true;
         open.m_SaveEventNo = 75;
         F2Screen(517, 0, 0, 0, typeof(Screen517));
-        F2Screen(518, 0, 0, 510);
+        Pickup(F2Screen(518, 0, 0, 510), Const.Item.TANKEN3, 101);
 
         // The quill and its scroll.
-        F2Screen(520, 510, 540, 0);
+        Button(F2Screen(520, 510, 540, 0), 521);
         F2Screen(521, 0, 0, 520).gameObject.AddComponent<Screen521>();
         F2Screen(522, 0, 0, 521);
 
-        // The barn: the repair book, the cat's paw prints, the poster.
-        F2Screen(540, 520, 560, 0).gameObject.AddComponent<Screen540>();
+        // The barn: the repair book, the cat's paw prints (their left and right steps are the
+        // book's code, event 63), the poster.
+        ScreenController barn = F2Screen(540, 520, 560, 0);
+        barn.gameObject.AddComponent<Screen540>();
+        foreach (int screenNo in new[] { 541, 545, 546 })
+        {
+            Button(barn, screenNo);
+        }
         F2Screen(541, 0, 0, 540).gameObject.AddComponent<Screen541>();
-        F2Screen(545, 0, 0, 540);
+        ScreenController prints = F2Screen(545, 0, 0, 540);
+        prints.m_OnSaveEvent = true;
+        prints.m_SaveEventNo = Const.EventInfo.CLASSIC_HARI_STATUS;
         F2Screen(546, 0, 0, 540, typeof(Screen546));
 
         // The window (563 opens it) and the mouse's box.
-        F2Screen(560, 540, 500, 0);
+        ScreenController windowSide = F2Screen(560, 540, 500, 0);
+        Button(windowSide, 561);
+        Button(windowSide, 570);
         F2Screen(561, 0, 0, 560).gameObject.AddComponent<Screen561>();
-        F2Screen(562, 0, 0, 561);
+        // The window seen up close opens at a tap (563).
+        Button(F2Screen(562, 0, 0, 561), 563);
         ScreenController window = F2Screen(563, 0, 0, 0, typeof(Screen563));
         window.m_OnSaveEvent = true;
         window.m_SaveEventNo = 71;

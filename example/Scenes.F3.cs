@@ -72,14 +72,21 @@ public static partial class Scenes
         }
 
         // The hall and its torch stay dark until the torch is lit (event 34).
+        // From the hall: the torch (401), the corner with the eye stone (405), the stairs up (406).
         ScreenController hall = Screen(400, 410, 440, 0);
         ScreenController torch = Screen(401, 0, 0, 400);
         torch.gameObject.AddComponent<Screen401>();
         Dark(hall, 34);
         Dark(torch, 34);
-        Screen(405, 0, 0, 400, typeof(Screen405));
+        foreach (int screenNo in new[] { 401, 405, 406 })
+        {
+            Button(hall, screenNo);
+        }
+        Pickup(Screen(405, 0, 0, 400, typeof(Screen405)), Const.Item.TOBIRA_MEDAMA_ISHI);
+        // Past the opened door, the donut (418).
         ScreenController door = Screen(410, 460, 400, 0, typeof(Screen410));
-        ((Screen410)door).m_ScreenButton418Obj = Ui("ScreenButton418", door.gameObject);
+        ((Screen410)door).m_ScreenButton418Obj = Button(door, 418).gameObject;
+        Pickup(Screen(418, 0, 0, 410), Const.Item.DONUTS);
         Screen(411, 0, 0, 410).gameObject.AddComponent<Screen411>();
         Screen(412, 0, 0, 0, typeof(Screen412));
         Screen(415, 0, 0, 410, typeof(Screen415));
@@ -89,37 +96,51 @@ public static partial class Scenes
         open.m_SaveEventNo = Const.EventInfo.SAVE_KOUSHI_KURUMI;
         Screen(406, 0, 0, 0, typeof(Screen406));
         Screen(417, 0, 0, 0, typeof(Screen417));
-        Screen(420, 440, 460, 0);
+        ScreenController cauldronSide = Screen(420, 440, 460, 0);
+        Button(cauldronSide, 421);
+        Button(cauldronSide, 422);
         Screen(421, 0, 0, 420, typeof(Screen421));
         Screen(422, 0, 0, 420).gameObject.AddComponent<Screen422>();
-        Screen(440, 400, 420, 0, typeof(Screen440));
+        Button(Screen(440, 400, 420, 0, typeof(Screen440)), 441);
         // The chest's runes seen up close give the code's order: event 97.
         ScreenController runes = Screen(441, 0, 0, 440, typeof(Screen441));
         runes.m_OnSaveEvent = true;
         runes.m_SaveEventNo = 97;
         Screen(442, 0, 0, 0, typeof(Screen442));
-        Screen(443, 0, 0, 440, typeof(Screen443));
+        // The chest's drawer holds the spoon key (event 100).
+        Pickup(Screen(443, 0, 0, 440, typeof(Screen443)), Const.Item.KEY_SPOON, 100);
         // The hint chest's face shows the moon dial's setting: event 42.
         ScreenController hintChest = Screen(455, 0, 0, 460, typeof(Screen455));
         hintChest.m_OnSaveEvent = true;
         hintChest.m_SaveEventNo = 42;
-        Screen(457, 0, 0, 455, typeof(Screen457));
-        Screen(460, 420, 410, 0, typeof(Screen460));
+        Button(hintChest, 457);
+        // From 460: the hint chest (455), the wall dial (461), the wall it opens (463, after
+        // event 43) and the pixie's cage (470).
+        ScreenController tableSide = Screen(460, 420, 410, 0, typeof(Screen460));
+        Button(tableSide, 455);
+        Button(tableSide, 461);
+        Button(tableSide, 463, 43);
+        Button(tableSide, 470);
         ScreenController dial = Screen(461, 0, 0, 460, typeof(Screen461));
         Ui("GrpButtonObj", Ui("ShikakeObj", dial.gameObject));
         Ui("OKButton", dial.transform.Find("ShikakeObj").gameObject);
         Screen(462, 0, 0, 0, typeof(Screen462));
         Screen(463, 0, 0, 460).gameObject.AddComponent<Screen463>();
-        Screen(470, 0, 0, 460, typeof(Screen470));
-        Screen(471, 0, 0, 470, typeof(Screen471));
+        // The cage: its lock (471) takes the pixie key; the feather is left in it once the pixie
+        // has flown (474, after event 48).
+        ScreenController cageSide = Screen(470, 0, 0, 460, typeof(Screen470));
+        Button(cageSide, 471);
+        Button(cageSide, 474, 48);
+        KeyUse(Screen(471, 0, 0, 470, typeof(Screen471)), Const.Item.KEY_PIXIE, 472);
         // The pixie key used on the cage (470 → 472) opens it: event 48.
         ScreenController cage = Screen(472, 0, 0, 0, typeof(Screen472));
         cage.m_OnSaveEvent = true;
         cage.m_SaveEventNo = 48;
         Screen(473, 0, 0, 0, typeof(Screen473));
-        Screen(474, 0, 0, 470, typeof(Screen474));
+        Pickup(Screen(474, 0, 0, 470, typeof(Screen474)), Const.Item.PIXIE_HANE);
         Screen(480, 0, 0, 460, typeof(Screen480));
-        Screen(485, 0, 0, 460, typeof(Screen485));
-        Screen(486, 0, 0, 485, typeof(Screen486));
+        // The table drawer opens once the eyes are in order (event 84); the jewel is in it (85).
+        Button(Screen(485, 0, 0, 460, typeof(Screen485)), 486, 84);
+        Pickup(Screen(486, 0, 0, 485, typeof(Screen486)), Const.Item.JEWEL, 85);
     }
 }

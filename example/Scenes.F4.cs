@@ -52,16 +52,34 @@ public static partial class Scenes
         Host.RegisterAsset("Original/F4_neko_ashiato", ashiato);
 
         // The hall and its torch stay dark until the torch is lit (event 17).
+        // From the hall: the torch (301), the stairs up (306), the time book (320) and the cat's
+        // corner (340).
         ScreenController hall = Screen(300, 355, 330, 0);
         ScreenController torch = Screen(301, 0, 0, 300);
         torch.gameObject.AddComponent<Screen301>();
         Dark(hall, 17);
         Dark(torch, 17);
-        Screen(330, 300, 310, 0, typeof(Screen330));
-        Screen(337, 0, 0, 330, typeof(Screen337));
+        foreach (int screenNo in new[] { 301, 306, 320, 340 })
+        {
+            Button(hall, screenNo);
+        }
+        // The bookshelf opens (337) once the key stone has unlocked it (event 21); the gear part
+        // is inside.
+        Button(Screen(330, 300, 310, 0, typeof(Screen330)), 337, Const.EventInfo.SAVE_HONDANA_KAGISEKI_UNLOCK);
+        Pickup(Screen(337, 0, 0, 330, typeof(Screen337)), Const.Item.HAGURUMA_PARTS);
+        // The cat's corner, where the key stone is found (event 20: no item holds it, 330 reads
+        // the event), the teleport book (349), and the lid the paw prints lead to (344, after
+        // event 36) with a moon part in it.
+        ScreenController corner = Screen(340, 0, 0, 300);
+        corner.m_OnSaveEvent = true;
+        corner.m_SaveEventNo = Const.EventInfo.SAVE_HONDANA_KAGISEKI_GET;
+        Button(corner, 349);
+        Button(corner, 344, 36);
         ScreenController door = Screen(310, 330, 321, 0, typeof(Screen310));
-        ((Screen310)door).m_ScreenButton316Obj = Ui("ScreenButton316", door.gameObject);
-        Screen(311, 0, 0, 310);
+        ((Screen310)door).m_ScreenButton316Obj = Button(door, 316).gameObject;
+        // Past the unlocked door, a moon part (event 37).
+        Pickup(Screen(316, 0, 0, 310), Const.Item.TSUKI_PARTS1, 37);
+        KeyUse(Screen(311, 0, 0, 310), Const.Item.KEY_4F, 312);
         // Using the 4F key on the lock (311 → 312) unlocks the door: event 31.
         ScreenController unlock = Screen(312, 0, 0, 0, typeof(Screen312));
         unlock.m_OnSaveEvent = true;
@@ -69,16 +87,19 @@ public static partial class Scenes
         Screen(313, 0, 0, 0, typeof(Screen313));
         Screen(306, 0, 0, 0, typeof(Screen306));
         Screen(315, 0, 0, 0, typeof(Screen315));
-        Screen(321, 310, 355, 0);
+        // The cobweb is left at 322 once the spider has fled (event 23).
+        Button(Screen(321, 310, 355, 0), 322, 23);
         Screen(322, 0, 0, 321).gameObject.AddComponent<Screen322>();
         // The cat ornament vanishes once: event 36.
         ScreenController neko = Screen(342, 0, 0, 0, typeof(Screen342));
         neko.m_OnSaveEvent = true;
         neko.m_SaveEventNo = 36;
         Screen(343, 0, 0, 0, typeof(Screen343));
-        Screen(344, 0, 0, 300);
-        Screen(355, 321, 300, 0, typeof(Screen355));
-        Screen(361, 0, 0, 355, typeof(Screen361));
-        Screen(371, 0, 0, 361, typeof(Screen371));
+        Pickup(Screen(344, 0, 0, 300), Const.Item.TSUKI_PARTS2, 39);
+        // The dresser: its doors open at 361, its drawer at 371 once the dials are set (event 28);
+        // the pixie key is in the drawer (event 47).
+        Button(Screen(355, 321, 300, 0, typeof(Screen355)), 361);
+        Button(Screen(361, 0, 0, 355, typeof(Screen361)), 371, 28);
+        Pickup(Screen(371, 0, 0, 361, typeof(Screen371)), Const.Item.KEY_PIXIE, 47);
     }
 }

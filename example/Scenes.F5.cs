@@ -41,11 +41,18 @@ public static partial class Scenes
 
         // Four views around the dark room; the darkness lifts once the torch burns. Zooms go back
         // to the view they belong to.
-        Dark(Screen(200, 250, 210, 0));
+        // The torch (201) and the ladder up (206) are by 200; the chest (230) by 220; the mouse
+        // door (255) by 250, where the cheese lies. Past the burnt thorns, 216 holds the net.
+        ScreenController entry = Dark(Screen(200, 250, 210, 0));
+        Button(entry, 201);
+        Button(entry, 206);
         var thorns = (Screen210)Dark(Screen(210, 200, 220, 0, typeof(Screen210)));
-        thorns.m_ScreenButton216Obj = Ui("ScreenButton216", thorns.gameObject);
-        Dark(Screen(220, 210, 250, 0, typeof(Screen220)));
-        Dark(Screen(250, 220, 200, 0, typeof(Screen250)));
+        thorns.m_ScreenButton216Obj = Button(thorns, 216).gameObject;
+        Pickup(Dark(Screen(216, 0, 0, 210)), Const.Item.MUSHI_AMI);
+        Button(Dark(Screen(220, 210, 250, 0, typeof(Screen220))), 230);
+        ScreenController mouseSide = Dark(Screen(250, 220, 200, 0, typeof(Screen250)));
+        Button(mouseSide, 255);
+        Pickup(mouseSide, Const.Item.CHEESE);
         Dark(Screen(201, 0, 0, 200, typeof(Screen201)));
         Screen(211, 0, 0, 0, typeof(Screen211));
         Screen(206, 0, 0, 0, typeof(Screen206));
@@ -54,18 +61,19 @@ public static partial class Scenes
 
         // The chest: repaired at 230, looked into at 231, its drawer pulled at 232 (saving the end
         // of the repair), open at 233.
-        Screen(231, 0, 0, 230);
+        Button(Screen(231, 0, 0, 230), 232);
         var pull = Screen(232, 0, 0, 0, typeof(Screen232));
         pull.m_OnSaveEvent = true;
         pull.m_SaveEventNo = Const.EventInfo.KOWARETA_TANSU_SHURI_END;
-        Screen(233, 0, 0, 230, typeof(Screen233));
+        // The drawer holds the watering can.
+        Pickup(Screen(233, 0, 0, 230, typeof(Screen233)), Const.Item.MIZUSASHI);
 
         // The mouse door: 255 is the close-up with the plate; 256-258 are its cut-scenes; the
         // mouse's advice is heard on 258.
         var door = Dark(Screen(255, 0, 0, 250));
         GameObject prefab = door.gameObject;
         var knock = prefab.AddComponent<Screen255>();
-        knock.m_ScreenButton259Obj = Ui("ScreenButton259", prefab);
+        knock.m_ScreenButton259Obj = Button(door, 259).gameObject;
         knock.m_KnockImage1Obj = Ui("KnockImage1", prefab, false);
         knock.m_KnockImage2Obj = Ui("KnockImage2", prefab, false);
         knock.m_KnockImage3Obj = Ui("KnockImage3", prefab, false);
@@ -74,8 +82,10 @@ public static partial class Scenes
         var offer = Screen(258, 0, 0, 0, typeof(Screen258));
         offer.m_OnSaveEvent = true;
         offer.m_SaveEventNo = Const.EventInfo.NEZUMI_ADVICE;
-        // The book the mouse offers, seen through its open door.
+        // The book the mouse offers, seen through its open door; 259 is the mouse's nook, seen
+        // between its advice and the torch.
         Screen(260, 0, 0, 255, typeof(Screen260));
+        Dark(Screen(259, 0, 0, 255));
     }
 
     static ScreenController Dark(ScreenController screen)

@@ -196,22 +196,9 @@ public static partial class Scenes
         Path(repairBook, "ShikakeBookOfRepairButtonR").AddComponent<MeshRenderer>();
         Original("AnimeBookOfRepair", typeof(Animator), typeof(AnimeBookOfRepair));
 
-        // Screens whose button only opens a magic board: the fire book behind the mouse door
-        // (255), the teleport book (349), the time book (320) and the repair book (541).
-        Screen255 door = Screen(255, 0, 0, 250).gameObject.AddComponent<Screen255>();
-        door.m_ScreenButton259Obj = Ui("ScreenButton259", door.gameObject);
-        door.m_KnockImage1Obj = Ui("KnockImage1", door.gameObject);
-        door.m_KnockImage2Obj = Ui("KnockImage2", door.gameObject);
-        door.m_KnockImage3Obj = Ui("KnockImage3", door.gameObject);
+        // Screens whose button only opens a magic board: the teleport book (349) and the time
+        // book (320).
         Screen(349, 0, 0, 340).gameObject.AddComponent<Screen349>();
         Screen(320, 0, 0, 300).gameObject.AddComponent<Screen320>();
-        Screen(541, 0, 0, 540).gameObject.AddComponent<Screen541>();
-        // The screens that start the fire and repair tutorials, and the chest screen the time
-        // stop ends on once the chest is unlocked.
-        Screen(201, 0, 0, 200, typeof(Screen201));
-        Screen(546, 0, 0, 540, typeof(Screen546));
-        Screen(442, 0, 0, 440);
-        // The first 5F screen, where the teleport test starts.
-        Screen(200, 0, 0, 0);
     }
 }

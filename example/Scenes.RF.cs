@@ -41,22 +41,36 @@ public static partial class Scenes
 
     static partial void RegisterRF()
     {
-        // Three views around the roof; zooms go back to the view they belong to.
-        Screen(100, 110, 120, 0);
+        // Three views around the roof; zooms go back to the view they belong to. The door on 100
+        // takes the roof key (103) and, once unlocked, leads down the ladder (105); the barrel
+        // lies there and the chest (136) stands there too.
+        var door = Screen(100, 110, 120, 0);
+        KeyUse(door, Const.Item.KEY_OKUJO, 103);
+        Button(door, 105, Const.EventInfo.DOOR_UNLOCK);
+        Button(door, 136);
+        Pickup(door, Const.Item.TARU);
         Screen(105, 0, 0, 0, typeof(Screen105));
         Screen(110, 120, 100, 0).gameObject.AddComponent<Screen110>();
+        // The pedestal (121) holds the wand once the spell lock is open; 127 is where the blue
+        // potion shows the last key (128).
         var roofCentre = Screen(120, 100, 110, 0);
         roofCentre.m_IgnoreMoveCameraScreen = new[] { 150 };
-        Screen(111, 0, 0, 110);
-        Screen(112, 0, 0, 110);
+        Button(roofCentre, 121, Const.EVENT_INFO.zyumonOpen);
+        Button(roofCentre, 127);
+        // The key seen in either barrel is taken there: event 9.
+        Pickup(Screen(111, 0, 0, 110), Const.Item.KEY_OKUJO, Const.EventInfo.TARU_NO_KAGI_GET);
+        Pickup(Screen(112, 0, 0, 110), Const.Item.KEY_OKUJO, Const.EventInfo.TARU_NO_KAGI_GET);
         Screen(113, 0, 0, 110);
         // The spell floor's last step moves to 123: its arrival saves the open spell lock.
         var unlock = Screen(123, 0, 0, 0, typeof(Screen123));
         unlock.m_OnSaveEvent = true;
         unlock.m_SaveEventNo = Const.EVENT_INFO.zyumonOpen;
-        Screen(121, 0, 0, 120);
-        Screen(127, 0, 0, 120).gameObject.AddComponent<Screen127>();
-        Screen(128, 0, 0, 127);
+        // Taking the wand makes it usable: event 3.
+        Pickup(Screen(121, 0, 0, 120), Const.Item.MAGIC_WAND, Const.EVENT_INFO.wandHikaru);
+        ScreenController potion = Screen(127, 0, 0, 120);
+        potion.gameObject.AddComponent<Screen127>();
+        Button(potion, 128, Const.EventInfo.USED_POTION_BLUE);
+        Pickup(Screen(128, 0, 0, 127), Const.Item.LAST_KEY);
         // The roof key used on the door moves to 103: its arrival saves the unlocked door.
         var doorUnlock = Screen(103, 0, 0, 0, typeof(Screen103));
         doorUnlock.m_OnSaveEvent = true;

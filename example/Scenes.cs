@@ -311,7 +311,6 @@ public static partial class Scenes
         // The new game's first screen snaps its camera, then glides to 120, which arrives without
         // a second move.
         Screen(150, 0, 0, 0, typeof(Screen150)).m_OnMoveCamera = false;
-        Screen(120, 0, 0, 0).m_IgnoreMoveCameraScreen = new[] { 150 };
         RegisterRF();
         Register5F();
         Register4F();
@@ -411,6 +410,54 @@ public static partial class Scenes
             prefab.AddComponent<FX_AutoDespawn>();
         }
         return prefab.transform;
+    }
+
+    /// <summary>
+    /// A spot on a screen prefab: its child of that name (made if the prefab has none) with the
+    /// component whose public handler the player's tap calls.
+    /// </summary>
+    static T Spot<T>(ScreenController screen, string name, Action<T> set) where T : Component
+    {
+        Transform child = screen.transform.Find(name);
+        return With(child != null ? child.gameObject : Ui(name, screen.gameObject), set);
+    }
+
+    /// <summary>
+    /// A spot that opens the screen; with an event, only once that event is ON.
+    /// </summary>
+    public static ScreenButton Button(ScreenController screen, int screenNo, int eventNo = 0)
+    {
+        return Spot<ScreenButton>(screen, "ScreenButton" + screenNo, c =>
+        {
+            c.m_ScreenNo = screenNo;
+            c.m_OnEvent = eventNo != 0;
+            c.m_EventNo = eventNo;
+        });
+    }
+
+    /// <summary>
+    /// A spot where the item is taken; with an event, that event is saved as "taken".
+    /// </summary>
+    public static GetItemButton Pickup(ScreenController screen, int itemNo, int eventNo = 0, string name = null)
+    {
+        return Spot<GetItemButton>(screen, name ?? "GetItemButton" + itemNo, c =>
+        {
+            c.m_ItemNo = itemNo;
+            c.m_OnEvent = eventNo != 0;
+            c.m_EventNo = eventNo;
+        });
+    }
+
+    /// <summary>
+    /// A lock where the selected key is used up and the screen plays what follows.
+    /// </summary>
+    public static UseItemButton KeyUse(ScreenController screen, int itemNo, int screenNo)
+    {
+        return Spot<UseItemButton>(screen, "UseItemButton" + itemNo, c =>
+        {
+            c.m_ItemNo = itemNo;
+            c.m_ScreenNo = screenNo;
+        });
     }
 
     /// <summary>

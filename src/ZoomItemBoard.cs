@@ -35,6 +35,32 @@ public class ZoomItemBoard : MonoBehaviour {
 		GameObject.FindWithTag("ItemController").SendMessage("ZoomItemProc",m_ItemNo);
 	}
 
+	/// <summary>
+	/// The zoomed item tapped: the eye stone with the red potion selected becomes the door's eye
+	/// (Hint58), and the spoon key gives up its key part (Hint102). The new item takes the old
+	/// one's slot and stays in the zoom view.
+	/// </summary>
+	public void OnItemButton(){
+		if(m_ItemNo==Const.Item.TOBIRA_MEDAMA_ISHI && ApplicationController.itemInfo[Const.Item.POTION_RED]==Const.ItemInfo.SELECT_ITEM){
+			GameObject.FindWithTag("ItemController").SendMessage("DeleteItem",Const.Item.POTION_RED);
+			ChangeItem(Const.Item.TOBIRA_MEDAMA,58);
+		}else if(m_ItemNo==Const.Item.KEY_SPOON){
+			ChangeItem(Const.Item.KEY_SPOON_KAGIBUBUN,102);
+		}
+	}
+
+	private void ChangeItem(int _afterItemNo,int _eventNo){
+		ChangeItemInfo info=new ChangeItemInfo();
+		info.beforeItemNo=m_ItemNo;
+		info.afterItemNo=_afterItemNo;
+		GameObject itemController=GameObject.FindWithTag("ItemController");
+		itemController.SendMessage("ChangeItem",info);
+		itemController.SendMessage("ChangeZoomItemProc",_afterItemNo);
+		m_ItemNo=_afterItemNo;
+
+		ApplicationController.SaveEventInfoProc(_eventNo);
+	}
+
 	public void OnCloseButton(){
 		// Blocks repeat taps while the punch tween runs, so the board is destroyed and the menu
 		// restored once.

@@ -47,6 +47,12 @@ public class ZoomMemoBoard : MonoBehaviour {
 		m_CloseImageObj.transform.DOPunchScale(new Vector3(0.5f, 0.5f, 0.5f), 0.2f, 1, 0).OnComplete(() => 
 		{
 			GameObject.FindWithTag("ItemController").SendMessage("DeleteZoomItemProc");
+			// The memo leaves the zoom state, as a zoomed item does, so a later zoom is the one
+			// the wand button closes.
+			if(ApplicationController.itemInfo[Const.Item.MEMO_HINT_NEKO]==Const.ItemInfo.ZOOM_ITEM){
+				ApplicationController.itemInfo[Const.Item.MEMO_HINT_NEKO]=Const.ItemInfo.GET_ITEM;
+				ApplicationController.SaveItemInfoProc();
+			}
 			GameObject.FindWithTag("UIController").SendMessage("DispMenuButtonForZoomBoard");
 			Destroy(gameObject);
 		});

@@ -63,8 +63,12 @@ public class Floor1FTests : LowerFloorTest
     [Fact]
     public void SpoonKeyChestUnlocksAndOpens()
     {
-        Continue(F1, new[] { 76 });
-        Go(667);
+        Continue(F1, new[] { 76 }, Const.Item.KEY_SPOON_KAGIBUBUN);
+        Go(666);
+        Select(1);
+        Tap<UseItemButton>(k => k.m_ItemNo == Const.Item.KEY_SPOON_KAGIBUBUN);
+        RunUntil(() => ApplicationController.nowScreenNo == 667);
+        Host.RunFrame();
         var ui = UI.GetComponent<UIController>();
         Assert.False(ui.m_MenuButtonGroupObj.activeSelf);
         Assert.True(ApplicationController.onTimeLineLock);
@@ -92,7 +96,8 @@ public class Floor1FTests : LowerFloorTest
         Assert.False(ApplicationController.onMoveLock);
         Assert.Equal(1, Live("EFFLaser"));
         On<Screen625>().OnUseItemButton();
-        Assert.Equal(2, ApplicationController.tankenCount);
+        Assert.Equal(2, PlayerPrefs.GetInt(Const.PlayerPrefsKey.TankenCount));
+        Assert.Equal(Const.Item.TANKEN_STATUS, PlayerPrefs.GetInt(Const.PlayerPrefsKey.Item1));
 
         Go(661);
         On<Screen661>().OnUseItemButton();
@@ -114,6 +119,7 @@ public class Floor1FTests : LowerFloorTest
         On<Screen685>().OnUseItemButton();
         Assert.Equal(Const.EventInfo.ON, Saved(108));
         Assert.Equal(Const.ItemInfo.DELETE_ITEM, ApplicationController.itemInfo[Const.Item.TANKEN_STATUS]);
+        Assert.Equal(99, PlayerPrefs.GetInt(Const.PlayerPrefsKey.Item1));
         RunUntil(() => ApplicationController.nowScreenNo == 642, 2f);
         Assert.Equal(Const.EventInfo.ON, Saved(109));
         Assert.Equal(3, Live("EFFLaser"));
@@ -131,13 +137,16 @@ public class Floor1FTests : LowerFloorTest
     [Fact]
     public void DragonRoomDoorUnlocksOpensAndThenWantsTheSaddle()
     {
-        Continue(F1, new[] { 76 });
+        Continue(F1, new[] { 76 }, Const.Item.LAST_KEY);
         Go(610);
         On<Screen610>().OnDoorButton();
         Host.RunSeconds(1f);
         Assert.Equal(611, ApplicationController.nowScreenNo);
 
-        Go(612);
+        Select(1);
+        Tap<UseItemButton>(k => k.m_ItemNo == Const.Item.LAST_KEY);
+        RunUntil(() => ApplicationController.nowScreenNo == 612);
+        Host.RunSeconds(1f);
         Assert.True(ApplicationController.onTimeLineLock);
         RunUntil(() => ApplicationController.nowScreenNo == 613, 3f);
         Assert.False(Floor("anime_item_lastkey").activeSelf);
@@ -151,7 +160,7 @@ public class Floor1FTests : LowerFloorTest
         Host.RunSeconds(1f);
         Assert.Equal(614, ApplicationController.nowScreenNo);
 
-        Go(615);
+        Jump(615);
         Assert.Equal(Const.EventInfo.ON, Saved(95));
         RunUntil(() => ApplicationController.nowScreenNo == 610, 5f);
         Assert.Equal("m_DragonNakigoeClip", Sound);

@@ -16,12 +16,8 @@ public abstract class LowerFloorTest : GameTest
         Host.RunSeconds(1f);
     }
 
-    // A tap on a screen's area that leads to another screen, then the camera's move.
-    protected static void Go(int screenNo)
-    {
-        GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", screenNo);
-        Host.RunSeconds(1f);
-    }
+    // The player's taps that lead to the screen, each with the camera's move.
+    protected static void Go(int screenNo) => Walk(screenNo);
 
     protected static T On<T>() where T : Component => (T)Object.FindObjectOfType(typeof(T));
 
@@ -225,7 +221,7 @@ public class Floor2FTests : LowerFloorTest
     [Fact]
     public void BigDoorOpensOnceUnlockedAndLeadsDownTo1F()
     {
-        Continue(F2, new[] { 62 });
+        Continue(F2, new[] { 62, Const.EventInfo.TARU_HIDARI_SHURI_ON });
         Go(510);
         Assert.False(On<Screen510>().m_ScreenButton518Obj.activeSelf);
         On<Screen510>().OnDoorButton();

@@ -319,7 +319,7 @@ public class Floor3FTests : MiddleFloorTest
         Assert.False(Same(Quaternion.identity, F("F3_tobira/F3_tobira_shikake_hiraki").transform.localRotation));
 
         // The door's dial solved (415 → 416).
-        Go(416);
+        Jump(416);
         Assert.True(On(SAVE_KOUSHI_KURUMI));
         Arrive(410);
         Assert.True(Angle(-40f, F("F3_tobira").transform.localEulerAngles.y));
@@ -346,19 +346,19 @@ public class Floor3FTests : MiddleFloorTest
         Assert.True(On(83) && set.activeSelf);
         Assert.Equal(Const.ItemInfo.DELETE_ITEM, ItemInfo[MEDAMA_PARTS]);
         Arrive(485);
+        Go(460);
+        OnScreen<Screen460>().OnScreenButton480();
+        Arrive(485);
 
+        // Once the eyes are in order (event 84) the table drawer opens (486) and the mechanism
+        // is done.
+        ApplicationController.SaveEventInfoProc(84);
         Go(486);
         Host.RunSeconds(0.9f);
         Assert.Equal(-1.948f, F("F3_table_hikidashi").transform.localPosition.x, 3);
         Go(460);
         Host.RunSeconds(0.9f);
         Assert.Equal(-3.1403f, F("F3_table_hikidashi").transform.localPosition.x, 3);
-        OnScreen<Screen460>().OnScreenButton480();
-        Arrive(485);
-
-        // Once the eyes are in order (event 84) the mechanism is done.
-        Go(460);
-        ApplicationController.SaveEventInfoProc(84);
         OnScreen<Screen460>().OnScreenButton480();
         Host.RunSeconds(1f);
         Assert.Equal(460, Now);
@@ -368,7 +368,7 @@ public class Floor3FTests : MiddleFloorTest
     [Fact]
     public void PixieKnocksAndFliesOutOfTheOpenedCage()
     {
-        Continue(F3, new[] { 34 });
+        Continue(F3, new[] { 34 }, KEY_PIXIE);
         var knock = Find<AudioSource>("Floor3F/pixie");
         F("pixie").SendMessage("PlayKnockSound");
         Assert.False(knock.isPlaying);
@@ -377,8 +377,11 @@ public class Floor3FTests : MiddleFloorTest
         Assert.True(knock.isPlaying);
         knock.Stop();
 
-        Go(472); // the pixie key used on the cage
-        Assert.True(On(48));
+        Go(471);
+        Select(1);
+        Tap<UseItemButton>(k => k.m_ItemNo == KEY_PIXIE); // the pixie key used on the cage
+        Arrive(472);
+        Assert.True(On(48) && Slots[0] == 99);
         Arrive(473);
         Assert.True(!F("F3_pixie_kago_jyomae").activeSelf && TimeLineLock);
         Arrive(474);

@@ -27,8 +27,8 @@ public abstract class MiddleFloorTest : GameTest
 
     protected static void Go(int screen)
     {
-        GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", screen);
-        Arrive(screen);
+        Walk(screen);
+        Host.RunFrame();
     }
 
     protected static void Arrive(int screen, float seconds = 10f)
@@ -192,7 +192,10 @@ public class Floor4FTests : MiddleFloorTest
         OnScreen<Screen310>().OnDoorButton();
         Arrive(311);
 
-        Go(312); // the key used on the lock
+        Select(1);
+        Tap<UseItemButton>(k => k.m_ItemNo == KEY_4F); // the key used on the lock
+        Arrive(312);
+        Assert.True(Slots[0] == 99);
         Assert.True(TimeLineLock && !MenuShown);
         Arrive(313);
         Assert.False(TimeLineLock || F("anime_key4f").activeSelf);
@@ -212,6 +215,14 @@ public class Floor4FTests : MiddleFloorTest
     {
         Continue(F4);
         Transform left = F("F4_hondana_hirakiL").transform, right = F("F4_hondana_hirakiR").transform;
+        Go(330);
+        Assert.False(On(SAVE_HONDANA_KAGISEKI_UNLOCK));
+
+        // Once the key stone is found in the cat's corner, arriving on 330 unlocks the shelf.
+        Go(340);
+        Assert.True(On(SAVE_HONDANA_KAGISEKI_GET));
+        Go(330);
+        Assert.True(On(SAVE_HONDANA_KAGISEKI_UNLOCK));
         Go(337);
         Host.RunSeconds(1.3f);
         Assert.True(Angle(100f, left.localEulerAngles.y) && Angle(-100f, right.localEulerAngles.y));
@@ -219,20 +230,13 @@ public class Floor4FTests : MiddleFloorTest
         Go(330);
         Host.RunSeconds(1.3f);
         Assert.True(Angle(0f, left.localEulerAngles.y) && Angle(0f, right.localEulerAngles.y));
-        Assert.False(On(SAVE_HONDANA_KAGISEKI_UNLOCK));
-
-        // Once the key stone is taken, arriving on 330 unlocks it.
-        ApplicationController.SaveEventInfoProc(SAVE_HONDANA_KAGISEKI_GET);
-        Go(300);
-        Go(330);
-        Assert.True(On(SAVE_HONDANA_KAGISEKI_UNLOCK));
         Assert.Empty(Host.Errors);
     }
 
     [Fact]
     public void DresserDoorsAndDrawerOpenOn361And371AndCloseOn355()
     {
-        Continue(F4);
+        Continue(F4, new[] { 28 });
         Transform left = F("F4_eraso_tansu_hirakiL").transform, drawer = F("F4_eraso_tansu_hikidashi").transform;
         Go(361);
         Go(371);
@@ -251,7 +255,7 @@ public class Floor4FTests : MiddleFloorTest
     {
         Continue(F4);
         var statue = Find<MeshRenderer>("Floor4F/F4_neko_okimono");
-        Go(342);
+        Jump(342);
         Assert.True(TimeLineLock && !MenuShown);
         RunUntil(() => statue.material.GetFloat("_Progress") < 0.5f);
         RunUntil(() => Tagged("Ashiato").Length == 4);
@@ -266,7 +270,7 @@ public class Floor4FTests : MiddleFloorTest
     [Fact]
     public void FloorIsRebuiltFromTheSavedEventsOnEachEntry()
     {
-        Continue(F4, new[] { 17, 23, 24, 30, 31, 36 });
+        Continue(F4, new[] { 17, 21, 23, 24, 30, 31, 36 });
         Assert.True(Tagged("EFFFire").Length == 1 && Tagged("FlyingKey").Length == 0);
         Shown(false, F("F4_kumo"), F("F4_neko_okimono"));
         Shown(true, F("F4_kumonosu_zangai"));

@@ -46,7 +46,11 @@ public class Floor5FTests : FloorTest
     public void MouseLooksAtTheEmptyPlateThenTheDoorShuts()
     {
         Continue(new int[0]);
-        GoTo(256);
+        GoTo(255);
+        Knock(3);
+        RunUntil(() => ApplicationController.nowScreenNo == 256);
+        Host.RunFrame();
+        RunUntil(() => !ApplicationController.onMoveLock);
         Assert.True(ApplicationController.onTimeLineLock);
         Host.RunSeconds(1.3f);
         Assert.Equal(120f, Floor("F5_nezumiDoor").transform.localEulerAngles.y, 1);
@@ -113,8 +117,12 @@ public class Floor5FTests : FloorTest
     [Fact]
     public void TheOfferedBookOpensTheDoorAndTheFireBook()
     {
-        Continue(new[] { Ev.PUT_CHEESE, Ev.NEZUMI_HON_DOZO });
-        GoTo(260);
+        Continue(new[] { Ev.PUT_CHEESE, Ev.NEZUMI_HON_DOZO, Ev.NEZUMI_ADVICE, Ev.TAIMATSU_FIRE_ON });
+        GoTo(255);
+        Screen<Screen255>().OnDoorButton();
+        RunUntil(() => ApplicationController.nowScreenNo == 260);
+        Host.RunFrame();
+        RunUntil(() => !ApplicationController.onMoveLock);
         Assert.True(RoomController.m_OnF5OpenNezumiTobira);
 
         Screen<Screen260>().OnBookButton();
@@ -153,7 +161,7 @@ public class Floor5FTests : FloorTest
     public void FireBurnsTheThornsThenTheDoorOpensTo215()
     {
         Continue(new int[0]);
-        PanelWall.SendMessage("OnScreenButton", 210);
+        PanelWall.GetComponent<PanelWall>().OnRightButton();
         Host.RunFrame();
         ApplicationController.selectMagic[Const.Magic.FIRE] = true;
         // While the camera moves the door is not taken.

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -98,5 +100,119 @@ public abstract class GameTest
             Host.RunFrame();
         }
         Assert.True(done(), "condition not reached in " + seconds + " s");
+    }
+
+    /// <summary>
+    /// The solved step of a puzzle whose input is not in the game yet.
+    /// </summary>
+    protected static void Jump(int screenNo)
+    {
+        GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", screenNo);
+        RunUntil(() => ApplicationController.nowScreenNo == screenNo);
+        Host.RunFrame();
+        RunUntil(() => !ApplicationController.onMoveLock);
+    }
+
+    /// <summary>
+    /// The screen prefab registered as Screen/ScreenN, or null.
+    /// </summary>
+    protected static GameObject ScreenPrefab(int screenNo) => Resources.Load("Screen/Screen" + screenNo) as GameObject;
+
+    /// <summary>
+    /// The components of this type on an object and its children, inactive ones included.
+    /// </summary>
+    protected static IEnumerable<T> Spots<T>(GameObject root) where T : Component
+    {
+        var found = new List<T>();
+        var open = new Stack<Transform>(new[] { root.transform });
+        while (open.Count > 0)
+        {
+            Transform t = open.Pop();
+            if (t.GetComponent<T>() != null)
+            {
+                found.Add(t.GetComponent<T>());
+            }
+            foreach (Transform child in t)
+            {
+                open.Push(child);
+            }
+        }
+        return found;
+    }
+
+    /// <summary>
+    /// The screen shown, as it stands under PanelWallCanvas.
+    /// </summary>
+    protected static GameObject ShownScreen => GameObject.FindWithTag("PanelWall").transform.Find("PanelWallCanvas")
+        .Cast<Transform>().Last(t => t.name == "Screen" + ApplicationController.nowScreenNo + "(Clone)").gameObject;
+
+    /// <summary>
+    /// Taps the shown screen's spot of this type that the condition picks, as the player's finger
+    /// does: a hidden spot can't be tapped.
+    /// </summary>
+    protected static T Tap<T>(Func<T, bool> which) where T : Component
+    {
+        T spot = Spots<T>(ShownScreen).Single(which);
+        Assert.True(spot.gameObject.activeInHierarchy, spot.name + " is hidden");
+        switch (spot)
+        {
+            case ScreenButton button: button.OnScreenButton(); break;
+            case GetItemButton pickup: pickup.OnGetItemButton(); break;
+            case UseItemButton use: use.OnUseItemButton(); break;
+        }
+        return spot;
+    }
+
+    /// <summary>
+    /// Walks from the screen shown to the screen the way a player does: the left, right and back
+    /// buttons and the screens' ScreenButton spots, one tap at a time, each move to its end.
+    /// </summary>
+    protected static void Walk(int screenNo)
+    {
+        // The screen shown starts a frame after it is placed, and holds the move lock until its
+        // camera arrives.
+        Host.RunFrame();
+        RunUntil(() => !ApplicationController.onMoveLock);
+        var from = new Dictionary<int, (int, string)> { [ApplicationController.nowScreenNo] = (0, null) };
+        var open = new Queue<int>(new[] { ApplicationController.nowScreenNo });
+        while (open.Count > 0 && !from.ContainsKey(screenNo))
+        {
+            int now = open.Dequeue();
+            ScreenController screen = ScreenPrefab(now).GetComponent<ScreenController>();
+            var steps = Spots<ScreenButton>(screen.gameObject)
+                .Where(b => !b.m_OnEvent || ApplicationController.eventInfo[b.m_EventNo] == Const.EventInfo.ON)
+                .Select(b => (b.m_ScreenNo, "spot")).ToList();
+            steps.Add((screen.m_LeftScreenNo, "OnLeftButton"));
+            steps.Add((screen.m_RightScreenNo, "OnRightButton"));
+            if (!screen.m_OnBeforeBack && !screen.m_OnEventBack)
+            {
+                steps.Add((screen.m_BackScreenNo, "OnBackButton"));
+            }
+            foreach (var (next, tap) in steps.Where(s => s.Item1 != 0 && !from.ContainsKey(s.Item1)))
+            {
+                from[next] = (now, tap);
+                open.Enqueue(next);
+            }
+        }
+        Assert.True(from.ContainsKey(screenNo), "no way from " + ApplicationController.nowScreenNo + " to " + screenNo);
+        var path = new List<(int, string)>();
+        for (int at = screenNo; from[at].Item2 != null; at = from[at].Item1)
+        {
+            path.Insert(0, (at, from[at].Item2));
+        }
+        foreach (var (next, tap) in path)
+        {
+            if (tap == "spot")
+            {
+                Tap<ScreenButton>(b => b.m_ScreenNo == next);
+            }
+            else
+            {
+                GameObject.FindWithTag("PanelWall").SendMessage(tap);
+            }
+            RunUntil(() => ApplicationController.nowScreenNo == next);
+            Host.RunFrame();
+            RunUntil(() => !ApplicationController.onMoveLock);
+        }
     }
 }

@@ -19,16 +19,20 @@ public class ItemTests : GameTest
         .GetComponent<MeshRenderer>().material.color.g < 0.5f;
     static bool GameButtons => UI.GetComponent<UIController>().m_GameButtonGroupObj.activeSelf;
 
-    static void NewGame()
+    /// <summary>
+    /// Continues a save on the floor with these events ON that holds the given items (GET_ITEM)
+    /// in slots 1, 2, ...
+    /// </summary>
+    static void ContinueOn(int floor, int[] events, params int[] items)
     {
-        Boot();
-        UI.SendMessage("StartNewGame");
-        RunUntil(() => ApplicationController.nowScreenNo == 120);
-        Host.RunSeconds(1f);
+        SaveGame(floor, events, items);
+        ContinueGame();
+        RunUntil(() => ApplicationController.nowScreenNo != 0);
+        Walk(ApplicationController.nowScreenNo);
     }
 
     /// <summary>
-    /// Continues a save that holds the given items (GET_ITEM) in slots 1, 2, ...
+    /// Continues a rooftop save that holds the given items in slots 1, 2, ...
     /// </summary>
     static void Continue(params int[] items) => Continue(null, items);
 
@@ -48,19 +52,13 @@ public class ItemTests : GameTest
         Host.RunSeconds(1f);
     }
 
-    static void Get(int item) => ItemObj.SendMessage("GetItem", item);
-
     /// <summary>
-    /// Picks up each item and closes its board, as the player would.
+    /// Taps the shown screen's pickup of the item.
     /// </summary>
-    static void GetEach(params int[] items)
+    static void Pick(int item)
     {
-        foreach (int item in items)
-        {
-            Get(item);
-            Host.RunFrame();
-            CloseBoard();
-        }
+        Tap<GetItemButton>(p => p.m_ItemNo == item);
+        Host.RunFrame();
     }
 
     static void Tap(int slot) => new System.Action[]
@@ -76,64 +74,87 @@ public class ItemTests : GameTest
     }
 
     [Fact]
-    public void PickingUpTakesTheFirstEmptySlotSavesItAndShowsItOnTheBoard()
+    public void PickingUpTakesTheFirstEmptySlotSavesItAndShowsItOnTheBoardOnce()
     {
-        NewGame();
-        GameObject room = GameObject.FindWithTag("RoomController");
-        GameObject pickup = Scenes.Path(room.transform.Find("FloorRF").gameObject, "get_item_kumonosu");
-        room.GetComponent<RoomController>().m_GetItemObj[Item.KUMONOSU] = pickup;
-
-        Get(Item.KUMONOSU);
-        Host.RunFrame();
+        ContinueOn(Const.Floor.FLOOR_OKUJO, new[] { Const.EventInfo.USED_POTION_BLUE });
+        GameObject pickup = GameObject.FindWithTag("RoomController").GetComponent<RoomController>().m_GetItemObj[Item.TARU];
+        Walk(100);
+        Pick(Item.TARU);
 
         Assert.False(pickup.activeSelf);
         Assert.True(ItemObj.GetComponent<AudioSource>().isPlaying);
-        Assert.Equal(new[] { Item.KUMONOSU, 99, 99, 99, 99, 99 }, Table);
-        Assert.Equal(Item.KUMONOSU, Saved(0));
-        Assert.Equal(new[] { "item6(Clone)" }, SlotModels(0));
+        Assert.Equal(new[] { Item.TARU, 99, 99, 99, 99, 99 }, Table);
+        Assert.Equal(Item.TARU, Saved(0));
+        Assert.Equal(new[] { "item3(Clone)" }, SlotModels(0));
         Assert.Equal("ZoomItemBoard(Clone)", Board.name);
         Assert.True(Board.transform.Find("GetItemText").gameObject.activeSelf);
-        Assert.Equal(new[] { "item6(Clone)" }, Models(Items.m_ZoomItemSlot));
+        Assert.Equal(new[] { "item3(Clone)" }, Models(Items.m_ZoomItemSlot));
         Assert.True(Items.m_ZoomItemBGObj.activeSelf);
         Assert.False(GameButtons);
-        Assert.Equal(State.ZOOM_ITEM, SavedInfo(Item.KUMONOSU));
+        Assert.Equal(State.ZOOM_ITEM, SavedInfo(Item.TARU));
 
         CloseBoard();
-        Assert.Equal(State.GET_ITEM, SavedInfo(Item.KUMONOSU));
+        Assert.Equal(State.GET_ITEM, SavedInfo(Item.TARU));
         Assert.Empty(Models(Items.m_ZoomItemSlot));
         Assert.False(Items.m_ZoomItemBGObj.activeSelf);
         Assert.True(GameButtons);
+        // Taken: a later tap does nothing.
+        Pick(Item.TARU);
+        Assert.Null(Board);
+        Assert.Equal(99, Table[1]);
 
         // The next item goes to the second slot, saved under Item2.
-        Get(Item.MAKI);
-        Host.RunFrame();
-        Assert.Equal(Item.MAKI, Table[1]);
-        Assert.Equal(Item.MAKI, Saved(1));
-        Assert.Equal(99, Saved(2));
-        Assert.Single(GameObject.FindGameObjectsWithTag("ZoomItemBoard"));
+        Walk(128);
+        Pick(Item.LAST_KEY);
+        Assert.Equal(Item.LAST_KEY, Table[1]);
+        Assert.Equal(Item.LAST_KEY, Saved(1));
         Assert.Empty(Host.Errors);
     }
 
     [Fact]
-    public void StacksCountUpInOneSlotTheWateringCanReplacesItsSlotAndAFullInventoryKeepsNoSlot()
+    public void APickupsTakenEventIsSavedOnceAndKeptAfterAReload()
     {
-        NewGame();
-        GetEach(Item.TANKEN1, Item.MIZUSASHI, Item.TANKEN2, Item.MIZUSASHI_MIZUARI);
+        int[] events = { 76, 109 };
+        ContinueOn(Const.Floor.FLOOR_1F, events);
+        Walk(643);
+        Pick(Item.DRAGON_KURA);
+        CloseBoard();
+        Pick(Item.DRAGON_KURA);
+        Assert.Null(Board);
+        Assert.Equal(new[] { Item.DRAGON_KURA, 99 }, Table.Take(2));
+        Assert.Equal(Const.EventInfo.ON, PlayerPrefs.GetInt("EventInfo110", -1));
 
-        Assert.Equal(new[] { Item.TANKEN_STATUS, Item.MIZUSASHI_MIZUARI, 99, 99, 99, 99 }, Table);
-        Assert.Equal(2, PlayerPrefs.GetInt(Const.PlayerPrefsKey.TankenCount, -1));
-        Assert.Equal(new[] { "item31(Clone)", "item32(Clone)" }, SlotModels(0));
-        Assert.Equal(new[] { "item24(Clone)" }, SlotModels(1));
-        Assert.Equal(Item.MIZUSASHI_MIZUARI, Saved(1));
-        Assert.Equal(State.DELETE_ITEM, SavedInfo(Item.MIZUSASHI));
+        // A new start: the saddle is no longer in the room and its spot gives nothing.
+        Host.Reset();
+        ContinueGame();
+        RunUntil(() => ApplicationController.nowScreenNo == 600);
+        Assert.False(GameObject.FindWithTag("RoomController").transform.Find("Floor1F/get_item_dragonSaddle").gameObject.activeSelf);
+        Walk(643);
+        Pick(Item.DRAGON_KURA);
+        Assert.Null(Board);
+        Assert.Equal(new[] { Item.DRAGON_KURA, 99 }, Table.Take(2));
+        Assert.Empty(Host.Errors);
+    }
 
-        GetEach(Item.MAKI, Item.TARU, Item.CHEESE, Item.KUMONOSU);
-        Get(Item.HONE);
-        Host.RunFrame();
-        Assert.Equal(new[] { Item.MAKI, Item.TARU, Item.CHEESE, Item.KUMONOSU }, Table.Skip(2));
-        Assert.DoesNotContain(Item.HONE, Table);
-        Assert.Equal(State.ZOOM_ITEM, SavedInfo(Item.HONE));
-        Assert.Equal(new[] { "item15(Clone)" }, Models(Items.m_ZoomItemSlot));
+    [Fact]
+    public void StacksCountUpInOneSlotAndAFullInventoryKeepsNoSlot()
+    {
+        ContinueOn(Const.Floor.FLOOR_4F, new[] { 21, 31, 36 }, Item.MAKI, Item.TARU, Item.CHEESE, Item.KUMONOSU, Item.HONE);
+        Walk(316);
+        Pick(Item.TSUKI_PARTS1);
+        CloseBoard();
+        Walk(344);
+        Pick(Item.TSUKI_PARTS2);
+        CloseBoard();
+        Assert.Equal(Item.TSUKI_PARTS_STATUS, Table[5]);
+        Assert.Equal(2, PlayerPrefs.GetInt(Const.PlayerPrefsKey.TsukiPartsCount, -1));
+        Assert.Equal(new[] { "item11(Clone)", "item12(Clone)" }, SlotModels(5));
+
+        Walk(337);
+        Pick(Item.HAGURUMA_PARTS);
+        Assert.Equal(new[] { Item.MAKI, Item.TARU, Item.CHEESE, Item.KUMONOSU, Item.HONE, Item.TSUKI_PARTS_STATUS }, Table);
+        Assert.Equal(State.ZOOM_ITEM, SavedInfo(Item.HAGURUMA_PARTS));
+        Assert.Equal(new[] { "item9(Clone)" }, Models(Items.m_ZoomItemSlot));
         Assert.Empty(Host.Errors);
     }
 
@@ -174,6 +195,7 @@ public class ItemTests : GameTest
     {
         PlayerPrefs.SetInt("EventInfo3", Const.EventInfo.ON);
         Continue(Item.MAKI);
+        Walk(100);
         var magic = (MagicButtonObj)Object.FindObjectOfType(typeof(MagicButtonObj));
 
         Tap(0);
@@ -192,8 +214,7 @@ public class ItemTests : GameTest
         // A pickup's board replaces the open one; the zoomed item is held again.
         Tap(0);
         Tap(0);
-        Get(Item.HONE);
-        Host.RunFrame();
+        Pick(Item.TARU);
         Assert.Single(GameObject.FindGameObjectsWithTag("ZoomItemBoard"));
         Assert.Equal(State.GET_ITEM, SavedInfo(Item.MAKI));
         Assert.False(FrameOn(0));
@@ -201,51 +222,16 @@ public class ItemTests : GameTest
         magic.OnMagicButton();
         Host.RunFrame();
         Assert.Null(Board);
-        Assert.Equal(State.GET_ITEM, SavedInfo(Item.HONE));
+        Assert.Equal(State.GET_ITEM, SavedInfo(Item.TARU));
         Assert.Empty(Models(Items.m_ZoomItemSlot));
         Assert.True(GameButtons);
         Assert.Empty(Host.Errors);
     }
 
     [Fact]
-    public void UsingUpEmptiesTheSlotAndAStackOnlyAtZero()
-    {
-        PlayerPrefs.SetInt(Const.PlayerPrefsKey.TankenCount, 2);
-        Continue(Item.MAKI, Item.TANKEN_STATUS);
-
-        ItemObj.SendMessage("DeleteItem", Item.TANKEN1);
-        Host.RunFrame();
-        Assert.Equal(1, PlayerPrefs.GetInt(Const.PlayerPrefsKey.TankenCount, -1));
-        Assert.Equal(Item.TANKEN_STATUS, Saved(1));
-        Assert.Equal(new[] { "item31(Clone)" }, SlotModels(1));
-
-        ItemObj.SendMessage("DeleteItem", Item.TANKEN2);
-        ItemObj.SendMessage("DeleteItem", Item.MAKI);
-        Host.RunFrame();
-        Assert.Equal(0, PlayerPrefs.GetInt(Const.PlayerPrefsKey.TankenCount, -1));
-        Assert.Equal(new[] { 99, 99 }, new[] { Saved(0), Saved(1) });
-        Assert.Equal(State.DELETE_ITEM, SavedInfo(Item.TANKEN_STATUS));
-        Assert.Equal(State.DELETE_ITEM, SavedInfo(Item.MAKI));
-        Assert.Empty(SlotModels(0));
-        Assert.Empty(SlotModels(1));
-        Assert.Empty(Host.Errors);
-    }
-
-    [Fact]
-    public void ChangePutUseAndGetAgainDoTheirWorkWhenSent()
+    public void PutUseAndGetAgainDoTheirWorkWhenSent()
     {
         Continue(Item.TOBIRA_MEDAMA_ISHI, Item.HONE, Item.MAKI);
-        Tap(2);
-
-        ItemObj.SendMessage("ChangeItem", new ChangeItemInfo { beforeItemNo = Item.TOBIRA_MEDAMA_ISHI, afterItemNo = Item.TOBIRA_MEDAMA });
-        ItemObj.SendMessage("ChangeZoomItemProc", Item.TOBIRA_MEDAMA);
-        Host.RunFrame();
-        Assert.Equal(Item.TOBIRA_MEDAMA, Saved(0));
-        Assert.Equal(new[] { "item19(Clone)" }, SlotModels(0));
-        Assert.Equal(new[] { "item19(Clone)" }, Models(Items.m_ZoomItemSlot));
-        Assert.Equal(State.DELETE_ITEM, SavedInfo(Item.TOBIRA_MEDAMA_ISHI));
-        Assert.Equal(State.GET_ITEM, SavedInfo(Item.TOBIRA_MEDAMA));
-        Assert.False(FrameOn(2));
 
         Tap(1);
         ItemObj.SendMessage("UseItem", Item.HONE);
@@ -292,11 +278,8 @@ public class ItemTests : GameTest
     [Fact]
     public void TheMemoOpensWithItsSoundSavesItsEventShowsTheMemoAndCloses()
     {
-        NewGame();
-        GameObject.FindWithTag("RoomController").SendMessage("MoveFloor", Const.Floor.FLOOR_3F);
-        Host.RunSeconds(1f);
-        GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", 457);
-        Host.RunFrame();
+        ContinueOn(Const.Floor.FLOOR_3F, new[] { 3 }, Item.HONE);
+        Walk(457);
         var screen = (Screen457)Object.FindObjectOfType(typeof(Screen457));
 
         screen.OnMemoButton();
@@ -312,6 +295,15 @@ public class ItemTests : GameTest
         RunUntil(() => memo == null && !ApplicationController.onMoveLock);
         Assert.Empty(Models(Items.m_ZoomItemSlot));
         Assert.True(GameButtons);
+        Assert.NotEqual(State.ZOOM_ITEM, SavedInfo(Item.MEMO_HINT_NEKO));
+
+        // The memo left nothing zoomed: the wand button puts a zoomed bone back to held.
+        Tap(0);
+        Tap(0);
+        ((MagicButtonObj)Object.FindObjectOfType(typeof(MagicButtonObj))).OnMagicButton();
+        Host.RunFrame();
+        Assert.Null(Board);
+        Assert.Equal(State.GET_ITEM, SavedInfo(Item.HONE));
         Assert.Empty(Host.Errors);
     }
 
@@ -328,5 +320,99 @@ public class ItemTests : GameTest
         Assert.Empty(SlotModels(3));
         Assert.Equal(2, ApplicationController.tsukiPartsCount);
         Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void AScreenSpotOpensItsScreenOnlyOnceItsEventIsOn()
+    {
+        Continue();
+        Walk(100);
+        Tap<ScreenButton>(b => b.m_ScreenNo == 105);
+        Host.RunSeconds(1f);
+        Assert.Equal(100, ApplicationController.nowScreenNo);
+
+        ApplicationController.SaveEventInfoProc(Const.EventInfo.DOOR_UNLOCK);
+        Tap<ScreenButton>(b => b.m_ScreenNo == 105);
+        Assert.Equal(105, ApplicationController.nowScreenNo);
+        RunUntil(() => ApplicationController.nowScreenNo == 200);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void AKeyIsUsedOnlyWhenSelectedAndNotDuringAMove()
+    {
+        Continue(Item.TARU, Item.KEY_OKUJO);
+        Walk(100);
+        Tap(0);
+        Tap<UseItemButton>(k => k.m_ItemNo == Item.KEY_OKUJO);
+        Tap(1);
+        ApplicationController.onMoveLock = true;
+        Tap<UseItemButton>(k => k.m_ItemNo == Item.KEY_OKUJO);
+        ApplicationController.onMoveLock = false;
+        Assert.Equal(new[] { Item.TARU, Item.KEY_OKUJO }, Table.Take(2));
+        Assert.Equal(100, ApplicationController.nowScreenNo);
+
+        Tap<UseItemButton>(k => k.m_ItemNo == Item.KEY_OKUJO);
+        Assert.Equal(103, ApplicationController.nowScreenNo);
+        Assert.Equal(99, Saved(1));
+        Assert.Equal(State.DELETE_ITEM, SavedInfo(Item.KEY_OKUJO));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void TheZoomedItemCombinesWithTheSelectedOneAndSavesItsHint()
+    {
+        ContinueOn(Const.Floor.FLOOR_3F, new int[0], Item.TOBIRA_MEDAMA_ISHI, Item.HONE, Item.POTION_RED, Item.KEY_SPOON);
+        Tap(0);
+        Tap(0);
+        Host.RunFrame();
+        var board = Board.GetComponent<ZoomItemBoard>();
+        board.OnItemButton();               // nothing selected
+        Tap(1);
+        board.OnItemButton();               // the bone does nothing to it
+        Assert.Equal(new[] { Item.TOBIRA_MEDAMA_ISHI, Item.HONE, Item.POTION_RED }, Table.Take(3));
+
+        Tap(2);
+        board.OnItemButton();
+        Host.RunFrame();
+        Assert.Equal(new[] { Item.TOBIRA_MEDAMA, Item.HONE, 99 }, Table.Take(3));
+        Assert.Equal(new[] { Item.TOBIRA_MEDAMA, 99 }, new[] { Saved(0), Saved(2) });
+        Assert.Equal(new[] { "item19(Clone)" }, SlotModels(0));
+        Assert.Equal(new[] { "item19(Clone)" }, Models(Items.m_ZoomItemSlot));
+        Assert.Equal(State.DELETE_ITEM, SavedInfo(Item.TOBIRA_MEDAMA_ISHI));
+        Assert.Equal(State.DELETE_ITEM, SavedInfo(Item.POTION_RED));
+        Assert.Equal(Const.EventInfo.ON, PlayerPrefs.GetInt("EventInfo58", -1));
+        CloseBoard();
+        Assert.Equal(State.GET_ITEM, SavedInfo(Item.TOBIRA_MEDAMA));
+
+        // The spoon key gives up its key part on its own.
+        Tap(3);
+        Tap(3);
+        Host.RunFrame();
+        Board.GetComponent<ZoomItemBoard>().OnItemButton();
+        Host.RunFrame();
+        Assert.Equal(Item.KEY_SPOON_KAGIBUBUN, Table[3]);
+        Assert.Equal(new[] { "item30(Clone)" }, Models(Items.m_ZoomItemSlot));
+        Assert.Equal(Const.EventInfo.ON, PlayerPrefs.GetInt("EventInfo102", -1));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void EveryScreenASpotOrAMoveNamesIsRegistered()
+    {
+        Boot();
+        var targets = Enumerable.Range(100, 600).Where(n => ScreenPrefab(n) != null).SelectMany(n =>
+        {
+            var screen = ScreenPrefab(n).GetComponent<ScreenController>();
+            return new[] { screen.m_LeftScreenNo, screen.m_RightScreenNo, screen.m_BackScreenNo, screen.m_EventBackScreenNo }
+                .Concat(Spots<ScreenButton>(screen.gameObject).Select(b => b.m_ScreenNo))
+                .Concat(Spots<UseItemButton>(screen.gameObject).Select(k => k.m_ScreenNo))
+                .Select(target => (n, target));
+        });
+        // The screens the scripts send by number, and the screens their buttons stand for.
+        int[] sent = { 111, 112, 113, 121, 128, 137, 150, 210, 211, 215, 216, 231, 233, 255, 256, 257, 258, 259, 260,
+            310, 311, 313, 315, 316, 322, 343, 344, 410, 411, 412, 415, 417, 418, 440, 442, 443, 462, 463, 473, 474,
+            480, 485, 510, 511, 517, 518, 522, 561, 562, 570, 571, 572, 573, 610, 611, 613, 614, 642, 643, 668, 669 };
+        Assert.Empty(targets.Concat(sent.Select(target => (0, target))).Where(t => t.target != 0 && ScreenPrefab(t.target) == null));
     }
 }

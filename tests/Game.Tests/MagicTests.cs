@@ -47,12 +47,7 @@ public class MagicTests : GameTest
 
     static void Continue(params int[] events) => ContinueOn(Const.Floor.FLOOR_OKUJO, events);
 
-    static void GoTo(int screen)
-    {
-        PanelWall.SendMessage("OnScreenButton", screen);
-        Host.RunFrame();
-        RunUntil(() => !ApplicationController.onMoveLock);
-    }
+    static void GoTo(int screen) => Walk(screen);
 
     static void OpenMenu()
     {
@@ -85,7 +80,7 @@ public class MagicTests : GameTest
         // A screen change folds it too.
         OpenMenu();
         Fire.OnFireMagicButton();
-        GoTo(120);
+        GoTo(110);
         Assert.False(Fire.gameObject.activeSelf);
         Assert.False(ApplicationController.selectMagic[Const.Magic.FIRE]);
 
@@ -119,7 +114,7 @@ public class MagicTests : GameTest
         Assert.False(Fire.gameObject.activeSelf);
 
         ApplicationController.SaveEventInfoProc(3);
-        PanelWall.SendMessage("OnScreenButton", 255);   // the camera move holds the move lock
+        PanelWall.SendMessage("OnLeftButton");          // the camera move holds the move lock
         Host.RunFrame();
         Assert.True(ApplicationController.onMoveLock);
         Magic.OnMagicButton();
@@ -137,7 +132,7 @@ public class MagicTests : GameTest
     [Fact]
     public void TutorialsPulseTheWandUntilTheSpellIsUsedOrTheScreenLeft()
     {
-        ContinueOn(Const.Floor.FLOOR_5F, 3, Const.EventInfo.DOOR_UNLOCK, 14, 64);
+        ContinueOn(Const.Floor.FLOOR_5F, 3, Const.EventInfo.DOOR_UNLOCK, 14, 18, 61, 64);
         GoTo(201);
         Host.RunSeconds(0.3f);
         Assert.True(WandIcon.localScale.x > 1.05f);
@@ -160,7 +155,14 @@ public class MagicTests : GameTest
         Host.RunSeconds(0.6f);
         Assert.Equal(1f, WandIcon.localScale.x);
 
-        // The repair tutorial pulses on 546 and stops when the player leaves.
+        // The repair tutorial pulses on 546 (2F, by teleport) and stops when the player leaves.
+        OpenMenu();
+        Ido.OnIdoMagicButton();
+        Host.RunFrame();
+        ItemBoard("MoveFloorBoard").GetComponent<MoveFloorBoard>().On2FButton();
+        RunUntil(() => ApplicationController.nowScreenNo == 500);
+        Host.RunFrame();
+        RunUntil(() => !ApplicationController.onMoveLock);
         GoTo(546);
         Host.RunSeconds(0.3f);
         Assert.True(WandIcon.localScale.x > 1.05f);
@@ -298,7 +300,7 @@ public class MagicTests : GameTest
     [Fact]
     public void TimeStopFreezesTheGameForTwelveRealSeconds()
     {
-        Continue(3, 22, 38);
+        ContinueOn(Const.Floor.FLOOR_5F, 3, 22, 38);
         GameObject chest = Chest();
         GoTo(255);
         GameObject knock = Find<Screen255>().m_KnockImage1Obj;
@@ -348,9 +350,11 @@ public class MagicTests : GameTest
     {
         Continue(Const.EVENT_INFO.zyumonOpen);
         Assert.True(Spawned("EFF_PowerAura"));
-        Items.SendMessage("GetItem", Const.Item.MAGIC_WAND);
+        GoTo(121);
+        Tap<GetItemButton>(p => p.m_ItemNo == Const.Item.MAGIC_WAND);
         Host.RunFrame();
         Assert.Equal(Const.ItemInfo.GET_ITEM, PlayerPrefs.GetInt("ItemInfo" + Const.Item.MAGIC_WAND));
+        Assert.Equal(Const.EventInfo.ON, PlayerPrefs.GetInt("EventInfo" + Const.EVENT_INFO.wandHikaru));
         Assert.False(Spawned("EFF_PowerAura"));
         var board = Ui.canvasParent.Find("ZoomMagicWandBoard(Clone)").GetComponent<ZoomMagicWandBoard>();
         Assert.False(Ui.m_GameButtonGroupObj.activeSelf);
@@ -411,9 +415,16 @@ public class MagicTests : GameTest
     [Fact]
     public void LearningFireAndTeleportFromTheirBooks()
     {
-        Continue(3, Const.EventInfo.NEZUMI_ADVICE);
+        ContinueOn(Const.Floor.FLOOR_5F, 3, Const.EventInfo.NEZUMI_ADVICE, Const.EventInfo.IBARA_VANISH);
         LearnFromBook<ZoomBookOfFireBoard, ItemBookOfFire, AnimeFireImage>(255, () => Find<Screen255>().OnDoorButton(), 14);
         Find<ZoomBookOfFireBoard>().OnCloseButton();
+        Host.RunSeconds(0.3f);
+        // Down the stairs past the burnt thorns to 4F, where the teleport book is.
+        GoTo(210);
+        Find<Screen210>().OnDoorButton();
+        RunUntil(() => ApplicationController.nowScreenNo == 300);
+        Host.RunFrame();
+        RunUntil(() => !ApplicationController.onMoveLock);
         LearnFromBook<ZoomBookOfTeleportBoard, ItemBookOfTeleport, AnimeIdoImage>(349, () => Find<Screen349>().OnBookButton(), 18);
         Find<ZoomBookOfTeleportBoard>().OnCloseButton();
         Host.RunSeconds(0.3f);
@@ -445,7 +456,7 @@ public class MagicTests : GameTest
     public void LearningTimeByFittingTheGearPart()
     {
         Seed(0, Const.Item.HAGURUMA_PARTS);
-        Continue(3, 17);
+        ContinueOn(Const.Floor.FLOOR_4F, 3, 17);
         var book = OpenTimeBook();
         Assert.Equal(new[] { 9, 0, 1, 2 }, ApplicationController.shikakeHagurumaSlot);
         Assert.Equal("lock", book.transform.Find("LockImageObj").GetComponent<Image>().sprite.name);
@@ -483,7 +494,7 @@ public class MagicTests : GameTest
     public void TimeBookGearsMoveOnlyToSlotsAtOrAfterTheirOwn()
     {
         Seed(0, Const.Item.HAGURUMA_PARTS);
-        Continue(3);
+        ContinueOn(Const.Floor.FLOOR_4F, 3);
         GoTo(320);
         Find<Screen320>().OnBookButton();
         Host.RunFrame();
@@ -529,7 +540,7 @@ public class MagicTests : GameTest
     [Fact]
     public void LearningRepairByTheLeftRightCode()
     {
-        Continue(3, Const.EventInfo.CLASSIC_HARI_STATUS);
+        ContinueOn(Const.Floor.FLOOR_2F, 3, Const.EventInfo.CLASSIC_HARI_STATUS);
         var book = OpenRepairBook();
         Press(book, "LLRLRLL");             // only the last five count
         book.OnOKButton();
@@ -558,7 +569,7 @@ public class MagicTests : GameTest
     [Fact]
     public void RepairBookRefusesAWrongCodeAndAnyCodeBeforeItsClue()
     {
-        Continue(3);
+        ContinueOn(Const.Floor.FLOOR_2F, 3);
         var book = OpenRepairBook();
         Press(book, "RLRLL");
         book.OnOKButton();                  // the clue (63) is not found yet: refused and cleared

@@ -13,11 +13,7 @@ public class NavigationTests : GameTest
         Host.RunFrame();
     }
 
-    static void GoTo(int screenNo)
-    {
-        GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", screenNo);
-        Settle();
-    }
+    static void GoTo(int screenNo) => Walk(screenNo);
 
     /// <summary>
     /// Lets the new screen start and its camera move end.
@@ -47,7 +43,7 @@ public class NavigationTests : GameTest
     public void GoingToAScreenReplacesTheOldOneMovesTheCameraAndSavesItsEvent()
     {
         NewGameAt120();
-        var screen = Scenes.Screen(121, 122, 0, 120);
+        var screen = Scenes.Screen(127, 122, 0, 120);
         screen.m_OnSaveEvent = true;
         screen.m_SaveEventNo = 7;
         screen.m_OnUseDarkImage = true;
@@ -56,10 +52,10 @@ public class NavigationTests : GameTest
         screen.m_DarkSpotImageEventNo = 3;
         UI.SendMessage("DispLockImage", true);
 
-        GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", 121);
+        Tap<ScreenButton>(b => b.m_ScreenNo == 127);
         Host.RunFrame();
 
-        Assert.Equal(121, ApplicationController.nowScreenNo);
+        Assert.Equal(127, ApplicationController.nowScreenNo);
         Assert.Equal(120, ApplicationController.beforeScreenNo);
         Assert.Single(Wall.m_PanelWallCanvasParent.transform);
         Assert.False(UI.GetComponent<UIController>().m_LockImageObj.activeSelf);
@@ -84,9 +80,9 @@ public class NavigationTests : GameTest
     public void ArrivingFromAnIgnoredScreenSnapsTheCamera()
     {
         NewGameAt120();
-        Scenes.Screen(121, 0, 0, 120).m_IgnoreMoveCameraScreen = new[] { 120 };
+        Scenes.Screen(127, 0, 0, 120).m_IgnoreMoveCameraScreen = new[] { 120 };
 
-        GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", 121);
+        Tap<ScreenButton>(b => b.m_ScreenNo == 127);
         Host.RunFrame();
 
         Assert.False(ApplicationController.onMoveLock);
@@ -97,14 +93,14 @@ public class NavigationTests : GameTest
     public void LeftRightAndBackFollowTheScreensNumbers()
     {
         NewGameAt120();
-        Scenes.Screen(121, 122, 123, 120);
-        Scenes.Screen(122, 0, 121, 0);
-        Scenes.Screen(123, 0, 0, 121).m_OnBeforeBack = true;
-        var eventBack = Scenes.Screen(124, 0, 0, 121);
+        Scenes.Button(Scenes.Screen(127, 122, 123, 120), 124);
+        Scenes.Screen(122, 0, 127, 0);
+        Scenes.Screen(123, 0, 0, 127).m_OnBeforeBack = true;
+        var eventBack = Scenes.Screen(124, 0, 0, 127);
         eventBack.m_OnEventBack = true;
         eventBack.m_EventNo = 7;
         eventBack.m_EventBackScreenNo = 122;
-        GoTo(121);
+        GoTo(127);
 
         Wall.OnLeftButton();
         Settle();
@@ -119,11 +115,11 @@ public class NavigationTests : GameTest
         Settle();
         Assert.Equal(123, ApplicationController.nowScreenNo);
         Wall.OnBackButton();
-        Assert.Equal(121, ApplicationController.nowScreenNo);
+        Assert.Equal(127, ApplicationController.nowScreenNo);
 
         GoTo(124);
         Wall.OnBackButton();
-        Assert.Equal(121, ApplicationController.nowScreenNo);
+        Assert.Equal(127, ApplicationController.nowScreenNo);
         GoTo(124);
         ApplicationController.SaveEventInfoProc(7);
         Wall.OnBackButton();
@@ -134,34 +130,50 @@ public class NavigationTests : GameTest
     public void MovesAreIgnoredWhileTheMoveLockIsHeld()
     {
         NewGameAt120();
-        Scenes.Screen(121, 122, 122, 120);
-        GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", 121);
+        Scenes.Button(Scenes.Screen(127, 122, 122, 120), 128);
+        Tap<ScreenButton>(b => b.m_ScreenNo == 127);
         Host.RunFrame();
         Assert.True(ApplicationController.onMoveLock);
 
         Wall.OnLeftButton();
         Wall.OnRightButton();
         Wall.OnBackButton();
-        GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", 120);
+        Tap<ScreenButton>(b => b.m_ScreenNo == 128);
 
-        Assert.Equal(121, ApplicationController.nowScreenNo);
+        Assert.Equal(127, ApplicationController.nowScreenNo);
     }
 
     [Fact]
     public void StairsPlayTheirSoundAndChangeFloorASecondLater()
     {
-        NewGameAt120();
+        // Every door on the way down is open.
+        SaveGame(Const.Floor.FLOOR_OKUJO, new[] { 10, 16, 31, 61, 75 });
+        ContinueGame();
+        RunUntil(() => ApplicationController.nowScreenNo == 120);
+        Settle();
         var sound = GameObject.FindWithTag("AudioMixerController").GetComponent<AudioSource>();
-        // Each stairs or ladder screen, the floor it leads to and that floor's entry screen.
+        // Each stairs or ladder screen, the floor it leads to and that floor's entry screen, and
+        // the door whose tap leads to stairs down: down and up again on every floor.
         int[,] stairs =
         {
-            { 105, 1, 200 }, { 206, 0, 120 }, { 215, 2, 300 }, { 306, 1, 200 }, { 315, 3, 400 },
-            { 406, 2, 300 }, { 417, 4, 500 }, { 506, 3, 400 }, { 517, 5, 600 }, { 606, 4, 500 },
+            { 105, 1, 200, 0 }, { 206, 0, 120, 0 }, { 105, 1, 200, 0 }, { 215, 2, 300, 210 }, { 306, 1, 200, 0 },
+            { 215, 2, 300, 210 }, { 315, 3, 400, 310 }, { 406, 2, 300, 0 }, { 315, 3, 400, 310 },
+            { 417, 4, 500, 410 }, { 506, 3, 400, 0 }, { 417, 4, 500, 410 }, { 517, 5, 600, 510 }, { 606, 4, 500, 0 },
         };
         for (int i = 0; i < stairs.GetLength(0); i++)
         {
             int from = ApplicationController.floor;
-            GoTo(stairs[i, 0]);
+            if (stairs[i, 3] == 0)
+            {
+                GoTo(stairs[i, 0]);
+            }
+            else
+            {
+                GoTo(stairs[i, 3]);
+                CurrentScreen.SendMessage("OnDoorButton");
+                Settle();
+            }
+            Assert.Equal(stairs[i, 0], ApplicationController.nowScreenNo);
             Assert.True(sound.isPlaying);
             Assert.Equal(from, ApplicationController.floor);
 

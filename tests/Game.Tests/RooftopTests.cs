@@ -32,13 +32,8 @@ public abstract class FloorTest : GameTest
         RunUntil(() => !ApplicationController.onMoveLock);
     }
 
-    /// <summary>Taps a spot that leads to the screen, and waits for the camera to arrive.</summary>
-    protected static void GoTo(int screenNo)
-    {
-        PanelWall.SendMessage("OnScreenButton", screenNo);
-        Host.RunFrame();
-        RunUntil(() => !ApplicationController.onMoveLock);
-    }
+    /// <summary>Taps the spots that lead to the screen, and waits for the camera to arrive.</summary>
+    protected static void GoTo(int screenNo) => Walk(screenNo);
 }
 
 public class RooftopTests : FloorTest
@@ -188,7 +183,7 @@ public class RooftopTests : FloorTest
     {
         Host.SetScreen(1080, height);
         Continue(new int[0]);
-        GoTo(123);
+        Jump(123);
 
         Assert.True(On(Const.EVENT_INFO.zyumonOpen));
         Assert.True(ApplicationController.onTimeLineLock);
@@ -206,8 +201,11 @@ public class RooftopTests : FloorTest
     [Fact]
     public void RoofKeyUnlocksThenOpensTheDoorAndTheUiStaysLockedUntil100()
     {
-        Continue(new int[0]);
-        PanelWall.SendMessage("OnScreenButton", 103);
+        Continue(new int[0], Item1(Const.Item.KEY_OKUJO), Got(Const.Item.KEY_OKUJO));
+        GoTo(100);
+        Items.OnItemButton1();
+        Tap<UseItemButton>(k => k.m_ItemNo == Const.Item.KEY_OKUJO);
+        Assert.Equal(99, ApplicationController.itemTBL[0]);
         Host.RunFrame();
         Assert.True(ApplicationController.onTimeLineLock);
         RunUntil(() => ApplicationController.nowScreenNo != 103);
