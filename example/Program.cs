@@ -47,6 +47,19 @@ public static class Program
             }
         }
 
+        if (ApplicationController.nowScreenNo == 120 && ApplicationController.itemInfo[Const.Item.TARU] == Const.ItemInfo.NO_ITEM)
+        {
+            // The left arrow to the roof door, where the barrel lies: a tap on it, then on the board's close.
+            Console.WriteLine("tap the left arrow, then the barrel");
+            GameObject.FindWithTag("PanelWall").GetComponent<PanelWall>().OnLeftButton();
+            Host.RunSeconds(1f);
+            Transform door = ui.GetComponent<UIController>().m_PanelWallCanvasObj.transform.Find("Screen100(Clone)");
+            door.Find("GetItemButton" + Const.Item.TARU).GetComponent<GetItemButton>().OnGetItemButton();
+            Host.RunFrame();
+            GameObject.FindWithTag("ZoomItemBoard").GetComponent<ZoomItemBoard>().OnCloseButton();
+            Host.RunSeconds(0.5f);
+        }
+
         Console.WriteLine("now: floor " + ApplicationController.floor + ", screen " + ApplicationController.nowScreenNo
             + ", items " + string.Join(",", ApplicationController.itemTBL)
             + ", saved floor " + PlayerPrefs.GetInt(Const.PlayerPrefsKey.Floor, -1));
