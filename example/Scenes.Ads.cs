@@ -7,7 +7,7 @@ public static partial class Scenes
 {
     static partial void BuildAds(UIController ui)
     {
-        GameObject ads = Obj("AdController");
+        GameObject ads = Obj("AdController", null, "AdController");
         ads.SetActive(false);
         ads.AddComponent<AdController>();
         ads.AddComponent<AdmobBanner>();
@@ -28,8 +28,8 @@ public static partial class Scenes
         ui.m_SoundBoardPrefab = Host.NewPrefab("SoundBoard");
         ui.m_LanguageBoardPrefab = Host.NewPrefab("LanguageBoard");
         ui.m_NewGameKakuninBoardPrefab = Host.NewPrefab("NewGameKakuninBoard");
-        ui.m_WatchAdsBoardPrefab = Host.NewPrefab("WatchAdsBoard");
-        ui.m_WatchAdsAnswerBoardPrefab = Host.NewPrefab("WatchAdsAnswerBoard");
+        ui.m_WatchAdsBoardPrefab = WatchAdsBoardPrefab("WatchAdsBoard", false);
+        ui.m_WatchAdsAnswerBoardPrefab = WatchAdsBoardPrefab("WatchAdsAnswerBoard", true);
         // A zoom board: opening another zoom board replaces it.
         ui.m_ZoomBookBoardPrefab = Host.NewPrefab("ZoomBookBoard");
         ui.m_ZoomBookBoardPrefab.tag = "ZoomItemBoard";
@@ -66,6 +66,24 @@ public static partial class Scenes
             c.m_Text2Obj = text2;
             c.m_ARTextImage1Obj = arText1;
             c.m_ARTextImage2Obj = arText2;
+        });
+        return board;
+    }
+
+    /// <summary>
+    /// The board before the hint video, or before the answer video.
+    /// </summary>
+    static GameObject WatchAdsBoardPrefab(string name, bool onAnswer)
+    {
+        GameObject board = Host.NewPrefab(name);
+        ThemeBackground(board);
+        GameObject watch = Ui("WatchButton", board);
+        GameObject close = Ui("CloseButton", board);
+        With<WatchAdsBoard>(board, c =>
+        {
+            c.m_WatchButtonObj = watch;
+            c.m_CloseButtonObj = close;
+            c.m_OnAnswer = onAnswer;
         });
         return board;
     }

@@ -146,6 +146,23 @@ public class AdTests : GameTest
     }
 
     [Fact]
+    public void WatchBoardsCloseButtonClosesItWithoutAVideo()
+    {
+        Boot();
+        StartGame();
+        UI.SendMessage("DispWatchAdsAnswerBoard");
+        var board = UI.GetComponent<UIController>().canvasParent.Find("WatchAdsAnswerBoard(Clone)").GetComponent<WatchAdsBoard>();
+
+        board.OnCloseButton();
+        board.OnWatchButton();
+        Host.RunSeconds(0.3f);
+        Assert.True(board == null);
+        Assert.True(VideoLoaded);
+        Assert.Null(GameObject.FindWithTag("AnswerBoard"));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
     public void VideoNotLoadedYetShowsTheErrorBoardInArabicAndClosesOnce()
     {
         Host.SystemLanguage = SystemLanguage.Arabic;
