@@ -191,7 +191,7 @@ public class Floor3FTests : MiddleFloorTest
         houki.OnHoukiButton();
         Assert.True(On(55));
         GameObject hintCamera = F("F3_houki/houkiArmature/houki/HoukiHintCamera");
-        Assert.True(hintCamera.activeSelf && Camera.main == null);
+        Assert.True(hintCamera.activeSelf && Camera.main.gameObject == hintCamera);
         Time.timeScale = 1f;
         Host.RunFrame();
         Assert.True(!hintCamera.activeSelf && Camera.main != null);

@@ -41,6 +41,99 @@ public class HintTests : GameTest
         Host.RunSeconds(0.3f);
     }
 
+    static void PageToTheEnd(GameObject pages)
+    {
+        for (int i = 0; i < 10 && Active(pages, "HintRightButton"); i++)
+        {
+            Tap(pages, "OnRightButton");
+        }
+    }
+
+    /// <summary>
+    /// The watch button of the open video board, then the punch, the video and the board it opens.
+    /// </summary>
+    static void WatchVideo(string board)
+    {
+        Ui.canvasParent.Find(board + "(Clone)").GetComponent<WatchAdsBoard>().OnWatchButton();
+        Host.RunSeconds(0.5f);
+    }
+
+    public static TheoryData<int> HintNumbers => new TheoryData<int>(Enumerable.Range(0, 112).Except(Scenes.HintSkipNo));
+
+    [Theory]
+    [MemberData(nameof(HintNumbers))]
+    public void EachHintTheBoardCanPickComesThroughTheVideoPagesAndLeadsToItsAnswer(int no)
+    {
+        // A save on the floor of the hint's first page with the events before it ON; 6 stays OFF
+        // and past 39 the chest's 97, 99 and 100 are ON, so that no replacement takes its place.
+        Scenes.Register();
+        var prefab = (GameObject)Resources.Load("Hint/Hint" + no);
+        var answer = (GameObject)Resources.Load("Answer/Answer" + no);
+        int[] screens = no == 9 ? prefab.GetComponent<Hint9>().m_ScreenNo : prefab.GetComponent<HintBase>().m_ScreenNo;
+        int[] answerScreens = answer == null ? new int[0] : answer.GetComponent<AnswerBase>().m_ScreenNo;
+        Assert.All(screens.Concat(answerScreens), s => Assert.NotNull(Resources.Load("Screen/Screen" + s)));
+        int floor = screens[0] / 100 - 1;
+        int[] chest = no > 39 ? new[] { 97, 99, 100 } : new int[0];
+        SaveGame(floor, no == 0 ? new[] { 0 } : Enumerable.Range(1, no - 1).Where(e => e != 6).Union(chest.Where(e => e > no)).ToArray());
+        ContinueGame();
+        RunUntil(() => ApplicationController.nowScreenNo == (floor == 0 ? 120 : 100 + 100 * floor));
+        Host.RunSeconds(1f);
+
+        UI.SendMessage("DispWatchAdsBoard");
+        WatchVideo("WatchAdsBoard");
+        GameObject hint = GameObject.FindWithTag("HintBoard").transform.Find("Hint" + no + "(Clone)").gameObject;
+        PageToTheEnd(hint);
+        Assert.Equal(answer != null, Active(hint, "HintAnswerButton"));
+        if (answer != null)
+        {
+            Tap(hint, "OnAnserButton");
+            WatchVideo("WatchAdsAnswerBoard");
+            Assert.Null(GameObject.FindWithTag("HintBoard"));
+            hint = GameObject.FindWithTag("AnswerBoard").transform.Find("Answer" + no + "(Clone)").gameObject;
+            PageToTheEnd(hint);
+        }
+        Tap(hint, "OnCloseButton");
+
+        Assert.Null(GameObject.FindWithTag("HintBoard") ?? GameObject.FindWithTag("AnswerBoard"));
+        Assert.False(ApplicationController.onHint);
+        Assert.True(Ui.m_GameObj.activeSelf);
+        string[] floors = { "FloorRF", "Floor5F", "Floor4F", "Floor3F", "Floor2F", "Floor1F" };
+        Assert.Equal(floors[floor], Room.transform.Cast<Transform>().Single(t => t.gameObject.activeSelf).name);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void Hint99AndItsAnswerStageTheRunningChestAndItsRunes()
+    {
+        Host.DebugBuild = true;
+        SaveGame(Const.Floor.FLOOR_3F, Enumerable.Range(1, 98).Where(e => e != 6).ToArray());
+        ContinueGame();
+        RunUntil(() => ApplicationController.nowScreenNo == 400);
+        Transform chest = Room.transform.Find("Floor3F/F3_hashiru_tansu");
+        Animator run = chest.GetComponent<Animator>();
+        GameObject hint = OpenHint(99);
+        Assert.Equal(new Vector3(0f, 0f, 3.4f), chest.localPosition);
+        Assert.Equal(-86.34f, chest.localRotation.eulerAngles.y - 360f, 2);
+
+        Tap(hint, "OnRightButton");
+        Assert.Equal(0f, run.speed);
+        Tap(hint, "OnRightButton");
+        Assert.True(Overlay("ShikakeTansuBGImage").activeSelf);
+        Tap(hint, "OnRightButton");
+        Assert.False(Overlay("ShikakeTansuBGImage").activeSelf);
+
+        Tap(hint, "OnAnserButton");
+        Assert.Equal(1f, run.speed);
+        GameObject answer = GameObject.FindWithTag("AnswerBoard").transform.Find("Answer99(Clone)").gameObject;
+        Tap(answer, "OnRightButton");
+        Tap(answer, "OnRightButton");
+        Assert.True(Overlay("ShikakeTansuBGImage").activeSelf);
+        Assert.Equal("3F", Guide(answer.transform.parent.gameObject));
+        Tap(answer, "OnCloseButton");
+        Assert.False(Overlay("ShikakeTansuBGImage").activeSelf);
+        Assert.Empty(Host.Errors);
+    }
+
     [Fact]
     public void HintBoardOpensTheFirstOffEventsHintOnceAndHidesTheGame()
     {
