@@ -63,7 +63,9 @@ public static partial class Scenes
         ScreenController leaves = F1Screen(613, 0, 0, 0, typeof(Screen613));
         leaves.m_OnSaveEvent = true;
         leaves.m_SaveEventNo = 94;
-        F1Screen(614, 0, 0, 610);
+        ScreenController sliders = F1Screen(614, 0, 0, 610);
+        ShikakeButtons(sliders, "UpButton", 5);
+        ShikakeButtons(sliders, "DownButton", 5).AddComponent<ShikakeJyogeSwitch>();
         ScreenController door = F1Screen(615, 0, 0, 0, typeof(Screen615));
         door.m_OnSaveEvent = true;
         door.m_SaveEventNo = 95;

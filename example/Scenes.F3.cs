@@ -89,7 +89,8 @@ public static partial class Scenes
         Pickup(Screen(418, 0, 0, 410), Const.Item.DONUTS);
         Screen(411, 0, 0, 410).gameObject.AddComponent<Screen411>();
         Screen(412, 0, 0, 0, typeof(Screen412));
-        Screen(415, 0, 0, 410, typeof(Screen415));
+        // The door's dial turns to one of its four stops at a tap.
+        ShikakeButtons(Screen(415, 0, 0, 410, typeof(Screen415)), "DialButton", 4);
         // The door opens once its dial is solved (415 → 416): event 61.
         ScreenController open = Screen(416, 0, 0, 0, typeof(Screen416));
         open.m_OnSaveEvent = true;
@@ -139,8 +140,10 @@ public static partial class Scenes
         Screen(473, 0, 0, 0, typeof(Screen473));
         Pickup(Screen(474, 0, 0, 470, typeof(Screen474)), Const.Item.PIXIE_HANE);
         Screen(480, 0, 0, 460, typeof(Screen480));
-        // The table drawer opens once the eyes are in order (event 84); the jewel is in it (85).
-        Button(Screen(485, 0, 0, 460, typeof(Screen485)), 486, 84);
+        // The eyes are put in order (event 84), then the table drawer opens; the jewel is in it (85).
+        ScreenController eyes = Screen(485, 0, 0, 460, typeof(Screen485));
+        Button(eyes, 486, 84);
+        ShikakeButtons(eyes, "MedamaButton", 5).AddComponent<ShikakeNarabekae>();
         Pickup(Screen(486, 0, 0, 485, typeof(Screen486)), Const.Item.JEWEL, 85);
     }
 }

@@ -75,6 +75,9 @@ public static partial class Scenes
         corner.m_SaveEventNo = Const.EventInfo.SAVE_HONDANA_KAGISEKI_GET;
         Button(corner, 349);
         Button(corner, 344, 36);
+        // The cat ornament stands there; once the memo is read (event 35) a tap makes it vanish.
+        corner.gameObject.AddComponent<Screen340>();
+        Path(corner.gameObject, "NekoOkimonoButton");
         ScreenController door = Screen(310, 330, 321, 0, typeof(Screen310));
         ((Screen310)door).m_ScreenButton316Obj = Button(door, 316).gameObject;
         // Past the unlocked door, a moon part (event 37).
@@ -96,10 +99,12 @@ public static partial class Scenes
         neko.m_SaveEventNo = 36;
         Screen(343, 0, 0, 0, typeof(Screen343));
         Pickup(Screen(344, 0, 0, 300), Const.Item.TSUKI_PARTS2, 39);
-        // The dresser: its doors open at 361, its drawer at 371 once the dials are set (event 28);
-        // the pixie key is in the drawer (event 47).
+        // The dresser: its doors open at 361, where its three dials are set; its drawer at 371
+        // once they are (event 28); the pixie key is in the drawer (event 47).
         Button(Screen(355, 321, 300, 0, typeof(Screen355)), 361);
-        Button(Screen(361, 0, 0, 355, typeof(Screen361)), 371, 28);
+        ScreenController dresser = Screen(361, 0, 0, 355, typeof(Screen361));
+        Button(dresser, 371, 28);
+        ShikakeButtons(dresser, "DialButton", 3);
         Pickup(Screen(371, 0, 0, 361, typeof(Screen371)), Const.Item.KEY_PIXIE, 47);
     }
 }

@@ -56,6 +56,9 @@ public static partial class Scenes
         var roofCentre = Screen(120, 100, 110, 0);
         roofCentre.m_IgnoreMoveCameraScreen = new[] { 150 };
         Button(roofCentre, 121, Const.EVENT_INFO.zyumonOpen);
+        // The four parts of the spell floor turn there.
+        roofCentre.gameObject.AddComponent<Screen120>();
+        ShikakeButtons(roofCentre, "ShikakeButton", 4);
         Button(roofCentre, 127);
         // The key seen in either barrel is taken there: event 9.
         Pickup(Screen(111, 0, 0, 110), Const.Item.KEY_OKUJO, Const.EventInfo.TARU_NO_KAGI_GET);

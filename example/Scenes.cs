@@ -461,6 +461,21 @@ public static partial class Scenes
     }
 
     /// <summary>
+    /// A puzzle's buttons, numbered from 0: children of the screen's ShikakeObj, tagged UnitShikake
+    /// so that a zoom board hides them. A tap calls the puzzle's handler with the button's number.
+    /// </summary>
+    public static GameObject ShikakeButtons(ScreenController screen, string button, int count)
+    {
+        GameObject shikake = Path(screen.gameObject, "ShikakeObj");
+        shikake.tag = "UnitShikake";
+        for (int i = 0; i < count; i++)
+        {
+            Path(shikake, button + i);
+        }
+        return shikake;
+    }
+
+    /// <summary>
     /// Makes a screen dark (the DarkImage overlay) until its floor's torch event is ON.
     /// </summary>
     public static ScreenController Dark(ScreenController screen, int torchEventNo)

@@ -118,10 +118,29 @@ public class ApplicationController : MonoBehaviour
         taruKagiBasho = PlayerPrefs.GetInt(Const.PlayerPrefsKey.TaruKagiBasho, 0);
 
         InitShikake();
+        foreach (var (pass, key) in Shikake)
+        {
+            for (int i = 0; i < pass.Length; i++)
+            {
+                pass[i] = PlayerPrefs.GetInt(key + i, pass[i]);
+            }
+        }
     }
 
     /// <summary>
-    /// Puzzle layouts are not saved; each start begins from these.
+    /// The puzzle layouts with their PlayerPrefs keys.
+    /// </summary>
+    private static (int[] pass, string key)[] Shikake => new[]
+    {
+        (shikakeHagurumaSlot, Const.PlayerPrefsKey.ShikakeHagurumaSlot),
+        (shikake43Pass, Const.PlayerPrefsKey.Shikake43Pass),
+        (shikakeDial3Pass, Const.PlayerPrefsKey.ShikakeDial3Pass),
+        (shikakeToggle5Pass, Const.PlayerPrefsKey.ShikakeToggle5Pass),
+        (shikakeNarabikae5Pass, Const.PlayerPrefsKey.ShikakeNarabikae5Pass),
+    };
+
+    /// <summary>
+    /// A new game's puzzle layouts.
     /// </summary>
     private static void InitShikake()
     {
@@ -136,6 +155,21 @@ public class ApplicationController : MonoBehaviour
     {
         eventInfo[_eventNo] = Const.EventInfo.ON;
         PlayerPrefs.SetInt(EVENT_INFO_KEY + _eventNo, eventInfo[_eventNo]);
+        PlayerPrefs.Save();
+    }
+
+    /// <summary>
+    /// Called wherever a puzzle layout changes, so that a continued game shows it as it was left.
+    /// </summary>
+    public static void SaveShikakeProc()
+    {
+        foreach (var (pass, key) in Shikake)
+        {
+            for (int i = 0; i < pass.Length; i++)
+            {
+                PlayerPrefs.SetInt(key + i, pass[i]);
+            }
+        }
         PlayerPrefs.Save();
     }
 
@@ -197,6 +231,7 @@ public class ApplicationController : MonoBehaviour
         taruHidariStatus = Const.TaruStatus.KOWARETENAI;
         taruKagiBasho = 0;
         InitShikake();
+        SaveShikakeProc();
 
         PlayerPrefs.SetInt(Const.PlayerPrefsKey.Item1, itemTBL[0]);
         PlayerPrefs.SetInt(Const.PlayerPrefsKey.Item2, itemTBL[1]);

@@ -275,6 +275,12 @@ namespace Const
         public const string TaruMigiStatus = "TaruMigiStatus";
         public const string TaruHidariStatus = "TaruHidariStatus";
         public const string TaruKagiBasho = "TaruKagiBasho";
+        // Puzzle layouts: element i of each array is saved under its key + i.
+        public const string ShikakeHagurumaSlot = "ShikakeHagurumaSlot";
+        public const string Shikake43Pass = "Shikake43Pass";
+        public const string ShikakeDial3Pass = "ShikakeDial3Pass";
+        public const string ShikakeToggle5Pass = "ShikakeToggle5Pass";
+        public const string ShikakeNarabikae5Pass = "ShikakeNarabikae5Pass";
     }
 
     public static class Tag

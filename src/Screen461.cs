@@ -196,6 +196,7 @@ public class Screen461 : ScreenController
         if (ApplicationController.shikake43Pass[_buttonNo] > m_KaitenKakudo.Length - 1) {
             ApplicationController.shikake43Pass[_buttonNo] = 0;
         }
+        ApplicationController.SaveShikakeProc();
         
         m_EndKakudo = m_KaitenKakudo[ApplicationController.shikake43Pass[_buttonNo]];
         

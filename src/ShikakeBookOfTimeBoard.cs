@@ -165,6 +165,7 @@ public class ShikakeBookOfTimeBoard : MonoBehaviour
         // Writes the shared slot table, so gear positions carry over to the next time this board
         // is opened.
         ApplicationController.shikakeHagurumaSlot[_slot] = _haguruma;
+        ApplicationController.SaveShikakeProc();
     }
 
     // スロット１

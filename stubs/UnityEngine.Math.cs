@@ -181,6 +181,13 @@ namespace UnityEngine
             return v + t * q.w + Vector3.Cross(u, t);
         }
 
+        /// <summary>The angle in degrees between two rotations (0 when they are the same).</summary>
+        public static float Angle(Quaternion a, Quaternion b)
+        {
+            float dot = System.MathF.Min(System.MathF.Abs(Dot(a, b)), 1f);
+            return dot > 0.999999f ? 0f : System.MathF.Acos(dot) * 2f * Mathf.Rad2Deg;
+        }
+
         public static Quaternion Inverse(Quaternion q)
         {
             float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w;

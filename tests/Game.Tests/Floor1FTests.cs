@@ -160,7 +160,19 @@ public class Floor1FTests : LowerFloorTest
         Host.RunSeconds(1f);
         Assert.Equal(614, ApplicationController.nowScreenNo);
 
-        Jump(615);
+        // Switches 1, 3 and 4 down and 2 up leave the door shut; 5 up too (Answer95) opens it.
+        var switches = On<ShikakeJyogeSwitch>();
+        switches.OnDownButton(0);
+        switches.OnUpButton(1);
+        switches.OnDownButton(2);
+        switches.OnDownButton(3);
+        switches.OnDownButton(3);
+        Host.RunFrame();
+        Assert.Equal(614, ApplicationController.nowScreenNo);
+        Assert.Equal(0.5739f, Floor("F1_tobira/F1_tobira_shikake_me4").transform.localPosition.x);
+        switches.OnUpButton(4);
+        RunUntil(() => ApplicationController.nowScreenNo == 615);
+        Host.RunFrame();
         Assert.Equal(Const.EventInfo.ON, Saved(95));
         RunUntil(() => ApplicationController.nowScreenNo == 610, 5f);
         Assert.Equal("m_DragonNakigoeClip", Sound);

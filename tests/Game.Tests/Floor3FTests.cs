@@ -318,8 +318,16 @@ public class Floor3FTests : MiddleFloorTest
         Assert.True(MenuShown);
         Assert.False(Same(Quaternion.identity, F("F3_tobira/F3_tobira_shikake_hiraki").transform.localRotation));
 
-        // The door's dial solved (415 → 416).
-        Jump(416);
+        // The door's dial: three of Answer61's turns and a wrong one, then its four (416).
+        foreach (int stop in new[] { 2, 1, 3, 0, 2, 1, 3 })
+        {
+            OnScreen<Screen415>().OnDialButton(stop);
+        }
+        Host.RunFrame();
+        Assert.Equal(415, Now);
+        OnScreen<Screen415>().OnDialButton(2);
+        Arrive(416);
+        Assert.True(Same(Quaternion.Euler(0f, 0f, 180f), F("F3_tobira/F3_tobira_shikake_dial").transform.localRotation));
         Assert.True(On(SAVE_KOUSHI_KURUMI));
         Arrive(410);
         Assert.True(Angle(-40f, F("F3_tobira").transform.localEulerAngles.y));
@@ -350,9 +358,18 @@ public class Floor3FTests : MiddleFloorTest
         OnScreen<Screen460>().OnScreenButton480();
         Arrive(485);
 
-        // Once the eyes are in order (event 84) the table drawer opens (486) and the mechanism
-        // is done.
-        ApplicationController.SaveEventInfoProc(84);
+        // Swapping slots 0-3, 1-3 and 2-4 leaves the eyes out of order; 3-4 puts them in
+        // Answer84's (event 84). Then the table drawer opens (486) and the mechanism is done.
+        var eyes = OnScreen<ShikakeNarabekae>();
+        foreach (int slot in new[] { 0, 3, 1, 3, 2, 4 })
+        {
+            eyes.OnMedamaButton(slot);
+        }
+        Assert.False(On(84));
+        Assert.True(Near(Const.MedamaPos.POS[0], F("F3_medama4").transform.localPosition));
+        eyes.OnMedamaButton(3);
+        eyes.OnMedamaButton(4);
+        Assert.True(On(84));
         Go(486);
         Host.RunSeconds(0.9f);
         Assert.Equal(-1.948f, F("F3_table_hikidashi").transform.localPosition.x, 3);

@@ -251,11 +251,48 @@ public class Floor4FTests : MiddleFloorTest
     }
 
     [Fact]
-    public void CatOrnamentVanishesAndPawPrintsLeadToTheOpenLid()
+    public void DresserDialsAreKeptAfterAReloadAndAt270_180_180UnlockTheDrawer()
     {
         Continue(F4);
+        Go(361);
+        int[] turns = { 6, 4, 3 };
+        for (int dial = 0; dial < 3; dial++)
+        {
+            for (int i = 0; i < turns[dial]; i++)
+            {
+                OnScreen<Screen361>().OnDialButton(dial);
+            }
+        }
+        Assert.False(On(28));
+
+        Host.Reset();
+        ContinueGame();
+        Arrive(300);
+        Assert.Equal(turns, ApplicationController.shikakeDial3Pass);
+        Transform dial3 = F("F4_eraso_tansu_hirakiR/F4_eraso_tansu_dial3").transform;
+        Assert.True(Quaternion.Angle(Quaternion.Euler(135f, 0f, 0f), dial3.localRotation) < 0.5f);
+        Go(361);
+        OnScreen<Screen361>().OnDialButton(2);
+        Assert.True(On(28));
+        Go(371);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void CatOrnamentVanishesOnceTheMemoIsReadAndPawPrintsLeadToTheOpenLid()
+    {
+        Continue(F4);
+        Go(340);
+        OnScreen<Screen340>().OnNekoOkimonoButton();
+        Host.RunFrame();
+        Assert.Equal(340, Now);
+
+        Host.Reset();
+        Continue(F4, new[] { 35 });
         var statue = Find<MeshRenderer>("Floor4F/F4_neko_okimono");
-        Jump(342);
+        Go(340);
+        OnScreen<Screen340>().OnNekoOkimonoButton();
+        Arrive(342);
         Assert.True(TimeLineLock && !MenuShown);
         RunUntil(() => statue.material.GetFloat("_Progress") < 0.5f);
         RunUntil(() => Tagged("Ashiato").Length == 4);

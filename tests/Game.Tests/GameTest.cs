@@ -103,17 +103,6 @@ public abstract class GameTest
     }
 
     /// <summary>
-    /// The solved step of a puzzle whose input is not in the game yet.
-    /// </summary>
-    protected static void Jump(int screenNo)
-    {
-        GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", screenNo);
-        RunUntil(() => ApplicationController.nowScreenNo == screenNo);
-        Host.RunFrame();
-        RunUntil(() => !ApplicationController.onMoveLock);
-    }
-
-    /// <summary>
     /// The screen prefab registered as Screen/ScreenN, or null.
     /// </summary>
     protected static GameObject ScreenPrefab(int screenNo) => Resources.Load("Screen/Screen" + screenNo) as GameObject;

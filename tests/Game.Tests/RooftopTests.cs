@@ -183,7 +183,22 @@ public class RooftopTests : FloorTest
     {
         Host.SetScreen(1080, height);
         Continue(new int[0]);
-        Jump(123);
+        // Parts 1-3 at 135°, 270° (-90°), 45°; part 4 one 45° turn short of 180°.
+        int[] turns = { 3, 6, 1, 3 };
+        for (int part = 0; part < 4; part++)
+        {
+            for (int i = 0; i < turns[part]; i++)
+            {
+                Screen<Screen120>().OnShikakeButton(part);
+            }
+        }
+        Host.RunFrame();
+        Assert.Equal(120, ApplicationController.nowScreenNo);
+        Assert.False(On(Const.EVENT_INFO.zyumonOpen));
+        Screen<Screen120>().OnShikakeButton(3);
+        RunUntil(() => ApplicationController.nowScreenNo == 123);
+        Host.RunFrame();
+        RunUntil(() => !ApplicationController.onMoveLock);
 
         Assert.True(On(Const.EVENT_INFO.zyumonOpen));
         Assert.True(ApplicationController.onTimeLineLock);
