@@ -80,8 +80,8 @@ public static partial class Scenes
         Path(corner.gameObject, "NekoOkimonoButton");
         ScreenController door = Screen(310, 330, 321, 0, typeof(Screen310));
         ((Screen310)door).m_ScreenButton316Obj = Button(door, 316).gameObject;
-        // Past the unlocked door, a moon part (event 37).
-        Pickup(Screen(316, 0, 0, 310), Const.Item.TSUKI_PARTS1, 37);
+        // Past the unlocked door, a moon part (event 32).
+        Pickup(Screen(316, 0, 0, 310), Const.Item.TSUKI_PARTS1, 32);
         KeyUse(Screen(311, 0, 0, 310), Const.Item.KEY_4F, 312);
         // Using the 4F key on the lock (311 → 312) unlocks the door: event 31.
         ScreenController unlock = Screen(312, 0, 0, 0, typeof(Screen312));
@@ -98,11 +98,13 @@ public static partial class Scenes
         neko.m_OnSaveEvent = true;
         neko.m_SaveEventNo = 36;
         Screen(343, 0, 0, 0, typeof(Screen343));
-        Pickup(Screen(344, 0, 0, 300), Const.Item.TSUKI_PARTS2, 39);
-        // The dresser: its doors open at 361, where its three dials are set; its drawer at 371
-        // once they are (event 28); the pixie key is in the drawer (event 47).
+        Pickup(Screen(344, 0, 0, 300), Const.Item.TSUKI_PARTS2, 37);
+        // The dresser: its doors open at 361 (event 29), where its three dials are set; its drawer
+        // at 371 once they are (event 28); the pixie key is in the drawer (event 47).
         Button(Screen(355, 321, 300, 0, typeof(Screen355)), 361);
         ScreenController dresser = Screen(361, 0, 0, 355, typeof(Screen361));
+        dresser.m_OnSaveEvent = true;
+        dresser.m_SaveEventNo = 29;
         Button(dresser, 371, 28);
         ShikakeButtons(dresser, "DialButton", 3);
         Pickup(Screen(371, 0, 0, 361, typeof(Screen371)), Const.Item.KEY_PIXIE, 47);

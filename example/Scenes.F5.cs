@@ -82,9 +82,11 @@ public static partial class Scenes
         var offer = Screen(258, 0, 0, 0, typeof(Screen258));
         offer.m_OnSaveEvent = true;
         offer.m_SaveEventNo = Const.EventInfo.NEZUMI_ADVICE;
-        // The book the mouse offers, seen through its open door; 259 is the mouse's nook, seen
-        // between its advice and the torch.
-        Screen(260, 0, 0, 255, typeof(Screen260));
+        // The book the mouse offers, seen through its open door, and what the door shows (event
+        // 26, Hint26); 259 is the mouse's nook, seen between its advice and the torch.
+        ScreenController open = Screen(260, 0, 0, 255, typeof(Screen260));
+        open.m_OnSaveEvent = true;
+        open.m_SaveEventNo = 26;
         Dark(Screen(259, 0, 0, 255));
     }
 

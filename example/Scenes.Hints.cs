@@ -9,9 +9,10 @@ public static partial class Scenes
 {
     /// <summary>
     /// Events the hint search passes over: side flags of the barrel steps that Hint7 and Hint9
-    /// explain (the barrels broken, the firewood, the key shown), and 6, whose hint is 32.
+    /// explain (the barrels broken, the firewood, the key shown), 6, whose hint is 32, and the
+    /// events no step of the game saves (a hint on them would never move on).
     /// </summary>
-    public static readonly int[] HintSkipNo = { 1, 4, 5, 6, 8 };
+    public static readonly int[] HintSkipNo = { 1, 4, 5, 6, 8, 19, 25, 27, 39, 46, 49, 57, 60, 79, 98 };
 
     static partial void BuildHints(UIController ui)
     {
@@ -38,13 +39,12 @@ public static partial class Scenes
     {
         (0, 610), (2, 121), (3, 121), (73, 110), (74, 110), (93, 137),
         (15, 201), (16, 210), (45, 220), (65, 230),
-        (17, 301), (18, 349), (19, 330), (20, 330), (22, 320), (23, 321), (24, 322), (25, 321),
-        (27, 355), (32, 313), (37, 344), (46, 355),
-        (34, 401), (38, 440), (39, 440), (42, 455), (44, 463), (49, 470), (50, 421), (54, 422),
-        (57, 420), (60, 410), (90, 422), (96, 463), (97, 441), (98, 442), (101, 443),
-        (62, 501), (63, 541), (66, 540), (67, 545), (69, 546), (70, 546), (71, 563), (72, 561),
+        (17, 301), (18, 349), (20, 340), (22, 320), (23, 321), (24, 322), (32, 316), (37, 344),
+        (34, 401), (38, 440), (42, 455), (44, 463), (50, 421), (54, 422),
+        (90, 422), (96, 463), (97, 441), (101, 518),
+        (62, 501), (63, 541), (66, 540), (69, 546), (70, 546), (71, 563), (72, 561),
         (75, 512), (81, 570), (82, 570), (91, 521),
-        (76, 601), (79, 620), (86, 621), (95, 615), (104, 668), (107, 685), (109, 642), (110, 643),
+        (76, 601), (86, 621), (95, 615), (104, 669), (107, 685), (109, 642), (110, 643),
     };
 
     static partial void RegisterHints()
@@ -109,7 +109,11 @@ public static partial class Scenes
         HintPrefab<Hint52>(52, new[] { 420, 422 });
         HintPrefab<Hint53>(53, new[] { 420, 422 });
         HintPrefab<Hint55>(55, new[] { 420, 420 });
-        HintPrefab<Hint56>(56, new[] { 420, 422, 420 });
+        // What the broom sees (page 3) is no step's to save: its page counts as seen.
+        Hint56 hint56 = HintPrefab<Hint56>(56, new[] { 420, 422, 420 });
+        hint56.m_OnEvent = true;
+        hint56.m_EventNo = 56;
+        hint56.m_SaveEventPageNo = 3;
         HintPrefab<Hint58>(58, new[] { 410 });
         HintPrefab<Hint59>(59, new[] { 410, 411 });
         HintPrefab<Hint61>(61, new[] { 410, 415 });
@@ -138,6 +142,11 @@ public static partial class Scenes
         {
             HintPrefab<HintBase>(no, new[] { screen });
         }
+        // Nor is the paw prints' trail (67), which its answer shows: its page counts as seen.
+        HintBase hint67 = HintPrefab<HintBase>(67, new[] { 545 });
+        hint67.m_OnEvent = true;
+        hint67.m_EventNo = 67;
+        hint67.m_SaveEventPageNo = 1;
     }
 
     static int[] Pages(int count, int screen) => Enumerable.Repeat(screen, count).ToArray();

@@ -286,11 +286,11 @@ public class RoomController : MonoBehaviour
         StartCoroutine(WaitSetActive(_floorNo));
     }
 
+    /// <summary>
+    /// The floor is up at once: the hint page that moved it stages its objects right after.
+    /// </summary>
     IEnumerator WaitSetActive(int _floorNo)
     {
-        // Activation waits until the end of the frame, after the hide and effect removal.
-        yield return new WaitForEndOfFrame();
-
         m_FloorObj[_floorNo].SetActive(true);
         if (_floorNo == Const.Floor.FLOOR_OKUJO)
         {
@@ -323,5 +323,6 @@ public class RoomController : MonoBehaviour
             GameObject.FindWithTag("UIController").SendMessage("SetFloorGuideText", "1F");
             this.gameObject.transform.Find("Floor1F").gameObject.SendMessage("SetInitRoom");
         }
+        yield break;
     }
 }

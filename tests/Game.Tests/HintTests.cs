@@ -64,15 +64,16 @@ public class HintTests : GameTest
     [MemberData(nameof(HintNumbers))]
     public void EachHintTheBoardCanPickComesThroughTheVideoPagesAndLeadsToItsAnswer(int no)
     {
-        // A save on the floor of the hint's first page with the events before it ON; 6 stays OFF
-        // and past 39 the chest's 97, 99 and 100 are ON, so that no replacement takes its place.
+        // A save on the floor below the hint's first page (RF for 1F) with the events before it ON,
+        // so that the hint moves the room there and back; 6 stays OFF and past 39 the chest's 97,
+        // 99 and 100 are ON, so that no replacement takes its place.
         Scenes.Register();
         var prefab = (GameObject)Resources.Load("Hint/Hint" + no);
         var answer = (GameObject)Resources.Load("Answer/Answer" + no);
         int[] screens = no == 9 ? prefab.GetComponent<Hint9>().m_ScreenNo : prefab.GetComponent<HintBase>().m_ScreenNo;
         int[] answerScreens = answer == null ? new int[0] : answer.GetComponent<AnswerBase>().m_ScreenNo;
         Assert.All(screens.Concat(answerScreens), s => Assert.NotNull(Resources.Load("Screen/Screen" + s)));
-        int floor = screens[0] / 100 - 1;
+        int floor = screens[0] / 100 % 6;
         int[] chest = no > 39 ? new[] { 97, 99, 100 } : new int[0];
         SaveGame(floor, no == 0 ? new[] { 0 } : Enumerable.Range(1, no - 1).Where(e => e != 6).Union(chest.Where(e => e > no)).ToArray());
         ContinueGame();
