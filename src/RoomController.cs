@@ -283,13 +283,13 @@ public class RoomController : MonoBehaviour
 
         DeleteFloorEffect();
 
-        StartCoroutine(WaitSetActive(_floorNo));
+        WaitSetActive(_floorNo);
     }
 
     /// <summary>
     /// The floor is up at once: the hint page that moved it stages its objects right after.
     /// </summary>
-    IEnumerator WaitSetActive(int _floorNo)
+    void WaitSetActive(int _floorNo)
     {
         m_FloorObj[_floorNo].SetActive(true);
         if (_floorNo == Const.Floor.FLOOR_OKUJO)
@@ -323,6 +323,5 @@ public class RoomController : MonoBehaviour
             GameObject.FindWithTag("UIController").SendMessage("SetFloorGuideText", "1F");
             this.gameObject.transform.Find("Floor1F").gameObject.SendMessage("SetInitRoom");
         }
-        yield break;
     }
 }

@@ -31,16 +31,6 @@ public abstract class MiddleFloorTest : GameTest
         Host.RunFrame();
     }
 
-    protected static void Arrive(int screen, float seconds = 10f)
-    {
-        // The new screen starts a frame after it is placed, and holds the move lock until its
-        // camera arrives.
-        RunUntil(() => Now == screen, seconds);
-        Host.RunFrame();
-        RunUntil(() => !ApplicationController.onMoveLock);
-        Host.RunFrame();
-    }
-
     protected static T Find<T>(string path) where T : Component
         => GameObject.FindWithTag("RoomController").transform.Find(path).GetComponent<T>();
 

@@ -48,9 +48,7 @@ public class Floor5FTests : FloorTest
         Continue(new int[0]);
         GoTo(255);
         Knock(3);
-        RunUntil(() => ApplicationController.nowScreenNo == 256);
-        Host.RunFrame();
-        RunUntil(() => !ApplicationController.onMoveLock);
+        Arrive(256);
         Assert.True(ApplicationController.onTimeLineLock);
         Host.RunSeconds(1.3f);
         Assert.Equal(120f, Floor("F5_nezumiDoor").transform.localEulerAngles.y, 1);
@@ -120,9 +118,7 @@ public class Floor5FTests : FloorTest
         Continue(new[] { Ev.PUT_CHEESE, Ev.NEZUMI_HON_DOZO, Ev.NEZUMI_ADVICE, Ev.TAIMATSU_FIRE_ON });
         GoTo(255);
         Screen<Screen255>().OnDoorButton();
-        RunUntil(() => ApplicationController.nowScreenNo == 260);
-        Host.RunFrame();
-        RunUntil(() => !ApplicationController.onMoveLock);
+        Arrive(260);
         Assert.True(RoomController.m_OnF5OpenNezumiTobira);
 
         Screen<Screen260>().OnBookButton();

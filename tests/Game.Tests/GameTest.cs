@@ -103,6 +103,18 @@ public abstract class GameTest
     }
 
     /// <summary>
+    /// Waits for the screen: it starts a frame after it is placed, and holds the move lock until
+    /// its camera arrives.
+    /// </summary>
+    protected static void Arrive(int screen, float seconds = 10f)
+    {
+        RunUntil(() => ApplicationController.nowScreenNo == screen, seconds);
+        Host.RunFrame();
+        RunUntil(() => !ApplicationController.onMoveLock);
+        Host.RunFrame();
+    }
+
+    /// <summary>
     /// The screen prefab registered as Screen/ScreenN, or null.
     /// </summary>
     protected static GameObject ScreenPrefab(int screenNo) => Resources.Load("Screen/Screen" + screenNo) as GameObject;
@@ -199,9 +211,7 @@ public abstract class GameTest
             {
                 GameObject.FindWithTag("PanelWall").SendMessage(tap);
             }
-            RunUntil(() => ApplicationController.nowScreenNo == next);
-            Host.RunFrame();
-            RunUntil(() => !ApplicationController.onMoveLock);
+            Arrive(next);
         }
     }
 }

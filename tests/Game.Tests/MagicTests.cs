@@ -160,9 +160,7 @@ public class MagicTests : GameTest
         Ido.OnIdoMagicButton();
         Host.RunFrame();
         ItemBoard("MoveFloorBoard").GetComponent<MoveFloorBoard>().On2FButton();
-        RunUntil(() => ApplicationController.nowScreenNo == 500);
-        Host.RunFrame();
-        RunUntil(() => !ApplicationController.onMoveLock);
+        Arrive(500);
         GoTo(546);
         Host.RunSeconds(0.3f);
         Assert.True(WandIcon.localScale.x > 1.05f);
@@ -422,9 +420,7 @@ public class MagicTests : GameTest
         // Down the stairs past the burnt thorns to 4F, where the teleport book is.
         GoTo(210);
         Find<Screen210>().OnDoorButton();
-        RunUntil(() => ApplicationController.nowScreenNo == 300);
-        Host.RunFrame();
-        RunUntil(() => !ApplicationController.onMoveLock);
+        Arrive(300);
         LearnFromBook<ZoomBookOfTeleportBoard, ItemBookOfTeleport, AnimeIdoImage>(349, () => Find<Screen349>().OnBookButton(), 18);
         Find<ZoomBookOfTeleportBoard>().OnCloseButton();
         Host.RunSeconds(0.3f);

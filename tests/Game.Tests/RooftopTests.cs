@@ -196,9 +196,7 @@ public class RooftopTests : FloorTest
         Assert.Equal(120, ApplicationController.nowScreenNo);
         Assert.False(On(Const.EVENT_INFO.zyumonOpen));
         Screen<Screen120>().OnShikakeButton(3);
-        RunUntil(() => ApplicationController.nowScreenNo == 123);
-        Host.RunFrame();
-        RunUntil(() => !ApplicationController.onMoveLock);
+        Arrive(123);
 
         Assert.True(On(Const.EVENT_INFO.zyumonOpen));
         Assert.True(ApplicationController.onTimeLineLock);
