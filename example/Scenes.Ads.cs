@@ -24,10 +24,10 @@ public static partial class Scenes
             ui.transform.Find(canvas).gameObject.AddComponent<SetCanvasScale>();
         }
 
-        ui.m_MenuBoardPrefab = Host.NewPrefab("MenuBoard");
-        ui.m_SoundBoardPrefab = Host.NewPrefab("SoundBoard");
-        ui.m_LanguageBoardPrefab = Host.NewPrefab("LanguageBoard");
-        ui.m_NewGameKakuninBoardPrefab = Host.NewPrefab("NewGameKakuninBoard");
+        ui.m_MenuBoardPrefab = SimpleBoardPrefab("MenuBoard", false);
+        ui.m_SoundBoardPrefab = SimpleBoardPrefab("SoundBoard", false);
+        ui.m_LanguageBoardPrefab = SimpleBoardPrefab("LanguageBoard", false);
+        ui.m_NewGameKakuninBoardPrefab = SimpleBoardPrefab("NewGameKakuninBoard", true);
         ui.m_WatchAdsBoardPrefab = WatchAdsBoardPrefab("WatchAdsBoard", false);
         ui.m_WatchAdsAnswerBoardPrefab = WatchAdsBoardPrefab("WatchAdsAnswerBoard", true);
         // A zoom board: opening another zoom board replaces it.
@@ -63,6 +63,22 @@ public static partial class Scenes
             c.m_Text2Obj = text2;
             c.m_ARTextImage1Obj = arText1;
             c.m_ARTextImage2Obj = arText2;
+        });
+        return board;
+    }
+
+    /// <summary>
+    /// A board with its close button alone, and the new-game confirm's yes button.
+    /// </summary>
+    static GameObject SimpleBoardPrefab(string name, bool onYes)
+    {
+        GameObject board = Host.NewPrefab(name);
+        GameObject close = Ui("CloseButton", board);
+        GameObject yes = onYes ? Ui("YesButton", board) : null;
+        With<SimpleBoard>(board, c =>
+        {
+            c.m_CloseButtonObj = close;
+            c.m_YesButtonObj = yes;
         });
         return board;
     }

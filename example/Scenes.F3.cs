@@ -50,10 +50,10 @@ public static partial class Scenes
         pixie.AddComponent<AudioSource>();
         pixie.AddComponent<Pixie>();
 
-        // The bone and the dagger behind the wall; the eye parts set on the table mechanism (83).
+        // The bone and the dagger behind the wall; the fifth eye, set on the table mechanism (83).
         room.m_GetItemObj[Const.Item.HONE] = Path(floor, "get_item_hone");
         room.m_GetItemObj[Const.Item.TANKEN1] = Path(floor, "get_item_tanken1");
-        SetItem(room, 83, Path(floor, "set_item_medama_parts"));
+        SetItem(room, 83, Path(floor, "F3_medama5"));
 
         var controller = floor.AddComponent<FloorF3Controller>();
         controller.m_OpenWall = Director(floor, "OpenWall");

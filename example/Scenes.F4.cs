@@ -79,7 +79,7 @@ public static partial class Scenes
         corner.gameObject.AddComponent<Screen340>();
         Path(corner.gameObject, "NekoOkimonoButton");
         ScreenController door = Screen(310, 330, 321, 0, typeof(Screen310));
-        ((Screen310)door).m_ScreenButton316Obj = Button(door, 316).gameObject;
+        ((Screen310)door).m_ScreenButton316Obj = Button(door, 316, Const.EventInfo.TOBIRA_UNLOCK).gameObject;
         // Past the unlocked door, a moon part (event 32).
         Pickup(Screen(316, 0, 0, 310), Const.Item.TSUKI_PARTS1, 32);
         KeyUse(Screen(311, 0, 0, 310), Const.Item.KEY_4F, 312);

@@ -138,9 +138,17 @@ public static partial class Scenes
         HintPrefab<Hint106>(106, new[] { 660, 661 });
         HintPrefab<Hint108>(108, new[] { 680, 685 });
         HintPrefab<Hint111>(111, new[] { 643, 610 });
+        // On 3F (4xx) the running chest stands still on the page.
         foreach (var (no, screen) in PlainHints)
         {
-            HintPrefab<HintBase>(no, new[] { screen });
+            if (screen / 100 == 4)
+            {
+                HintPrefab<HintBaseTansu>(no, new[] { screen });
+            }
+            else
+            {
+                HintPrefab<HintBase>(no, new[] { screen });
+            }
         }
         // Nor is the paw prints' trail (67), which its answer shows: its page counts as seen.
         HintBase hint67 = HintPrefab<HintBase>(67, new[] { 545 });

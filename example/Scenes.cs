@@ -141,7 +141,8 @@ public static partial class Scenes
         Path(root, "ItemBGCanvas/DarkImage");
         Path(root, "ItemBGCanvas/DarkSpotImage");
         Path(root, "ItemBGCanvas/DarkSpotImage2");
-        Path(root, "ItemBGCanvas/ShikakeTansuBGImage");
+        // The running chest's board background: the boards that use it show it.
+        Path(root, "ItemBGCanvas/ShikakeTansuBGImage").SetActive(false);
 
         With<ItemController>(root, c =>
         {
@@ -201,8 +202,9 @@ public static partial class Scenes
         GameObject floorGuide = Ui("FloorGuide", menu);
         Text floorGuideText = floorGuide.AddComponent<Text>();
         GameObject moveButtons = Ui("MoveButtonObj", gameButtons);
-        GameObject itemButtons = Ui("ItemObj", gameButtons);
-        // Outside the game buttons, which the zoom boards hide: the boards still fold the menu.
+        // Outside the game buttons, which the zoom boards hide: the boards still fold the menu,
+        // and a held item is still selected over a zoomed one.
+        GameObject itemButtons = Ui("ItemObj", game);
         BuildMagicButton(game);
 
         GameObject lockImage = LockImage(game);

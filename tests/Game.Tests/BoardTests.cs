@@ -119,22 +119,31 @@ public class BoardTests : GameTest
         Assert.Empty(Host.Errors);
     }
 
+    static SimpleBoard Open(string board)
+    {
+        UI.SendMessage("Disp" + board);
+        return Controller.canvasParent.Find(board + "(Clone)").GetComponent<SimpleBoard>();
+    }
+
     [Fact]
-    public void TheOtherBoardsOpenAndTheMenuFoldsTheMagicButtons()
+    public void TheOtherBoardsOpenAndCloseAndTheMenuFoldsTheMagicButtons()
     {
         Boot();
         UI.SendMessage("StartNewGame");
         RunUntil(() => ApplicationController.nowScreenNo == 120);
         var magic = GameObject.FindWithTag("MagicButton").GetComponent<MagicButtonObj>();
 
-        foreach (string board in new[] { "MenuBoard", "SoundBoard" })
+        foreach (string board in new[] { "MenuBoard", "SoundBoard", "LanguageBoard", "NewGameKakuninBoard" })
         {
             magic.m_FireMagicButtonObj.SetActive(true);
-            UI.SendMessage("Disp" + board);
-            Assert.NotNull(Controller.canvasParent.Find(board + "(Clone)"));
-            Assert.False(magic.m_FireMagicButtonObj.activeSelf);
+            SimpleBoard shown = Open(board);
+            Assert.Equal(board != "LanguageBoard" && board != "NewGameKakuninBoard", !magic.m_FireMagicButtonObj.activeSelf);
+            Tap(shown.OnCloseButton);
+            Host.RunFrame();
+            Assert.Empty(Controller.canvasParent.Cast<Transform>());
         }
-        foreach (string board in new[] { "LanguageBoard", "NewGameKakuninBoard", "WatchAdsBoard", "WatchAdsAnswerBoard" })
+        Assert.Equal(120, ApplicationController.nowScreenNo);
+        foreach (string board in new[] { "WatchAdsBoard", "WatchAdsAnswerBoard" })
         {
             UI.SendMessage("Disp" + board);
             Assert.NotNull(Controller.canvasParent.Find(board + "(Clone)"));
@@ -145,6 +154,21 @@ public class BoardTests : GameTest
         UI.SendMessage("DispZoomBookBoard");
         Host.RunFrame();
         Assert.Single(Controller.itemCanvasParent.Cast<Transform>(), t => t.name == "ZoomBookBoard(Clone)");
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void TheNewGameConfirmsYesStartsAFreshGame()
+    {
+        SaveGame(Const.Floor.FLOOR_3F, new[] { 33 }, Const.Item.HONE);
+        Boot();
+        Tap(Open("NewGameKakuninBoard").OnYesButton);
+        Host.RunFrame();
+        Assert.Empty(Controller.canvasParent.Cast<Transform>());
+        RunUntil(() => ApplicationController.nowScreenNo == 120);
+        Assert.Equal(Const.Floor.FLOOR_OKUJO, PlayerPrefs.GetInt(Const.PlayerPrefsKey.Floor));
+        Assert.Equal(Const.EventInfo.OFF, PlayerPrefs.GetInt("EventInfo33"));
+        Assert.Equal(99, PlayerPrefs.GetInt(Const.PlayerPrefsKey.Item1));
         Assert.Empty(Host.Errors);
     }
 

@@ -25,8 +25,6 @@ public abstract class LowerFloorTest : GameTest
 
     protected static GameObject Dark => GameObject.FindWithTag("ItemController").transform.Find("ItemBGCanvas/DarkImage").gameObject;
 
-    protected static void Select(int slot) => GameObject.FindWithTag("ItemController").SendMessage("OnItemButton" + slot);
-
     protected static int Saved(int eventNo) => PlayerPrefs.GetInt("EventInfo" + eventNo, -1);
 
     protected static int Live(string tag) => GameObject.FindGameObjectsWithTag(tag).Length;

@@ -341,7 +341,7 @@ public class Floor3FTests : MiddleFloorTest
     public void EyePartsSetOnTheTableMechanismOnce()
     {
         Continue(F3, new[] { 34 }, MEDAMA_PARTS);
-        GameObject set = F("set_item_medama_parts");
+        GameObject set = F("F3_medama5");
         Assert.False(set.activeSelf);
         Go(460);
         OnScreen<Screen460>().OnScreenButton480();
@@ -413,7 +413,7 @@ public class Floor3FTests : MiddleFloorTest
         Continue(F3, new[] { 33, 34, 38, 40, 41, 43, 48, 50, 51, 59, 61, 83, 99 });
         Assert.True(Tagged("EFFFire").Length == 1 && Tagged("EFFKamaFire").Length == 1 && Tagged("EFFKamaEffect").Length == 1);
         Shown(true, F("set_item_maki"), F("F3_kabe_shikake_dialR/set_item_tsuki_partsR"), F("F3_tobira/set_item_tobira_medama"),
-            F("F3_medama5"), F("set_item_medama_parts"), F("F3_neko_stamp_kumonosu"));
+            F("F3_medama5"), F("F3_neko_stamp_kumonosu"));
         Shown(false, F("F3_wallBlock1"), F("F3_pixie_kago_jyomae"), F("pixie"), F("F3_neko_stamp_hone"));
         Assert.True(Angle(-40f, F("F3_tobira").transform.localEulerAngles.y));
         // The unlocked chest stands still at home.

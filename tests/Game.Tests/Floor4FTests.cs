@@ -21,8 +21,6 @@ public abstract class MiddleFloorTest : GameTest
     protected static int[] Slots => ApplicationController.itemTBL;
     protected static int[] ItemInfo => ApplicationController.itemInfo;
 
-    protected static void Select(int slot) => Items.SendMessage("OnItemButton" + slot);
-
     protected static void Fire(bool on) => Magic[Const.Magic.FIRE] = on;
 
     protected static void Go(int screen)

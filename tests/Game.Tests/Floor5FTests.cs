@@ -72,7 +72,7 @@ public class Floor5FTests : FloorTest
         Screen<Screen255>().OnSaraButton();
         Assert.Equal(Const.Item.CHEESE, ApplicationController.itemTBL[0]);
 
-        Items.OnItemButton1();
+        Select(1);
         Screen<Screen255>().OnSaraButton();
         Assert.Equal(99, ApplicationController.itemTBL[0]);
         Assert.True(Floor("set_item_cheese").activeSelf);

@@ -165,6 +165,15 @@ public abstract class GameTest
     }
 
     /// <summary>
+    /// Taps item slot 1 to 6, as the player's finger does: the slots' buttons must be shown.
+    /// </summary>
+    protected static void Select(int slot)
+    {
+        Assert.True(UI.GetComponent<UIController>().m_ItemObj.activeInHierarchy, "the item slots are hidden");
+        GameObject.FindWithTag("ItemController").SendMessage("OnItemButton" + slot);
+    }
+
+    /// <summary>
     /// Walks from the screen shown to the screen the way a player does: the left, right and back
     /// buttons and the screens' ScreenButton spots, one tap at a time, each move to its end.
     /// </summary>

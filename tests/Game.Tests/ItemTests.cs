@@ -61,11 +61,16 @@ public class ItemTests : GameTest
         Host.RunFrame();
     }
 
-    static void Tap(int slot) => new System.Action[]
+    static void Tap(int slot) => Select(slot + 1);
+
+    /// <summary>
+    /// Taps the zoomed item on the zoom board that is shown.
+    /// </summary>
+    static void TapZoomed()
     {
-        Items.OnItemButton1, Items.OnItemButton2, Items.OnItemButton3,
-        Items.OnItemButton4, Items.OnItemButton5, Items.OnItemButton6,
-    }[slot]();
+        Assert.True(Board != null && Board.activeInHierarchy, "no zoom board is shown");
+        Board.GetComponent<ZoomItemBoard>().OnItemButton();
+    }
 
     static void CloseBoard()
     {
@@ -363,17 +368,17 @@ public class ItemTests : GameTest
     public void TheZoomedItemCombinesWithTheSelectedOneAndSavesItsHint()
     {
         ContinueOn(Const.Floor.FLOOR_3F, new int[0], Item.TOBIRA_MEDAMA_ISHI, Item.HONE, Item.POTION_RED, Item.KEY_SPOON);
+        // The stone is zoomed, then the potion's slot is tapped over its board.
         Tap(0);
         Tap(0);
         Host.RunFrame();
-        var board = Board.GetComponent<ZoomItemBoard>();
-        board.OnItemButton();               // nothing selected
+        TapZoomed();                        // nothing selected
         Tap(1);
-        board.OnItemButton();               // the bone does nothing to it
+        TapZoomed();                        // the bone does nothing to it
         Assert.Equal(new[] { Item.TOBIRA_MEDAMA_ISHI, Item.HONE, Item.POTION_RED }, Table.Take(3));
 
         Tap(2);
-        board.OnItemButton();
+        TapZoomed();
         Host.RunFrame();
         Assert.Equal(new[] { Item.TOBIRA_MEDAMA, Item.HONE, 99 }, Table.Take(3));
         Assert.Equal(new[] { Item.TOBIRA_MEDAMA, 99 }, new[] { Saved(0), Saved(2) });
@@ -389,7 +394,7 @@ public class ItemTests : GameTest
         Tap(3);
         Tap(3);
         Host.RunFrame();
-        Board.GetComponent<ZoomItemBoard>().OnItemButton();
+        TapZoomed();
         Host.RunFrame();
         Assert.Equal(Item.KEY_SPOON_KAGIBUBUN, Table[3]);
         Assert.Equal(new[] { "item30(Clone)" }, Models(Items.m_ZoomItemSlot));

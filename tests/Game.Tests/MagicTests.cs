@@ -437,14 +437,14 @@ public class MagicTests : GameTest
     }
 
     /// <summary>
-    /// Goes to the book on 4F with the gear part selected, and opens it.
+    /// Goes to the book on 4F, opens it and selects the gear part over it.
     /// </summary>
     static ShikakeBookOfTimeBoard OpenTimeBook()
     {
         GoTo(320);
-        Items.GetComponent<ItemController>().OnItemButton1();
         Find<Screen320>().OnBookButton();
         Host.RunFrame();
+        Select(1);
         return ItemBoard("ShikakeBookOfTimeBoard").GetComponent<ShikakeBookOfTimeBoard>();
     }
 

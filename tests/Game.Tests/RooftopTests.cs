@@ -11,7 +11,6 @@ public abstract class FloorTest : GameTest
 {
     protected static GameObject PanelWall => GameObject.FindWithTag("PanelWall");
     protected static T Screen<T>() where T : Component => (T)UnityEngine.Object.FindObjectOfType(typeof(T));
-    protected static ItemController Items => GameObject.FindWithTag("ItemController").GetComponent<ItemController>();
     protected static bool On(int eventNo) => PlayerPrefs.GetInt("EventInfo" + eventNo, 0) == Ev.ON;
     protected static int ActiveEffects(string name) => PathologicalGames.PoolManager.Pools["Effect"].transform
         .Cast<Transform>().Count(t => t.name == name + "(Clone)" && t.gameObject.activeSelf);
@@ -120,7 +119,7 @@ public class RooftopTests : FloorTest
         // Not selected: the empty spot takes nothing.
         Screen<Screen110>().OnMigiButton();
         Assert.Equal(Const.Item.TARU, ApplicationController.itemTBL[0]);
-        Items.OnItemButton1();
+        Select(1);
         Screen<Screen110>().OnMigiButton();
         Assert.Equal(99, ApplicationController.itemTBL[0]);
         Assert.Equal(Const.ItemInfo.DELETE_ITEM, PlayerPrefs.GetInt("ItemInfo" + Const.Item.TARU));
@@ -216,7 +215,7 @@ public class RooftopTests : FloorTest
     {
         Continue(new int[0], Item1(Const.Item.KEY_OKUJO), Got(Const.Item.KEY_OKUJO));
         GoTo(100);
-        Items.OnItemButton1();
+        Select(1);
         Tap<UseItemButton>(k => k.m_ItemNo == Const.Item.KEY_OKUJO);
         Assert.Equal(99, ApplicationController.itemTBL[0]);
         Host.RunFrame();
@@ -256,7 +255,7 @@ public class RooftopTests : FloorTest
         Screen<Screen127>().OnUseItemButton();
         Assert.False(On(Ev.USED_POTION_BLUE));
 
-        Items.OnItemButton1();
+        Select(1);
         Screen<Screen127>().OnUseItemButton();
         Assert.Equal(99, ApplicationController.itemTBL[0]);
         Assert.True(On(Ev.USED_POTION_BLUE));
@@ -274,7 +273,7 @@ public class RooftopTests : FloorTest
     {
         Continue(new int[0], Item1(Const.Item.POTION_BLUE), Got(Const.Item.POTION_BLUE));
         GoTo(127);
-        Items.OnItemButton1();
+        Select(1);
 
         Screen<Screen127>().OnUseItemButton();
         Host.RunSeconds(2.5f);
