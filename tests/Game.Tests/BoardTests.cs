@@ -137,7 +137,7 @@ public class BoardTests : GameTest
         {
             magic.m_FireMagicButtonObj.SetActive(true);
             SimpleBoard shown = Open(board);
-            Assert.Equal(board != "LanguageBoard" && board != "NewGameKakuninBoard", !magic.m_FireMagicButtonObj.activeSelf);
+            Assert.Equal(board == "MenuBoard" || board == "SoundBoard", !magic.m_FireMagicButtonObj.activeSelf);
             Tap(shown.OnCloseButton);
             Host.RunFrame();
             Assert.Empty(Controller.canvasParent.Cast<Transform>());

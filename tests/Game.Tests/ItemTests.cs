@@ -64,12 +64,13 @@ public class ItemTests : GameTest
     static void Tap(int slot) => Select(slot + 1);
 
     /// <summary>
-    /// Taps the zoomed item on the zoom board that is shown.
+    /// Taps the zoomed item on the zoom board that is shown (the tag finds shown objects only).
     /// </summary>
     static void TapZoomed()
     {
-        Assert.True(Board != null && Board.activeInHierarchy, "no zoom board is shown");
-        Board.GetComponent<ZoomItemBoard>().OnItemButton();
+        GameObject board = Board;
+        Assert.True(board != null, "no zoom board is shown");
+        board.GetComponent<ZoomItemBoard>().OnItemButton();
     }
 
     static void CloseBoard()
