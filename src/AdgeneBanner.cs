@@ -12,12 +12,13 @@ public class AdgeneBanner : MonoBehaviour {
 
 	public void RequestBanner()
 	{
-		// Test mode only swaps the Android location ID; the other settings are the same either
-		// way.
+		// Test mode only swaps the location IDs; the other settings are the same either way.
 		if (m_OnTest) {
 			ADGUnitySDK.AndroidLocationID=	"48547";
+			ADGUnitySDK.IOSLocationID=		"48547";
 		} else {
 			ADGUnitySDK.AndroidLocationID=	m_Android_ID;
+			ADGUnitySDK.IOSLocationID=		m_iOS_ID;
 		}
 			
 		ADGUnitySDK.AdType      = "SP";	//画像広告配信 

@@ -40,11 +40,21 @@ public class AdmobBanner : MonoBehaviour {
     {
 		string adUnitId="unused";
 		if(m_OnTest){
+#if UNITY_IPHONE
+			adUnitId=m_TestAdUnitIdiOS;
+#else
 			adUnitId=m_TestAdUnitId;
+#endif
 		}else{
+#if UNITY_IPHONE
+			adUnitId=m_iOS_Banner_adUnitId;
+#else
 			adUnitId=m_Android_Banner_adUnitId;
+#endif
 		}
 
+		// The previous view is released before it is replaced.
+		DestroyAdmobBanner();
 		// Create a smart banner at the bottom of the screen.
 		bannerView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Bottom);
 		// Register for ad events.

@@ -46,9 +46,17 @@ public class AdmobInterstitial : MonoBehaviour {
 		string adUnitId="unused";
 
 		if(m_OnTest){
+#if UNITY_IPHONE
+			adUnitId=m_TestAdUnitIdiOS;
+#else
 			adUnitId=m_TestAdUnitId;
+#endif
 		}else{
+#if UNITY_IPHONE
+			adUnitId=m_iOS_Interstitial_adUnitId;
+#else
 			adUnitId=m_Android_Interstitial_adUnitId;
+#endif
 		}
 
 		if(is_close_interstitial){

@@ -65,9 +65,17 @@ public class AdmobRewardedVideo : MonoBehaviour {
         this.rewardBasedVideo.OnAdClosed += this.HandleRewardBasedVideoClosed;
 
 		if(m_OnTest){
+#if UNITY_IPHONE
+			adUnitId=m_TestAdUnitIdiOS;
+#else
 			adUnitId=m_TestAdUnitId;
+#endif
 		}else{
+#if UNITY_IPHONE
+			adUnitId=m_iOS_RewardedVideo_adUnitId;
+#else
 			adUnitId=m_Android_RewardedVideo_adUnitId;
+#endif
 		}
 
         // Create an empty ad request.

@@ -76,8 +76,22 @@ public class F3Houki : MonoBehaviour
 
     private void Update()
     {
-        // While stopped, no sweep, move or end check runs, so the hint camera stays up until this
-        // object is disabled or the broom moves again.
+        //終了チェック
+        if (m_OnEndCheck)
+        {
+            // The hint view stays up while time is scaled and returns to the main camera on the
+            // first frame the scale is exactly 1.
+            if (Time.timeScale == 1f)
+            {
+                //終了チェックフラグOFF
+                m_OnEndCheck = false;
+
+                //メインカメラに戻す
+                SetActiveMainCamera();
+            }
+        }
+
+        // While stopped, no sweep or move runs; the end check above still does.
         if (!m_OnMove)
         {
             return;
@@ -167,21 +181,6 @@ public class F3Houki : MonoBehaviour
 
                 //また掃くのスタート
                 StartHaku();
-            }
-        }
-
-        //終了チェック
-        if (m_OnEndCheck)
-        {
-            // The hint view stays up while time is scaled and returns to the main camera on the
-            // first frame the scale is exactly 1.
-            if (Time.timeScale == 1f)
-            {
-                //終了チェックフラグOFF
-                m_OnEndCheck = false;
-
-                //メインカメラに戻す
-                SetActiveMainCamera();
             }
         }
     }

@@ -26,7 +26,8 @@ public class F4Kumo : MonoBehaviour
     float m_Timer; //タイマー
     bool m_OnWalk; //動くフラグ
     /// <summary>
-    /// Stops repeated taps from starting several walks. It is cleared only when a walk finishes.
+    /// Stops taps from starting another walk while one runs. It is cleared only when a walk
+    /// finishes.
     /// </summary>
     bool m_OnButton; //ボタンの多重防止フラグ
     float m_WalkTime; //動く時間
@@ -70,6 +71,8 @@ public class F4Kumo : MonoBehaviour
             if (m_WalkTime <= m_Timer)
             {
                 m_OnWalk = false;
+                //多重防止 タップでも歩き出さない
+                m_OnButton = true;
 
                 WalkProc();
             }

@@ -143,6 +143,7 @@ public class FloorF1Controller : MonoBehaviour
     private void SetInitRoom()
     {
         this.m_OnUnlockTakarabako = false;
+        this.m_OnUnlockTobira = false;
         this.m_OnEnd = false;
         this.m_OnTurnCrystal = false;
 

@@ -183,11 +183,12 @@ public class FloorF3Controller : MonoBehaviour {
             m_Timer += Time.deltaTime;
             if (m_Timer >= 1.0f) {
                 m_OnOpenTobiraHiraki = false;
+                m_TobiraShikakeHirakiObj.transform.localRotation = Quaternion.Euler(new Vector3(-170.0f, 0.0f, 0.0f));
                 GameObject.FindWithTag("UIController").SendMessage("DispMenuButton");
                 GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", 415);
             } else {
                 // Quaternion.Lerp clamps its factor to 0..1. At 0.5 s the flap sits halfway, near
-                // -85 degrees on X. The 1.0 branch above stops updating before t passes 1.
+                // -85 degrees on X. The 1.0 branch above sets the final -170.
                 m_TobiraShikakeHirakiObj.transform.localRotation = Quaternion.Lerp(Quaternion.Euler(new Vector3(0.0f, 0.0f, 0.0f)), Quaternion.Euler( new Vector3(-170.0f, 0.0f, 0.0f)), m_Timer);
             }
         }

@@ -98,6 +98,10 @@ public class FloorRFController : MonoBehaviour
 		// handling never runs.
 		m_OnEnd = false;
 		m_OnCheck = false;
+		m_OnUnlockShikake2 = false;
+		m_OnUnlockShikake2iPhoneX = false;
+		m_OnUnlockOkujoTobira = false;
+		m_OnOpenOkujoDoor = false;
 
 		// 呪文で動く床部分
 		m_WandDaizaShikake1Obj.transform.localRotation = m_WandDaizaShikake1RotateBK;

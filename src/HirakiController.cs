@@ -106,7 +106,7 @@ public class HirakiController : MonoBehaviour
         if (m_OnTobiraOpen == true)
         {
             m_Timer += Time.deltaTime;
-            this.gameObject.transform.RotateAround(m_GridObj.transform.localPosition, m_Direction, m_OpenAngle * Time.deltaTime * 1.5f);
+            this.gameObject.transform.RotateAround(m_GridObj.transform.position, m_Direction, m_OpenAngle * Time.deltaTime * 1.5f);
             if (m_Timer >= m_EndTime)
             {
                 m_OnTobiraOpen = false;
@@ -122,7 +122,7 @@ public class HirakiController : MonoBehaviour
         if (m_OnTobiraClose == true)
         {
             m_Timer += Time.deltaTime;
-            this.gameObject.transform.RotateAround(m_GridObj.transform.localPosition, m_Direction, -m_OpenAngle * Time.deltaTime * 1.5f);
+            this.gameObject.transform.RotateAround(m_GridObj.transform.position, m_Direction, -m_OpenAngle * Time.deltaTime * 1.5f);
             if (m_Timer >= m_EndTime)
             {
                 m_OnTobiraClose = false;

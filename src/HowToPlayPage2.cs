@@ -52,6 +52,13 @@ public class HowToPlayPage2 : HowToPlayPage {
 	}
 
 	/// <summary>
+	/// The self-restarting sequence goes with the page.
+	/// </summary>
+	void OnDestroy () {
+		sequence.Kill();
+	}
+
+	/// <summary>
 	/// ページ表示時の演出
 	/// </summary>
 	private void AnimationInitProc(){

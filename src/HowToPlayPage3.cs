@@ -49,6 +49,13 @@ public class HowToPlayPage3 : HowToPlayPage {
 	}
 
 	/// <summary>
+	/// The self-restarting sequence goes with the page.
+	/// </summary>
+	void OnDestroy () {
+		sequence.Kill();
+	}
+
+	/// <summary>
 	/// ページ表示時の演出
 	/// </summary>
 	private void AnimationInitProc(){

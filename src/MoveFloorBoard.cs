@@ -247,13 +247,13 @@ public class MoveFloorBoard : MonoBehaviour {
 
 		// 選択解除する
 		GameObject iMagicButtonObj = GameObject.FindWithTag( "MagicButton" ).transform.Find( "IdoMagicButton" ).gameObject;
-		// The teleport button is deselected first; this panel's Update would also destroy it on
-		// the next frame once the flag is false, before the punch tween finishes.
-		iMagicButtonObj.SendMessage( "KiajoMagic" );
 
 		m_OnButton = true;
 		m_CloseImageObj.transform.DOPunchScale( new Vector3( 0.5f, 0.5f, 0.5f ), 0.2f, 1, 0.0f )
 			.OnComplete(() =>{
+				// The teleport button is deselected once the punch ends: this panel's Update
+				// destroys it on the frame the flag is false.
+				iMagicButtonObj.SendMessage( "KiajoMagic" );
 				Destroy( gameObject );
 		});
 	}

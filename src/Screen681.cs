@@ -11,9 +11,10 @@ public class Screen681 : MonoBehaviour {
             return;
         }
         // Saved before the coroutine so a repeated tap during the one-second sound cannot start it
-        // twice.
+        // twice. The coroutine runs on the ItemController, so leaving or hiding this screen during
+        // the sound does not stop the can from being filled.
         ApplicationController.SaveEventInfoProc(77);
-        StartCoroutine(MizuKumu());
+        GameObject.FindWithTag("ItemController").GetComponent<ItemController>().StartCoroutine(MizuKumu());
     }
 
     IEnumerator MizuKumu() {

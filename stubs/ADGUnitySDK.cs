@@ -3,6 +3,7 @@
 public static class ADGUnitySDK
 {
     public static string AndroidLocationID;
+    public static string IOSLocationID;
     public static string AdType;
     public static string Horizontal;
     public static string Vertical;

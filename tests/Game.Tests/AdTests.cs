@@ -76,6 +76,7 @@ public class AdTests : GameTest
         Assert.False(VideoLoaded);
         Assert.True(ADGUnitySDK.IsShown);
         Assert.Equal("48547", ADGUnitySDK.AndroidLocationID);
+        Assert.Equal("48547", ADGUnitySDK.IOSLocationID);
         Assert.Equal(0f, ADGUnitySDK.X);
         Assert.True(ADGUnitySDK.IsIOSEasyPosition);
         Assert.Equal("TOP", ADGUnitySDK.Vertical);

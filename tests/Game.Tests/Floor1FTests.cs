@@ -20,10 +20,13 @@ public class Floor1FTests : LowerFloorTest
         On<Screen681>().OnUseItemButton();
         Assert.Equal(Const.EventInfo.ON, Saved(77));
         Assert.Equal("m_MizuKumuClip", Sound);
+        // Stepping back during the sound still fills the can.
+        GameObject.FindWithTag("PanelWall").SendMessage("OnBackButton");
         Host.RunSeconds(1.1f);
 
         Assert.Equal(Const.Item.MIZUSASHI_MIZUARI, ApplicationController.itemTBL[0]);
         Assert.Equal(Const.ItemInfo.DELETE_ITEM, ApplicationController.itemInfo[Const.Item.MIZUSASHI]);
+        Go(681);
         On<Screen681>().OnUseItemButton();
         Host.RunSeconds(1.1f);
         Assert.Equal(1, ApplicationController.itemTBL.Count(i => i == Const.Item.MIZUSASHI_MIZUARI));

@@ -195,6 +195,20 @@ public class Floor3FTests : MiddleFloorTest
         Time.timeScale = 1f;
         Host.RunFrame();
         Assert.True(!hintCamera.activeSelf && Camera.main != null);
+
+        // The answer's pages leave the broom stopped; its hint view still ends with the time stop.
+        ApplicationController.hintNo = 56;
+        UI.SendMessage("DispAnswerBoard");
+        Host.RunSeconds(0.2f);
+        GameObject.FindWithTag("AnswerBoard").transform.Find("Answer56(Clone)").SendMessage("OnCloseButton");
+        Host.RunSeconds(0.3f);
+        Magic[Const.Magic.TOKI] = true;
+        Time.timeScale = 0f;
+        houki.OnHoukiButton();
+        Assert.True(hintCamera.activeSelf);
+        Time.timeScale = 1f;
+        Host.RunFrame();
+        Assert.True(!hintCamera.activeSelf && Camera.main != null);
         Assert.Empty(Host.Errors);
     }
 

@@ -342,6 +342,8 @@ public class HintTests : GameTest
         Assert.True(Active(answer, "Page2"));
         Assert.False(Active(answer, "HintRightButton"));
         Assert.True(Active(answer, "HintLeftButton"));
+        Tap(answer, "OnLeftButton");
+        Assert.Equal(6, GameObject.FindGameObjectsWithTag("Ashiato").Length);
 
         Tap(answer, "OnCloseButton");
         Assert.True(board == null);
