@@ -52,7 +52,7 @@ public class AnimeController : MonoBehaviour {
 				m_OnCheck=false;
 				
 				//処理を呼び出し
-				((GameObject)GameObject.FindWithTag("RoomController").transform.Find("FloorRF").gameObject).
+				GameObject.FindWithTag("RoomController").transform.Find("FloorRF").gameObject.
 				SendMessage("UnDispAnimOkujoKey");
 
 				GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton",Const.OnScreenState.UNLOCK_PASSWORD_ROOM);

@@ -23,14 +23,14 @@ public class Answer2 : AnswerBase {
 	//ゲームオブジェクトステート退避
 	protected override void BackUpGameObjectState()
 	{
-		m_WandDaizaShikake1Obj=((GameObject)GameObject.FindWithTag("RoomController").
-			transform.Find("FloorRF/RF_wand_daiza_shikake1").gameObject);
-		m_WandDaizaShikake2Obj=((GameObject)GameObject.FindWithTag("RoomController").
-			transform.Find("FloorRF/RF_wand_daiza_shikake2").gameObject);
-		m_WandDaizaShikake3Obj=((GameObject)GameObject.FindWithTag("RoomController").
-			transform.Find("FloorRF/RF_wand_daiza_shikake3").gameObject);
-		m_WandDaizaShikake4Obj=((GameObject)GameObject.FindWithTag("RoomController").
-			transform.Find("FloorRF/RF_wand_daiza_shikake4").gameObject);
+		m_WandDaizaShikake1Obj=GameObject.FindWithTag("RoomController").
+			transform.Find("FloorRF/RF_wand_daiza_shikake1").gameObject;
+		m_WandDaizaShikake2Obj=GameObject.FindWithTag("RoomController").
+			transform.Find("FloorRF/RF_wand_daiza_shikake2").gameObject;
+		m_WandDaizaShikake3Obj=GameObject.FindWithTag("RoomController").
+			transform.Find("FloorRF/RF_wand_daiza_shikake3").gameObject;
+		m_WandDaizaShikake4Obj=GameObject.FindWithTag("RoomController").
+			transform.Find("FloorRF/RF_wand_daiza_shikake4").gameObject;
 	}
 	
 	//ゲームオブジェクトステート設定

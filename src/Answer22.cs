@@ -32,17 +32,17 @@ public class Answer22 : AnswerBase {
 		// Instances are created fresh on every backup, so RestoreGameObject must destroy them to
 		// avoid leaving duplicates behind.
 		m_BookObj=(GameObject)Object.Instantiate(
-			Resources.Load("Original/ShikakeBookOfTime")) as GameObject;
+			Resources.Load("Original/ShikakeBookOfTime"));
 		m_BookObj.transform.localPosition=new Vector3(-0.365f, -7.888f, 1.948f);
 		m_BookObj.transform.localRotation=Quaternion.Euler(new Vector3(0f,180f,0f));
 		m_BookObj.transform.localScale=new Vector3(1.2f,1.2f,1.2f);
 
 		m_HagurumaObj[0]=(GameObject)Object.Instantiate(
-			Resources.Load("Original/ShikakeBookOfTimeHaguruma1")) as GameObject;
+			Resources.Load("Original/ShikakeBookOfTimeHaguruma1"));
 		m_HagurumaObj[1]=(GameObject)Object.Instantiate(
-			Resources.Load("Original/ShikakeBookOfTimeHaguruma2")) as GameObject;
+			Resources.Load("Original/ShikakeBookOfTimeHaguruma2"));
 		m_HagurumaObj[2]=(GameObject)Object.Instantiate(
-			Resources.Load("Original/ShikakeBookOfTimeHaguruma3")) as GameObject;
+			Resources.Load("Original/ShikakeBookOfTimeHaguruma3"));
 	}
 
 	/// <summary>

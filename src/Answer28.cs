@@ -19,12 +19,12 @@ public class Answer28 : AnswerBase {
 		case 2:
 			// The dials are found again on every page, and each page sets all three dials outright
 			// instead of relying on the previous page.
-			GameObject dial1Obj1=((GameObject)GameObject.FindWithTag("RoomController").
-				transform.Find("Floor4F/F4_eraso_tansu_hirakiR/F4_eraso_tansu_dial1").gameObject);
-			GameObject dial2Obj1=((GameObject)GameObject.FindWithTag("RoomController").
-				transform.Find("Floor4F/F4_eraso_tansu_hirakiR/F4_eraso_tansu_dial2").gameObject);
-			GameObject dial3Obj1=((GameObject)GameObject.FindWithTag("RoomController").
-				transform.Find("Floor4F/F4_eraso_tansu_hirakiR/F4_eraso_tansu_dial3").gameObject);
+			GameObject dial1Obj1=GameObject.FindWithTag("RoomController").
+				transform.Find("Floor4F/F4_eraso_tansu_hirakiR/F4_eraso_tansu_dial1").gameObject;
+			GameObject dial2Obj1=GameObject.FindWithTag("RoomController").
+				transform.Find("Floor4F/F4_eraso_tansu_hirakiR/F4_eraso_tansu_dial2").gameObject;
+			GameObject dial3Obj1=GameObject.FindWithTag("RoomController").
+				transform.Find("Floor4F/F4_eraso_tansu_hirakiR/F4_eraso_tansu_dial3").gameObject;
 
 			// Dial angles on page 2 are 270, 0 and 0 degrees about X; page 4 changes dial 2 to
 			// 180, and page 6 changes dials 2 and 3 to 180.
@@ -36,12 +36,12 @@ public class Answer28 : AnswerBase {
 				new Vector3(0,0,0));
 			break;
 		case 4:
-			GameObject dial1Obj2=((GameObject)GameObject.FindWithTag("RoomController").
-				transform.Find("Floor4F/F4_eraso_tansu_hirakiR/F4_eraso_tansu_dial1").gameObject);
-			GameObject dial2Obj2=((GameObject)GameObject.FindWithTag("RoomController").
-				transform.Find("Floor4F/F4_eraso_tansu_hirakiR/F4_eraso_tansu_dial2").gameObject);
-			GameObject dial3Obj2=((GameObject)GameObject.FindWithTag("RoomController").
-				transform.Find("Floor4F/F4_eraso_tansu_hirakiR/F4_eraso_tansu_dial3").gameObject);
+			GameObject dial1Obj2=GameObject.FindWithTag("RoomController").
+				transform.Find("Floor4F/F4_eraso_tansu_hirakiR/F4_eraso_tansu_dial1").gameObject;
+			GameObject dial2Obj2=GameObject.FindWithTag("RoomController").
+				transform.Find("Floor4F/F4_eraso_tansu_hirakiR/F4_eraso_tansu_dial2").gameObject;
+			GameObject dial3Obj2=GameObject.FindWithTag("RoomController").
+				transform.Find("Floor4F/F4_eraso_tansu_hirakiR/F4_eraso_tansu_dial3").gameObject;
 
 			dial1Obj2.transform.localRotation=Quaternion.Euler(
 				new Vector3(270,0,0));
@@ -51,19 +51,19 @@ public class Answer28 : AnswerBase {
 				new Vector3(0,0,0));
 			break;
 		case 5:
-			GameObject door3Obj=((GameObject)GameObject.FindWithTag("RoomController").
-				transform.Find("Floor5F/F5_nezumiDoor").gameObject);
+			GameObject door3Obj=GameObject.FindWithTag("RoomController").
+				transform.Find("Floor5F/F5_nezumiDoor").gameObject;
 			
 			// The door is turned 120° about Y, and nothing sets it back afterwards.
 			door3Obj.transform.localRotation=Quaternion.Euler(new Vector3(0,120,0));
 			break;
 		case 6:
-			GameObject dial1Obj3=((GameObject)GameObject.FindWithTag("RoomController").
-				transform.Find("Floor4F/F4_eraso_tansu_hirakiR/F4_eraso_tansu_dial1").gameObject);
-			GameObject dial2Obj3=((GameObject)GameObject.FindWithTag("RoomController").
-				transform.Find("Floor4F/F4_eraso_tansu_hirakiR/F4_eraso_tansu_dial2").gameObject);
-			GameObject dial3Obj3=((GameObject)GameObject.FindWithTag("RoomController").
-				transform.Find("Floor4F/F4_eraso_tansu_hirakiR/F4_eraso_tansu_dial3").gameObject);
+			GameObject dial1Obj3=GameObject.FindWithTag("RoomController").
+				transform.Find("Floor4F/F4_eraso_tansu_hirakiR/F4_eraso_tansu_dial1").gameObject;
+			GameObject dial2Obj3=GameObject.FindWithTag("RoomController").
+				transform.Find("Floor4F/F4_eraso_tansu_hirakiR/F4_eraso_tansu_dial2").gameObject;
+			GameObject dial3Obj3=GameObject.FindWithTag("RoomController").
+				transform.Find("Floor4F/F4_eraso_tansu_hirakiR/F4_eraso_tansu_dial3").gameObject;
 
 			dial1Obj3.transform.localRotation=Quaternion.Euler(
 				new Vector3(270,0,0));

@@ -148,12 +148,12 @@ public class Screen110 : MonoBehaviour {
 					// Only the barrel recorded as the key location leads to the close-up.
 					if (ApplicationController.taruKagiBasho == Const.TaruKagiBasho.MIGI) {
 						GameObject panelWallObj = GameObject.FindWithTag("PanelWall").gameObject;
-						panelWallObj.SendMessage("OnScreenButton", (int)Const.ScreenNumber.SCREEN_111); //タルの横へ
+						panelWallObj.SendMessage("OnScreenButton", Const.ScreenNumber.SCREEN_111); //タルの横へ
 					}
 				}
 			} else {
 				//手に持っているタルを置く
-				if (ApplicationController.itemInfo[(int)Const.Item.TARU] != Const.ItemInfo.SELECT_ITEM) {
+				if (ApplicationController.itemInfo[Const.Item.TARU] != Const.ItemInfo.SELECT_ITEM) {
 					return;
 				}
 				// Reached only when the barrel item is the selected item; otherwise the tap does
@@ -167,7 +167,7 @@ public class Screen110 : MonoBehaviour {
 				//何もしない
 				return;
 			}
-			if (ApplicationController.selectMagic[(int)Const.Magic.SHURI]) {
+			if (ApplicationController.selectMagic[Const.Magic.SHURI]) {
 				SaveTaruMigiStatus(Const.TaruStatus.KOWARETENAI);
 
 				GameObject audioMixerControllerObj = GameObject.FindWithTag("AudioMixerController").gameObject;
@@ -189,13 +189,13 @@ public class Screen110 : MonoBehaviour {
 	/// </summary>
 	private void GetItemMaki() {
 		GameObject itemControllerObj = GameObject.FindWithTag("ItemController").gameObject;
-		itemControllerObj.SendMessage("GetItem", (int)Const.Item.MAKI);
+		itemControllerObj.SendMessage("GetItem", Const.Item.MAKI);
 		ApplicationController.SaveEventInfoProc(Const.EventInfo.GET_MAKI);
 	}
 
 	private void PutItemTaru() {
 		GameObject itemControllerObj = GameObject.FindWithTag("ItemController").gameObject;
-		itemControllerObj.SendMessage("DeleteItem", (int)Const.Item.TARU);
+		itemControllerObj.SendMessage("DeleteItem", Const.Item.TARU);
 		ApplicationController.SaveEventInfoProc(7);
 	}
 
@@ -216,12 +216,12 @@ public class Screen110 : MonoBehaviour {
 				} else if (ApplicationController.eventInfo[Const.EventInfo.TARU_NO_KAGI_GET] == Const.EventInfo.OFF) {
 					if (ApplicationController.taruKagiBasho == Const.TaruKagiBasho.HIDARI) {
 						GameObject panelWallObj = GameObject.FindWithTag("PanelWall").gameObject;
-						panelWallObj.SendMessage("OnScreenButton", (int)Const.ScreenNumber.SCREEN_112); //タルの横へ
+						panelWallObj.SendMessage("OnScreenButton", Const.ScreenNumber.SCREEN_112); //タルの横へ
 					}
 				}
 			} else {
 				//手に持っているタルを置く
-				if (ApplicationController.itemInfo[(int)Const.Item.TARU] != Const.ItemInfo.SELECT_ITEM) {
+				if (ApplicationController.itemInfo[Const.Item.TARU] != Const.ItemInfo.SELECT_ITEM) {
 					return;
 				}
 				PutItemTaru();
@@ -229,10 +229,10 @@ public class Screen110 : MonoBehaviour {
 			}
 		} else { //シュリ・修理する
 			if (ApplicationController.taruHidariStatus == Const.TaruStatus.KOWARETENAI) {
-				GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", (int)Const.ScreenNumber.SCREEN_113);
+				GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", Const.ScreenNumber.SCREEN_113);
 				return;
 			}
-			if (ApplicationController.selectMagic[(int)Const.Magic.SHURI]) {
+			if (ApplicationController.selectMagic[Const.Magic.SHURI]) {
 				SaveTaruHidariStatus(Const.TaruStatus.KOWARETENAI);
 
 				// Repairing the left barrel shows the hint again, undoing the hide done when it

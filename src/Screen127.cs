@@ -9,11 +9,11 @@ public class Screen127 : MonoBehaviour {
 		if (ApplicationController.eventInfo[Const.EventInfo.OPEN_BOX_BLUE] == Const.EventInfo.OFF) {
 			return;
 		}
-		if (ApplicationController.itemInfo[(int)Const.Item.POTION_BLUE] != Const.ItemInfo.SELECT_ITEM) {
+		if (ApplicationController.itemInfo[Const.Item.POTION_BLUE] != Const.ItemInfo.SELECT_ITEM) {
 			return;
 		}
 		GameObject itemControllerObj = GameObject.FindWithTag("ItemController").gameObject;
-		itemControllerObj.SendMessage("DeleteItem", (int)Const.Item.POTION_BLUE);
+		itemControllerObj.SendMessage("DeleteItem", Const.Item.POTION_BLUE);
 		ApplicationController.SaveEventInfoProc(Const.EventInfo.USED_POTION_BLUE);
 
 		GameObject uiControllerObj = GameObject.FindWithTag("UIController").gameObject;

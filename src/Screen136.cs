@@ -13,7 +13,7 @@ public class Screen136 : ScreenController {
 		// tween, so that screen starts with the lid already open.
 		chestFutaObj.transform.DORotate(new Vector3(0f, 0f, 110f), 1.2f, RotateMode.Fast).OnComplete(() => { 
 			GameObject panelWallObj = GameObject.FindWithTag("PanelWall").gameObject;
-			panelWallObj.SendMessage("OnScreenButton", (int)Const.ScreenNumber.SCREEN_137);
+			panelWallObj.SendMessage("OnScreenButton", Const.ScreenNumber.SCREEN_137);
 		});
 	}
 }

@@ -12,7 +12,7 @@ public class Screen150 : ScreenController {
 		ret = ScreenCameraInfoSet.ScreenPos(120);
 		Camera.main.transform.DOLocalMove(ret.cameraPos, 2.0f, false).OnComplete(() => {
 			GameObject panelWallObj = GameObject.FindWithTag("PanelWall").gameObject;
-			panelWallObj.SendMessage("OnScreenButton", (int)Const.ScreenNumber.SCREEN_120);
+			panelWallObj.SendMessage("OnScreenButton", Const.ScreenNumber.SCREEN_120);
 		});
 	}
 }

@@ -21,7 +21,7 @@ public class Screen201 : ScreenController {
 	/// repeated tap returns early.
 	/// </summary>
 	public void OnTaimatsuButton() {
-		if (!ApplicationController.selectMagic[(int)Const.Magic.FIRE]) {
+		if (!ApplicationController.selectMagic[Const.Magic.FIRE]) {
 			return;
 		}
 		if (ApplicationController.eventInfo[Const.EventInfo.TAIMATSU_FIRE_ON] == Const.EventInfo.ON) {

@@ -19,17 +19,17 @@ public class Screen210 : ScreenController {
 			return;
 		}
 		if (ApplicationController.eventInfo[Const.EventInfo.IBARA_VANISH] == Const.EventInfo.OFF) {
-			if (ApplicationController.selectMagic[(int)Const.Magic.FIRE]) {
+			if (ApplicationController.selectMagic[Const.Magic.FIRE]) {
 				// The vanish flag is saved before the burn screen plays, so coming back goes
 				// straight to screen 215.
 				ApplicationController.SaveEventInfoProc(Const.EventInfo.IBARA_VANISH);
 
 				GameObject panelWallObj = GameObject.FindWithTag("PanelWall").gameObject;
-				panelWallObj.SendMessage("OnScreenButton", (int)Const.ScreenNumber.SCREEN_211);
+				panelWallObj.SendMessage("OnScreenButton", Const.ScreenNumber.SCREEN_211);
 			}
 		} else {
 			GameObject panelWallObj = GameObject.FindWithTag("PanelWall").gameObject;
-			panelWallObj.SendMessage("OnScreenButton", (int)Const.ScreenNumber.SCREEN_215);
+			panelWallObj.SendMessage("OnScreenButton", Const.ScreenNumber.SCREEN_215);
 		}
 	}
 }

@@ -64,7 +64,7 @@ public class Screen211 : ScreenController {
 			ApplicationController.onTimeLineLock = false;
 
 			GameObject panelWallObj = GameObject.FindWithTag("PanelWall").gameObject;
-			panelWallObj.SendMessage("OnScreenButton", (int)Const.ScreenNumber.SCREEN_210);
+			panelWallObj.SendMessage("OnScreenButton", Const.ScreenNumber.SCREEN_210);
 		});
 	}
 

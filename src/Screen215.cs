@@ -16,6 +16,6 @@ public class Screen215 : ScreenController {
 		// The floor changes only after one second, so the sound is heard first.
 		yield return new WaitForSeconds(1f); //落ちる音を聞いてから
 		GameObject roomControllerObj = GameObject.FindWithTag("RoomController").gameObject;
-		roomControllerObj.SendMessage("MoveFloor", (int)Const.Floor.FLOOR_4F); //フロア移動
+		roomControllerObj.SendMessage("MoveFloor", Const.Floor.FLOOR_4F); //フロア移動
 	}
 }

@@ -15,7 +15,7 @@ public class Screen230 : ScreenController {
 	/// </summary>
 	public void OnTansuButton() {
 		if (ApplicationController.eventInfo[Const.EventInfo.KOWARETA_TANSU_SHURI_START] == Const.EventInfo.OFF) {
-			if (!ApplicationController.selectMagic[(int)Const.Magic.SHURI]) {
+			if (!ApplicationController.selectMagic[Const.Magic.SHURI]) {
 				return;
 			}
 			// The start flag is saved before the repair animation, so a second tap does not
@@ -26,10 +26,10 @@ public class Screen230 : ScreenController {
 			floorControllerObj.SendMessage("RepairKowaretaTansu");
 		} else if (ApplicationController.eventInfo[Const.EventInfo.KOWARETA_TANSU_SHURI_END] == Const.EventInfo.OFF) {
 			GameObject panelWallObj = GameObject.FindWithTag("PanelWall").gameObject;
-			panelWallObj.SendMessage("OnScreenButton", (int)Const.ScreenNumber.SCREEN_231);
+			panelWallObj.SendMessage("OnScreenButton", Const.ScreenNumber.SCREEN_231);
 		} else {
 			GameObject panelWallObj = GameObject.FindWithTag("PanelWall").gameObject;
-			panelWallObj.SendMessage("OnScreenButton", (int)Const.ScreenNumber.SCREEN_233);
+			panelWallObj.SendMessage("OnScreenButton", Const.ScreenNumber.SCREEN_233);
 		}
 	}
 }

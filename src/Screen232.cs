@@ -7,6 +7,6 @@ public class Screen232 : ScreenController {
 		// Passes straight on to screen 233 once the move ends.
 		base.MoveEndProc();
 		GameObject panelWallObj = GameObject.FindWithTag("PanelWall").gameObject;
-		panelWallObj.SendMessage("OnScreenButton", (int)Const.ScreenNumber.SCREEN_233);
+		panelWallObj.SendMessage("OnScreenButton", Const.ScreenNumber.SCREEN_233);
 	}
 }

@@ -30,12 +30,12 @@ public class Screen255 : MonoBehaviour {
 	public void OnSaraButton() { //チーズをお皿にあげる
 		// Needs the cheese to be the selected item. The cheese is removed, shown on the plate,
 		// then saved as placed.
-		if (ApplicationController.itemInfo[(int)Const.Item.CHEESE] != Const.ItemInfo.SELECT_ITEM) {
+		if (ApplicationController.itemInfo[Const.Item.CHEESE] != Const.ItemInfo.SELECT_ITEM) {
 			return;
 		}
 
 		GameObject itemControllerObj = GameObject.FindWithTag("ItemController").gameObject;
-		itemControllerObj.SendMessage("DeleteItem", (int)Const.Item.CHEESE);
+		itemControllerObj.SendMessage("DeleteItem", Const.Item.CHEESE);
 
 		GameObject floorControllerObj = GameObject.FindWithTag("RoomController").gameObject.transform.Find("Floor5F").gameObject;
 		floorControllerObj.SendMessage("DispSaraNoCheese");
@@ -62,7 +62,7 @@ public class Screen255 : MonoBehaviour {
 			uiControllerObj.SendMessage("DispZoomBookOfFireBoard");
 		} else { //炎がついていたら
 			GameObject panelWallObj = GameObject.FindWithTag("PanelWall").gameObject;
-			panelWallObj.SendMessage("OnScreenButton", (int)Const.ScreenNumber.SCREEN_260);
+			panelWallObj.SendMessage("OnScreenButton", Const.ScreenNumber.SCREEN_260);
 		}
 	}
 
@@ -86,10 +86,10 @@ public class Screen255 : MonoBehaviour {
 		// Without cheese the mouse only looks (256). With cheese it takes it (257).
 		if (ApplicationController.eventInfo[Const.EventInfo.PUT_CHEESE] == Const.EventInfo.OFF) { //チーズがない場合
 			GameObject panelWallObj = GameObject.FindWithTag("PanelWall").gameObject;
-			panelWallObj.SendMessage("OnScreenButton", (int)Const.ScreenNumber.SCREEN_256);
+			panelWallObj.SendMessage("OnScreenButton", Const.ScreenNumber.SCREEN_256);
 		} else {
 			GameObject panelWallObj = GameObject.FindWithTag("PanelWall").gameObject;
-			panelWallObj.SendMessage("OnScreenButton", (int)Const.ScreenNumber.SCREEN_257);
+			panelWallObj.SendMessage("OnScreenButton", Const.ScreenNumber.SCREEN_257);
 		}
 	}
 }

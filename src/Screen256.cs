@@ -31,7 +31,7 @@ public class Screen256 : ScreenController {
 			audioMixerControllerObj.SendMessage("PlayCloseNezumiDoorSound");
 			uiControllerObj.SendMessage("EndTimeLine");
 			GameObject panelWallObj = GameObject.FindWithTag("PanelWall").gameObject;
-			panelWallObj.SendMessage("OnScreenButton", (int)Const.ScreenNumber.SCREEN_255);
+			panelWallObj.SendMessage("OnScreenButton", Const.ScreenNumber.SCREEN_255);
 		});
 		yield break;
 	}

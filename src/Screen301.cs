@@ -5,7 +5,7 @@ public class Screen301 : MonoBehaviour {
 	public void OnTaimatsuButton() {
 		// Works only with fire magic selected, and only once. The flag is saved before the effects
 		// run.
-		if (!ApplicationController.selectMagic[(int)Const.Magic.FIRE]) {
+		if (!ApplicationController.selectMagic[Const.Magic.FIRE]) {
 			return;
 		}
 		if (ApplicationController.eventInfo[17] == Const.EventInfo.ON) {

@@ -19,10 +19,10 @@ public class Screen310 : ScreenController {
 		}
 		if (ApplicationController.eventInfo[Const.EventInfo.TOBIRA_UNLOCK] == Const.EventInfo.OFF) {
 			GameObject panelWallObj = GameObject.FindWithTag("PanelWall").gameObject;
-			panelWallObj.SendMessage("OnScreenButton", (int)Const.ScreenNumber.SCREEN_311);
+			panelWallObj.SendMessage("OnScreenButton", Const.ScreenNumber.SCREEN_311);
 		} else {
 			GameObject panelWallObj = GameObject.FindWithTag("PanelWall").gameObject;
-			panelWallObj.SendMessage("OnScreenButton", (int)Const.ScreenNumber.SCREEN_315);
+			panelWallObj.SendMessage("OnScreenButton", Const.ScreenNumber.SCREEN_315);
 		}
 	}
 }

@@ -135,7 +135,7 @@ public class Screen461 : ScreenController
         // The first valid tap with the moon part selected sets the part on the dial. Only later
         // taps turn the dial.
         if (ApplicationController.eventInfo [40] == Const.EventInfo.OFF) {
-            if (ApplicationController.itemInfo[(int)Const.Item.TSUKI_PARTS_STATUS] == Const.ItemInfo.SELECT_ITEM)
+            if (ApplicationController.itemInfo[Const.Item.TSUKI_PARTS_STATUS] == Const.ItemInfo.SELECT_ITEM)
             {
                 ApplicationController.SaveEventInfoProc(40);
                 
@@ -219,7 +219,7 @@ public class Screen461 : ScreenController
     public void OnButtonR()
     {
         if (ApplicationController.eventInfo [41] == Const.EventInfo.OFF) {
-            if (ApplicationController.itemInfo[(int)Const.Item.TSUKI_PARTS_STATUS] == Const.ItemInfo.SELECT_ITEM)
+            if (ApplicationController.itemInfo[Const.Item.TSUKI_PARTS_STATUS] == Const.ItemInfo.SELECT_ITEM)
             {
                 // This is the right-side version of OnButtonL and uses event 41.
                 ApplicationController.SaveEventInfoProc(41);

@@ -41,7 +41,7 @@ public class Screen480 : ScreenController
             return;
         }
         
-        if (ApplicationController.itemInfo[(int)Const.Item.MEDAMA_PARTS] != Const.ItemInfo.SELECT_ITEM) {
+        if (ApplicationController.itemInfo[Const.Item.MEDAMA_PARTS] != Const.ItemInfo.SELECT_ITEM) {
             return;
         }
         

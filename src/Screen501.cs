@@ -15,7 +15,7 @@ public class Screen501 : MonoBehaviour {
     public void OnTaimatsuButton () {
         // Both the fire magic and the unlit state (event 62 off) are required, so the torch lights
         // only once.
-        if (!ApplicationController.selectMagic [(int)Const.Magic.FIRE]) {
+        if (!ApplicationController.selectMagic [Const.Magic.FIRE]) {
             return;
         }
         

@@ -13,7 +13,7 @@ public class Screen521 : MonoBehaviour
         // The first use needs the repair magic and sets event 91. Later taps go to screen 522
         // instead.
         if (ApplicationController.eventInfo[91] == Const.EventInfo.OFF) {
-            if (!ApplicationController.selectMagic[(int)Const.Magic.SHURI])
+            if (!ApplicationController.selectMagic[Const.Magic.SHURI])
             {
                 return;
             }

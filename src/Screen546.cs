@@ -28,7 +28,7 @@ public class Screen546 : ScreenController {
     public void OnRepairButton()
     {
         // This needs the repair magic. It runs once, since event 69 blocks repeats.
-        if (!ApplicationController.selectMagic [(int)Const.Magic.SHURI]) {
+        if (!ApplicationController.selectMagic [Const.Magic.SHURI]) {
             return;
         }
         

@@ -37,7 +37,7 @@ public class Screen570 : MonoBehaviour {
     {
         // Using the donut sets event 80. Screen 572 is chosen instead of 571 after the third
         // knock.
-        if (ApplicationController.itemInfo[(int)Const.Item.DONUTS] == Const.ItemInfo.SELECT_ITEM) {
+        if (ApplicationController.itemInfo[Const.Item.DONUTS] == Const.ItemInfo.SELECT_ITEM) {
             
             GameObject.FindWithTag("ItemController").SendMessage("DeleteItem", Const.Item.DONUTS);
             

@@ -14,7 +14,7 @@ public class Screen601 : MonoBehaviour {
     /// </summary>
     public void OnTaimatsuButton () {
         // The fire magic is required, and event 76 stops a second lighting.
-        if (!ApplicationController.selectMagic [(int)Const.Magic.FIRE]) {
+        if (!ApplicationController.selectMagic [Const.Magic.FIRE]) {
             return;
         }
         

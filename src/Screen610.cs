@@ -31,7 +31,7 @@ public class Screen610 : ScreenController {
         } else if (ApplicationController.eventInfo [111] == Const.EventInfo.OFF) {
             
             // Without the saddle selected, the tap does nothing.
-            if (ApplicationController.itemInfo[(int)Const.Item.DRAGON_KURA] == Const.ItemInfo.SELECT_ITEM) {
+            if (ApplicationController.itemInfo[Const.Item.DRAGON_KURA] == Const.ItemInfo.SELECT_ITEM) {
                 
                 ApplicationController.SaveEventInfoProc (111);
                 

@@ -517,7 +517,7 @@ public class ShikakeBookOfTimeBoard : MonoBehaviour
         {
             Transform PanelWallObj = GameObject.FindWithTag("PanelWall").transform;
             // This hint picture is parented to PanelWall and appears only on the first solve.
-            GameObject AnimeTimeImageObj = (GameObject)Instantiate(Resources.Load("Original/AnimeTimeImage"), PanelWallObj) as GameObject;
+            GameObject AnimeTimeImageObj = (GameObject)Instantiate(Resources.Load("Original/AnimeTimeImage"), PanelWallObj);
             AnimeTimeImageObj.transform.localPosition = new Vector3(144.5f, 8.3f, 0f);
             AnimeTimeImageObj.transform.localScale = new Vector3(1f, 1f, 1f);
         }

@@ -222,7 +222,7 @@ public class ShikakeBookofRepairBoard : MonoBehaviour
             // 初回オープン時は機械式静止画表示
             Transform PanelWallObj = GameObject.FindWithTag("PanelWall").transform;
             // It is parented to the PanelWall object, so it is not destroyed with this board.
-            GameObject AnimeShuriImageObj = (GameObject)Instantiate(Resources.Load("Original/AnimeShuriImage"), PanelWallObj) as GameObject;
+            GameObject AnimeShuriImageObj = (GameObject)Instantiate(Resources.Load("Original/AnimeShuriImage"), PanelWallObj);
             AnimeShuriImageObj.transform.localPosition = new Vector3(237.1f, 113.9f, 0f);
             AnimeShuriImageObj.transform.localScale = new Vector3(1f, 1f, 1f);
         }

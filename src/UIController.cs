@@ -436,7 +436,7 @@ public class UIController : MonoBehaviour {
 	private void DispMenuBoard(){
 		UnDispMagicButton();
 
-		var canBod=(GameObject)Instantiate(m_MenuBoardPrefab);
+		var canBod=Instantiate(m_MenuBoardPrefab);
 		canBod.transform.SetParent(canvasParent,false);
 		canBod.transform.localPosition=new Vector3(0f,0f,0f);
 	}
@@ -446,14 +446,14 @@ public class UIController : MonoBehaviour {
 	}
 
 	private void DispHowToPlayBoard(){
-		var canBod=(GameObject)Instantiate(m_HowToPlayBoardPrefab);
+		var canBod=Instantiate(m_HowToPlayBoardPrefab);
 		canBod.transform.SetParent(canvasParent,false);
 		canBod.transform.localPosition=new Vector3(0f,0f,0f);
 	}
 
 	private void DispLanguageBoard(){
 
-		var canBod=(GameObject)Instantiate(m_LanguageBoardPrefab);
+		var canBod=Instantiate(m_LanguageBoardPrefab);
 		canBod.transform.SetParent(canvasParent,false);
 		canBod.transform.localPosition=new Vector3(0f,0f,0f);
 	}
@@ -461,7 +461,7 @@ public class UIController : MonoBehaviour {
 	private void DispSoundBoard(){
 		UnDispMagicButton();
 
-		var canBod=(GameObject)Instantiate(m_SoundBoardPrefab);
+		var canBod=Instantiate(m_SoundBoardPrefab);
 		canBod.transform.SetParent(canvasParent,false);
 		canBod.transform.localPosition=new Vector3(0f,0f,0f);
 	}
@@ -470,7 +470,7 @@ public class UIController : MonoBehaviour {
 		// Only one zoom board exists at a time; the old one is removed first.
 		CheckDeleteZoomBoard();
 
-		var itemBod=(GameObject)Instantiate(m_ZoomItemBoardPrefab);
+		var itemBod=Instantiate(m_ZoomItemBoardPrefab);
 		itemBod.transform.SetParent(itemCanvasParent,false);
 		itemBod.transform.localPosition=new Vector3(0f,0f,0f);
 
@@ -501,7 +501,7 @@ public class UIController : MonoBehaviour {
 	private void DispZoomMemoBoard(){
 		CheckDeleteZoomBoard();
 
-		var memoBod=(GameObject)Instantiate(m_ZoomMemoBoardPrefab);
+		var memoBod=Instantiate(m_ZoomMemoBoardPrefab);
 		memoBod.transform.SetParent(itemCanvasParent,false);
 		memoBod.transform.localPosition=new Vector3(0f,0f,0f);
 
@@ -510,26 +510,26 @@ public class UIController : MonoBehaviour {
 	private void DispZoomBookBoard(){
 		CheckDeleteZoomBoard();
 		
-		var bookBod=(GameObject)Instantiate(m_ZoomBookBoardPrefab);
+		var bookBod=Instantiate(m_ZoomBookBoardPrefab);
 		bookBod.transform.SetParent(itemCanvasParent,false);
 		bookBod.transform.localPosition=new Vector3(0f,0f,0f);
 		
 	}
 
 	private void DispWatchAdsBoard(){
-		var canBod=(GameObject)Instantiate(m_WatchAdsBoardPrefab);
+		var canBod=Instantiate(m_WatchAdsBoardPrefab);
 		canBod.transform.SetParent(canvasParent,false);
 		canBod.transform.localPosition=new Vector3(0f,0f,0f);
 	}
 
 	private void DispWatchAdsAnswerBoard(){
-		var canBod=(GameObject)Instantiate(m_WatchAdsAnswerBoardPrefab);
+		var canBod=Instantiate(m_WatchAdsAnswerBoardPrefab);
 		canBod.transform.SetParent(canvasParent,false);
 		canBod.transform.localPosition=new Vector3(0f,0f,0f);
 	}
 
 	private void DispNewGameKakuninBoard(){
-		var canBod=(GameObject)Instantiate(m_NewGameKakuninBoardPrefab);
+		var canBod=Instantiate(m_NewGameKakuninBoardPrefab);
 		canBod.transform.SetParent(canvasParent,false);
 		canBod.transform.localPosition=new Vector3(0f,0f,0f);
 	}
@@ -543,7 +543,7 @@ public class UIController : MonoBehaviour {
 
 		UnDispMagicButton();
 
-		var canBod=(GameObject)Instantiate(m_HintBoardPrefab);
+		var canBod=Instantiate(m_HintBoardPrefab);
 		canBod.transform.SetParent(canvasParent,false);
 		canBod.transform.localPosition=new Vector3(0f,0f,0f);
 	}
@@ -560,13 +560,13 @@ public class UIController : MonoBehaviour {
 			hintObj.SendMessage("CloseProc");
 		}
 
-		var canBod=(GameObject)Instantiate(m_AnswerBoardPrefab);
+		var canBod=Instantiate(m_AnswerBoardPrefab);
 		canBod.transform.SetParent(canvasParent,false);
 		canBod.transform.localPosition=new Vector3(0f,0f,0f);
 	}
 
 	private void DispErrorAdsBoard(){
-		var canBod=(GameObject)Instantiate(m_ErrorAdsBoardPrefab);
+		var canBod=Instantiate(m_ErrorAdsBoardPrefab);
 		canBod.transform.SetParent(canvasParent,false);
 		canBod.transform.localPosition=new Vector3(0f,0f,0f);
 	}
@@ -631,7 +631,7 @@ public class UIController : MonoBehaviour {
 
 	//各Board
 	private void DispZoomMagicWandBoard(){
-		var rodBod=(GameObject)Instantiate(m_ZoomMagicWandBoardPrefab);
+		var rodBod=Instantiate(m_ZoomMagicWandBoardPrefab);
 		rodBod.transform.SetParent(canvasParent,false);
 		rodBod.transform.localPosition=new Vector3(0f,0f,0f);
 	}
@@ -639,7 +639,7 @@ public class UIController : MonoBehaviour {
 	private void DispZoomBookOfFireBoard(){
 		UnDispMagicButton();
 		
-		var fireBod=(GameObject)Instantiate(m_ZoomBookOfFireBoardPrefab);
+		var fireBod=Instantiate(m_ZoomBookOfFireBoardPrefab);
 		fireBod.transform.SetParent(itemCanvasParent,false);
 		fireBod.transform.localPosition=new Vector3(0f,0f,0f);	
 	}
@@ -647,7 +647,7 @@ public class UIController : MonoBehaviour {
 	private void DispZoomBookOfTeleportBoard(){
 		UnDispMagicButton();
 		
-		var telBod=(GameObject)Instantiate(m_ZoomBookOfTeleportBoardPrefab);
+		var telBod=Instantiate(m_ZoomBookOfTeleportBoardPrefab);
 		telBod.transform.SetParent(itemCanvasParent,false);
 		telBod.transform.localPosition=new Vector3(0f,0f,0f);	
 	}
@@ -655,13 +655,13 @@ public class UIController : MonoBehaviour {
 	private void DispShikakeBookOfTimeBoard(){
 		UnDispMagicButton();
 		
-		var timeBod=(GameObject)Instantiate(m_ShikakeBookOfTimeBoardPrefab);
+		var timeBod=Instantiate(m_ShikakeBookOfTimeBoardPrefab);
 		timeBod.transform.SetParent(itemCanvasParent,false);
 		timeBod.transform.localPosition=new Vector3(0f,0f,0f);	
 	}
 
 	private void DispTimeStopBoard(){
-		var stopBod=(GameObject)Instantiate(m_TimeStopBoardPrefab);
+		var stopBod=Instantiate(m_TimeStopBoardPrefab);
 		stopBod.transform.SetParent(itemCanvasParent,false);
 		stopBod.transform.localPosition=new Vector3(0f,0f,0f);	
 	}
@@ -669,7 +669,7 @@ public class UIController : MonoBehaviour {
 	private void DispShikakeBookOfRepairBoard(){
 		UnDispMagicButton();
 		
-		var reBod=(GameObject)Instantiate(m_ShikakeBookOfRepairBoardPrefab);
+		var reBod=Instantiate(m_ShikakeBookOfRepairBoardPrefab);
 		reBod.transform.SetParent(itemCanvasParent,false);
 		reBod.transform.localPosition=new Vector3(0f,0f,0f);	
 	}
@@ -686,7 +686,7 @@ public class UIController : MonoBehaviour {
 	}
 
 	private void DispMoveFloorBoard(){
-		var canBod=(GameObject)Instantiate(m_MoveFloorBoardPrefab);
+		var canBod=Instantiate(m_MoveFloorBoardPrefab);
 		canBod.transform.SetParent(itemCanvasParent,false);
 		canBod.transform.localPosition=new Vector3(0f,0f,0f);
 	}
