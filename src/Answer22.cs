@@ -37,11 +37,11 @@ public class Answer22 : AnswerBase {
 		m_BookObj.transform.localRotation=Quaternion.Euler(new Vector3(0f,180f,0f));
 		m_BookObj.transform.localScale=new Vector3(1.2f,1.2f,1.2f);
 
-		m_HagurumaObj[0]=(GameObject)Object.Instantiate(
+		m_HagurumaObj[HAGURUMA1]=(GameObject)Object.Instantiate(
 			Resources.Load("Original/ShikakeBookOfTimeHaguruma1"));
-		m_HagurumaObj[1]=(GameObject)Object.Instantiate(
+		m_HagurumaObj[HAGURUMA2]=(GameObject)Object.Instantiate(
 			Resources.Load("Original/ShikakeBookOfTimeHaguruma2"));
-		m_HagurumaObj[2]=(GameObject)Object.Instantiate(
+		m_HagurumaObj[HAGURUMA3]=(GameObject)Object.Instantiate(
 			Resources.Load("Original/ShikakeBookOfTimeHaguruma3"));
 	}
 
@@ -98,8 +98,8 @@ public class Answer22 : AnswerBase {
 	{
 		// Only the four objects created in BackUpGameObjectState are destroyed here.
 		Object.Destroy(m_BookObj);
-		Object.Destroy(m_HagurumaObj[0]);
-		Object.Destroy(m_HagurumaObj[1]);
-		Object.Destroy(m_HagurumaObj[2]);
+		Object.Destroy(m_HagurumaObj[HAGURUMA1]);
+		Object.Destroy(m_HagurumaObj[HAGURUMA2]);
+		Object.Destroy(m_HagurumaObj[HAGURUMA3]);
 	}
 }

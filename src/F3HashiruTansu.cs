@@ -97,14 +97,14 @@ public class F3HashiruTansu : MonoBehaviour
 	public void OnTapButton()
 	{
 		// Nothing happens until event 34 is set.
-		if (ApplicationController.eventInfo[34] == Const.EventInfo.OFF)
+		if (ApplicationController.eventInfo[Const.EventInfo.SAVE_TAIMATSU_FIRE] == Const.EventInfo.OFF)
 		{
 			return;
 		}
 
 		// The first tap, made only on screen 440, records event 38 and starts the run; later taps
 		// never reach this branch again.
-		if (ApplicationController.eventInfo[38] == Const.EventInfo.OFF)
+		if (ApplicationController.eventInfo[(int)Const.EventInfoKind.UNLOCK_HASHIRU_TANSU] == Const.EventInfo.OFF)
 		{
 			if (ApplicationController.nowScreenNo != 440)
 			{
@@ -112,7 +112,7 @@ public class F3HashiruTansu : MonoBehaviour
 			}
 
 			// 走る箪笥坂 マジックは使っていない状態
-			ApplicationController.SaveEventInfoProc(38);
+			ApplicationController.SaveEventInfoProc((int)Const.EventInfoKind.UNLOCK_HASHIRU_TANSU);
 
 			this.gameObject.transform.Find(
 				"F3_hashiru_tansu").SendMessage("PlayTansuSound");
@@ -122,7 +122,7 @@ public class F3HashiruTansu : MonoBehaviour
 		{
 			// Once event 99 is set the tap goes to screen 443, but not while the return run is
 			// still in progress.
-			if (ApplicationController.eventInfo[99] != Const.EventInfo.OFF)
+			if (ApplicationController.eventInfo[(int)Const.EventInfoKind.F3_POS3_HASHIRU_TANSU] != Const.EventInfo.OFF)
 			{
 				// 走る箪笥はすでに制御出来るようになっている
 				if (this.m_OnUnLockRun)
@@ -203,8 +203,8 @@ public class F3HashiruTansu : MonoBehaviour
 	private void StopRunSetPosition()
 	{
 		// Stop and resume only apply in the stage after event 38 and before event 99.
-		if (ApplicationController.eventInfo[38] == Const.EventInfo.ON &&
-		   ApplicationController.eventInfo[99] == Const.EventInfo.OFF)
+		if (ApplicationController.eventInfo[(int)Const.EventInfoKind.UNLOCK_HASHIRU_TANSU] == Const.EventInfo.ON &&
+		   ApplicationController.eventInfo[(int)Const.EventInfoKind.F3_POS3_HASHIRU_TANSU] == Const.EventInfo.OFF)
 		{
 			this.m_OnRun = false;
 
@@ -219,8 +219,8 @@ public class F3HashiruTansu : MonoBehaviour
 	/// </summary>
 	private void StopRunSetPositionPos3()
 	{
-		if (ApplicationController.eventInfo[38] == Const.EventInfo.ON &&
-		   ApplicationController.eventInfo[99] == Const.EventInfo.OFF)
+		if (ApplicationController.eventInfo[(int)Const.EventInfoKind.UNLOCK_HASHIRU_TANSU] == Const.EventInfo.ON &&
+		   ApplicationController.eventInfo[(int)Const.EventInfoKind.F3_POS3_HASHIRU_TANSU] == Const.EventInfo.OFF)
 		{
 			this.m_OnRun = false;
 
@@ -234,8 +234,8 @@ public class F3HashiruTansu : MonoBehaviour
 	/// </summary>
 	private void StartRunSetPosition()
 	{
-		if (ApplicationController.eventInfo[38] == Const.EventInfo.ON &&
-		   ApplicationController.eventInfo[99] == Const.EventInfo.OFF)
+		if (ApplicationController.eventInfo[(int)Const.EventInfoKind.UNLOCK_HASHIRU_TANSU] == Const.EventInfo.ON &&
+		   ApplicationController.eventInfo[(int)Const.EventInfoKind.F3_POS3_HASHIRU_TANSU] == Const.EventInfo.OFF)
 		{
 			Animator anime = this.gameObject.GetComponent<Animator>();
 			anime.SetBool("Run", true);
@@ -280,8 +280,8 @@ public class F3HashiruTansu : MonoBehaviour
 	/// </summary>
 	private void StartRunSetPositionPos3()
 	{
-		if (ApplicationController.eventInfo[38] == Const.EventInfo.ON &&
-		   ApplicationController.eventInfo[99] == Const.EventInfo.OFF)
+		if (ApplicationController.eventInfo[(int)Const.EventInfoKind.UNLOCK_HASHIRU_TANSU] == Const.EventInfo.ON &&
+		   ApplicationController.eventInfo[(int)Const.EventInfoKind.F3_POS3_HASHIRU_TANSU] == Const.EventInfo.OFF)
 		{
 			Animator anime = this.gameObject.GetComponent<Animator>();
 			anime.SetBool("Run", true);
@@ -346,13 +346,13 @@ public class F3HashiruTansu : MonoBehaviour
 	/// </summary>
 	private void AdjustPos()
 	{
-		if (ApplicationController.eventInfo[38] == Const.EventInfo.OFF)
+		if (ApplicationController.eventInfo[(int)Const.EventInfoKind.UNLOCK_HASHIRU_TANSU] == Const.EventInfo.OFF)
 		{
 			// 走る箪笥未クリア
 			return;
 		}
 
-		if (ApplicationController.eventInfo[99] == Const.EventInfo.ON)
+		if (ApplicationController.eventInfo[(int)Const.EventInfoKind.F3_POS3_HASHIRU_TANSU] == Const.EventInfo.ON)
 		{
 			return;
 		}

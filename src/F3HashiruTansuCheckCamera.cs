@@ -37,8 +37,8 @@ public class F3HashiruTansuCheckCamera : MonoBehaviour
 			// 再開したがサウンドが止まっているので再スタートさせる
 			this.m_OnTimeStop = false;
 			// The sound restarts only in the stage between event 38 and event 99.
-			if (ApplicationController.eventInfo[38] == Const.EventInfo.ON &&
-			   ApplicationController.eventInfo[99] == Const.EventInfo.OFF)
+			if (ApplicationController.eventInfo[(int)Const.EventInfoKind.UNLOCK_HASHIRU_TANSU] == Const.EventInfo.ON &&
+			   ApplicationController.eventInfo[(int)Const.EventInfoKind.F3_POS3_HASHIRU_TANSU] == Const.EventInfo.OFF)
 			{
 				this.m_AudioSource.Play();
 			}
@@ -52,8 +52,8 @@ public class F3HashiruTansuCheckCamera : MonoBehaviour
 	{
 		// The sound plays only while the renderer is visible in the stage between events 38 and
 		// 99.
-		if (ApplicationController.eventInfo[38] == Const.EventInfo.ON &&
-		   ApplicationController.eventInfo[99] == Const.EventInfo.OFF)
+		if (ApplicationController.eventInfo[(int)Const.EventInfoKind.UNLOCK_HASHIRU_TANSU] == Const.EventInfo.ON &&
+		   ApplicationController.eventInfo[(int)Const.EventInfoKind.F3_POS3_HASHIRU_TANSU] == Const.EventInfo.OFF)
 		{
 			this.m_AudioSource.Play();
 		}

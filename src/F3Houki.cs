@@ -189,7 +189,7 @@ public class F3Houki : MonoBehaviour
     public void OnHoukiButton()
     {
         //ほうきが有効になるまでタップ出来ない
-        if (ApplicationController.eventInfo[34] == Const.EventInfo.OFF)
+        if (ApplicationController.eventInfo[Const.EventInfo.SAVE_TAIMATSU_FIRE] == Const.EventInfo.OFF)
         {
             return;
         }

@@ -43,7 +43,7 @@ public class FireMagicButton : MonoBehaviour
         SetInitUIShiny();
 
         //クモ図鑑を読む前ならグレーの画像を表示
-        if (ApplicationController.eventInfo[14] == Const.EventInfo.OFF)
+        if (ApplicationController.eventInfo[Const.EventInfo.UNLOCK_CHANGE_MAGIC] == Const.EventInfo.OFF)
         {
             // Event 14 decides both the grey icon and the cross mark, so the two always agree.
             m_FireMagicButtonIconImage.sprite = m_FireMagicIconGreySprite;
@@ -55,7 +55,7 @@ public class FireMagicButton : MonoBehaviour
         }
 
         //使える条件がそろってない場合はバツを表示
-        m_BatsuImageObj.SetActive(ApplicationController.eventInfo[14] == Const.EventInfo.OFF);
+        m_BatsuImageObj.SetActive(ApplicationController.eventInfo[Const.EventInfo.UNLOCK_CHANGE_MAGIC] == Const.EventInfo.OFF);
     }
 
     //光をオフ
@@ -70,7 +70,7 @@ public class FireMagicButton : MonoBehaviour
     private void Update()
     {
         //終了
-        if (m_OnTutorial && ApplicationController.eventInfo[15] == Const.EventInfo.ON)
+        if (m_OnTutorial && ApplicationController.eventInfo[Const.EventInfo.TAIMATSU_FIRE_ON] == Const.EventInfo.ON)
         {
             //オフ
             m_OnTutorial = false;
@@ -94,14 +94,14 @@ public class FireMagicButton : MonoBehaviour
         }
 
         //注意のポップ出るまで動かないよ
-        if (ApplicationController.eventInfo[3] == Const.EventInfo.OFF)
+        if (ApplicationController.eventInfo[Const.EVENT_INFO.wandHikaru] == Const.EventInfo.OFF)
         {
             // Taps are ignored until events 3 and 14 are both on.
             return;
         }
 
         //クモさん見つけなさいって言われてるので
-        if (ApplicationController.eventInfo[14] == Const.EventInfo.OFF)
+        if (ApplicationController.eventInfo[Const.EventInfo.UNLOCK_CHANGE_MAGIC] == Const.EventInfo.OFF)
         {
             return;
         }

@@ -404,7 +404,7 @@ public class FloorF1Controller : MonoBehaviour
             {
                 GameObject.FindWithTag("UIController").SendMessage("DispMenuButton");
                 ApplicationController.onTimeLineLock = false;
-                GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", 614);
+                GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", Const.ScreenNo.NO614);
             }));
         sequence.Join(this.m_TobiraShikakeHirakiRObj.transform.DORotate(new Vector3(0f, -150f, 0f), 1f, RotateMode.LocalAxisAdd));
     }

@@ -456,7 +456,7 @@ public class FloorF2Controller : MonoBehaviour
                 // アニメ再生済みの状態にする
                 ApplicationController.SaveEventInfoProc(81);
 
-                GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", 570);
+                GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", Const.ScreenNo.NO570);
             }
         }
 

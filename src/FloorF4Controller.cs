@@ -192,7 +192,7 @@ public class FloorF4Controller : MonoBehaviour
             m_KumoObj.SetActive(false);
         }
 
-        m_KumonosuZangaiObj.SetActive(ApplicationController.eventInfo[24] == Const.EventInfo.ON);
+        m_KumonosuZangaiObj.SetActive(ApplicationController.eventInfo[Const.EventInfo.SAVE_BUTSUZONKO_KUMONOSU] == Const.EventInfo.ON);
 
         if (ApplicationController.eventInfo[30] == Const.EventInfo.OFF)
         {
@@ -214,7 +214,7 @@ public class FloorF4Controller : MonoBehaviour
         // timeline.
         UnDispAnimKey();
 
-        if (ApplicationController.eventInfo[31] == Const.EventInfo.OFF)
+        if (ApplicationController.eventInfo[Const.EventInfo.TOBIRA_UNLOCK] == Const.EventInfo.OFF)
         {
             m_TobiraObj.transform.localRotation = m_TobiraRotateBK;
         }

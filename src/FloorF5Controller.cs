@@ -136,7 +136,7 @@ public class FloorF5Controller : MonoBehaviour
 				GameObject.FindWithTag("UIController").SendMessage("EndTimeLine");
 
 				// 画面が切り替わってしまわないようにするため255を使う
-				GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", 255);
+				GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", OnScreenState.ROOM2_FORWARD);
 			}
 		}
 	}
@@ -147,7 +147,7 @@ public class FloorF5Controller : MonoBehaviour
 		// Waits one second after the cutscene ends before the move to screen 258 is requested.
 		yield return new WaitForSeconds(1.0f);
 		
-		GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", 258);
+		GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", OnScreenState.TOP_RIGHT_FORWARD);
 	}
 
 	// 部屋を戻ってきたときに位置再調整

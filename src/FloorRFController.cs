@@ -199,7 +199,7 @@ public class FloorRFController : MonoBehaviour
 				// 自動移動ボタンを表示
 				GameObject.FindWithTag("UIController").SendMessage("EndTimeLine");
 				// 画面移動
-				GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", 121);
+				GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", OnScreenState.UNLOCK_SHIKAKE2);
 			}
 		}
 
@@ -216,7 +216,7 @@ public class FloorRFController : MonoBehaviour
 				// 自動移動ボタンを表示
 				GameObject.FindWithTag("UIController").SendMessage("EndTimeLine");
 				// 画面移動
-				GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", 121);
+				GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", OnScreenState.UNLOCK_SHIKAKE2);
 			}
 		}
 
@@ -232,7 +232,7 @@ public class FloorRFController : MonoBehaviour
 				UnDispAnimOkujoKey();
 
 				// 画面移動：ぴったりズームへ
-				GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", 104);
+				GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", OnScreenState.UNLOCK_PASSWORD_ROOM);
 			}
 		}
 
@@ -247,7 +247,7 @@ public class FloorRFController : MonoBehaviour
 				GameObject.FindWithTag("UIController").SendMessage("EndTimeLine");
 				
 				// 画面移動
-				GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", 100);
+				GameObject.FindWithTag("PanelWall").SendMessage("OnScreenButton", OnScreenState.PASSWORD_OKUJO);
 			}
 		}
 

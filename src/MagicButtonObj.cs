@@ -42,7 +42,7 @@ public class MagicButtonObj : MonoBehaviour {
 		m_MagicButtonIconImageObj = GameObject.FindWithTag( "ItemController" ).gameObject.transform.Find( "ItemCamera/GrpItemSlot/item_wandImage" ).gameObject;
 		m_MagicButtonIconImage = m_MagicButtonIconImageObj.GetComponent<MeshRenderer>();
 
-		if( ApplicationController.eventInfo[ 3 ] == Const.EventInfo.OFF ){
+		if( ApplicationController.eventInfo[ Const.EVENT_INFO.wandHikaru ] == Const.EventInfo.OFF ){
 			m_MagicButtonIconImage.material.mainTexture = m_MagicIconGreySprite;
 		}else{
 			m_MagicButtonIconImage.material.mainTexture = m_MagicIconSprite;
@@ -160,7 +160,7 @@ public class MagicButtonObj : MonoBehaviour {
 			return;
 		}
 
-		if( ApplicationController.eventInfo[ 3 ] == Const.EventInfo.OFF ){
+		if( ApplicationController.eventInfo[ Const.EVENT_INFO.wandHikaru ] == Const.EventInfo.OFF ){
 			return;
 		}
 

@@ -70,8 +70,8 @@ public class MoveFloorBoard : MonoBehaviour {
 		m_RFButtonObj.SetActive( true );
 		m_5FButtonObj.SetActive( true );
 		m_4FButtonObj.SetActive( true );
-		m_3FButtonObj.SetActive( ( ApplicationController.eventInfo[ 31 ] == Const.EventInfo.ON ) );
-		m_2FButtonObj.SetActive( ( ApplicationController.eventInfo[ 61 ] == Const.EventInfo.ON ) );
+		m_3FButtonObj.SetActive( ( ApplicationController.eventInfo[ Const.EventInfo.TOBIRA_UNLOCK ] == Const.EventInfo.ON ) );
+		m_2FButtonObj.SetActive( ( ApplicationController.eventInfo[ Const.EventInfo.SAVE_KOUSHI_KURUMI ] == Const.EventInfo.ON ) );
 		m_1FButtonObj.SetActive( ( ApplicationController.eventInfo[ 75 ] == Const.EventInfo.ON ) );
 
 		// The player marker takes the y of the button for the current floor; an unmatched floor

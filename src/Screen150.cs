@@ -9,7 +9,7 @@ public class Screen150 : ScreenController {
 		ScreenCameraInfo ret;
 		// Takes the camera position of screen 120 and glides there over 2 seconds. The screen
 		// switch happens only when the glide ends.
-		ret = ScreenCameraInfoSet.ScreenPos(120);
+		ret = ScreenCameraInfoSet.ScreenPos(Const.ScreenNumber.SCREEN_120);
 		Camera.main.transform.DOLocalMove(ret.cameraPos, 2.0f, false).OnComplete(() => {
 			GameObject panelWallObj = GameObject.FindWithTag("PanelWall").gameObject;
 			panelWallObj.SendMessage("OnScreenButton", Const.ScreenNumber.SCREEN_120);

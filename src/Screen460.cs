@@ -27,7 +27,7 @@ public class Screen460 : ScreenController
     {
         // The mechanism only responds after event 34 is set, and stops responding once event 84 is
         // set.
-        if (ApplicationController.eventInfo [34] == Const.EventInfo.OFF) {
+        if (ApplicationController.eventInfo [Const.EventInfo.SAVE_TAIMATSU_FIRE] == Const.EventInfo.OFF) {
             return;
         }
         

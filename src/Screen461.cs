@@ -44,8 +44,8 @@ public class Screen461 : ScreenController
         base.MoveEndProc ();
         
         // パーツ同時セットチェック
-        if (ApplicationController.eventInfo [40] == Const.EventInfo.ON
-            && ApplicationController.eventInfo [41] == Const.EventInfo.ON)
+        if (ApplicationController.eventInfo [(int)Const.EventInfoKind.PARTS_L] == Const.EventInfo.ON
+            && ApplicationController.eventInfo [(int)Const.EventInfoKind.PARTS_R] == Const.EventInfo.ON)
         {
             GameObject.FindWithTag("UIController").SendMessage("DispLockImage", true);
             m_OKButtonObj.SetActive(true);
@@ -105,7 +105,7 @@ public class Screen461 : ScreenController
             
             m_GrpButtonObj.SetActive(false);
             m_OKButtonObj.SetActive(false);
-            ApplicationController.SaveEventInfoProc(43);
+            ApplicationController.SaveEventInfoProc((int)Const.EventInfoKind.F3_WALL_SLIDE);
             
             // The move buttons are hidden during the one-second wait so the player cannot leave
             // before screen 462 opens.
@@ -134,10 +134,10 @@ public class Screen461 : ScreenController
     {
         // The first valid tap with the moon part selected sets the part on the dial. Only later
         // taps turn the dial.
-        if (ApplicationController.eventInfo [40] == Const.EventInfo.OFF) {
+        if (ApplicationController.eventInfo [(int)Const.EventInfoKind.PARTS_L] == Const.EventInfo.OFF) {
             if (ApplicationController.itemInfo[Const.Item.TSUKI_PARTS_STATUS] == Const.ItemInfo.SELECT_ITEM)
             {
-                ApplicationController.SaveEventInfoProc(40);
+                ApplicationController.SaveEventInfoProc((int)Const.EventInfoKind.PARTS_L);
                 
                 // Event 40 is saved before the item is deleted, and the item is consumed here.
                 GameObject.FindWithTag("ItemController").SendMessage("DeleteItem", Const.Item.TSUKI_PARTS_STATUS);
@@ -161,8 +161,8 @@ public class Screen461 : ScreenController
     /// </summary>
     private void DispLockMarkAndOKButton()
     {
-        if (ApplicationController.eventInfo [40] == Const.EventInfo.ON
-            && ApplicationController.eventInfo [41] == Const.EventInfo.ON)
+        if (ApplicationController.eventInfo [(int)Const.EventInfoKind.PARTS_L] == Const.EventInfo.ON
+            && ApplicationController.eventInfo [(int)Const.EventInfoKind.PARTS_R] == Const.EventInfo.ON)
         {
             GameObject.FindWithTag("UIController").SendMessage("DispLockImage", true);
             m_OKButtonObj.SetActive(true);
@@ -175,8 +175,8 @@ public class Screen461 : ScreenController
     private void ButtonProc(int _buttonNo)
     {
         
-        if (ApplicationController.eventInfo [40] == Const.EventInfo.OFF
-            || ApplicationController.eventInfo [41] == Const.EventInfo.OFF) {
+        if (ApplicationController.eventInfo [(int)Const.EventInfoKind.PARTS_L] == Const.EventInfo.OFF
+            || ApplicationController.eventInfo [(int)Const.EventInfoKind.PARTS_R] == Const.EventInfo.OFF) {
             return;
         }
         
@@ -218,11 +218,11 @@ public class Screen461 : ScreenController
     /// </summary>
     public void OnButtonR()
     {
-        if (ApplicationController.eventInfo [41] == Const.EventInfo.OFF) {
+        if (ApplicationController.eventInfo [(int)Const.EventInfoKind.PARTS_R] == Const.EventInfo.OFF) {
             if (ApplicationController.itemInfo[Const.Item.TSUKI_PARTS_STATUS] == Const.ItemInfo.SELECT_ITEM)
             {
                 // This is the right-side version of OnButtonL and uses event 41.
-                ApplicationController.SaveEventInfoProc(41);
+                ApplicationController.SaveEventInfoProc((int)Const.EventInfoKind.PARTS_R);
                 
                 GameObject.FindWithTag("ItemController").SendMessage("DeleteItem", Const.Item.TSUKI_PARTS_STATUS);
                 

@@ -11,7 +11,7 @@ public class Screen546 : ScreenController {
         
         // The repair tutorial appears only after event 64 and before the poster is repaired (event
         // 69).
-        if (ApplicationController.eventInfo[64] == Const.EventInfo.ON
+        if (ApplicationController.eventInfo[Const.EventInfo.SHINO_HARI_STATUS] == Const.EventInfo.ON
             && ApplicationController.eventInfo[69] == Const.EventInfo.OFF) {
             
             GameObject.FindWithTag("MagicButton").SendMessage("TutorialRepair");

@@ -401,7 +401,7 @@ public class ShikakeBookOfTimeBoard : MonoBehaviour
         }
 
         // 歯車はまっておらず、歯車選択していないとき
-        if ((ApplicationController.shikakeHagurumaSlot[3] == HAGURUMA_NASHI) &&
+        if ((ApplicationController.shikakeHagurumaSlot[SLOT4] == HAGURUMA_NASHI) &&
             (m_PickUpHaguruma == HAGURUMA_NASHI))
         {
             // アイテムを歯車に持ち替えて本の正解をはめ込んでいるとき
@@ -431,7 +431,7 @@ public class ShikakeBookOfTimeBoard : MonoBehaviour
                 // 歯車４
                 m_HagurumaObj[HAGURUMA4] = Instantiate(Resources.Load("Original/ShikakeBookOfTimeHaguruma4")) as GameObject;
                 // Gear 4 fills slot index 3 and is written into the shared slot table as well.
-                SetSlotHaguruma(3, HAGURUMA4);
+                SetSlotHaguruma(SLOT4, HAGURUMA4);
 
                 StartCoroutine(UnlockProc());
             }

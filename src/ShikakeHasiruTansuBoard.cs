@@ -51,7 +51,7 @@ public class ShikakeHasiruTansuBoard : MonoBehaviour {
 		if (m_AngoTBL [0] == 4 && m_AngoTBL [1] == 1 && m_AngoTBL [2] == 2 && m_AngoTBL [3] == 3) {
 			gameObject.transform.Find ("LockImageObj").SendMessage ("UnlockKey");
 			m_GrpButtonObj.SetActive (false);
-			ApplicationController.SaveEventInfoProc (99);
+			ApplicationController.SaveEventInfoProc ((int)Const.EventInfoKind.F3_POS3_HASHIRU_TANSU);
 
 			Transform panelTr = this.gameObject.transform.parent;
 			panelTr.SendMessage ("UnLockShikakeHashiruTansuBoard");

@@ -30,12 +30,12 @@ public class ShuriMagicButton : MonoBehaviour {
 		m_IconObj.transform.localScale = new Vector3 (1f, 1f, 1f);
 		SetInitUIShiny ();
 
-		if (ApplicationController.eventInfo [64] == Const.EventInfo.OFF) {
+		if (ApplicationController.eventInfo [Const.EventInfo.SHINO_HARI_STATUS] == Const.EventInfo.OFF) {
 			m_ShuriMagicButtonIconImage.sprite = m_ShuriMagicIconGreySprite;
 		} else {
 			m_ShuriMagicButtonIconImage.sprite = m_ShuriMagicIconSprite;
 		}
-		m_BatsuImageObj.SetActive (ApplicationController.eventInfo [64] == Const.EventInfo.OFF);
+		m_BatsuImageObj.SetActive (ApplicationController.eventInfo [Const.EventInfo.SHINO_HARI_STATUS] == Const.EventInfo.OFF);
 	}
 
 	void SetInitUIShiny () {
@@ -68,7 +68,7 @@ public class ShuriMagicButton : MonoBehaviour {
 			return;
 		}
 
-		if (ApplicationController.eventInfo [64] == Const.EventInfo.OFF) {
+		if (ApplicationController.eventInfo [Const.EventInfo.SHINO_HARI_STATUS] == Const.EventInfo.OFF) {
 			return;
 		}
 

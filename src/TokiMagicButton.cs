@@ -14,12 +14,12 @@ public class TokiMagicButton : MonoBehaviour {
 	public	GameObject	m_BatsuImageObj;
 
 	void OnEnable () {
-		if (ApplicationController.eventInfo [22] == Const.EventInfo.OFF) {
+		if (ApplicationController.eventInfo [Const.EventInfo.JIKEN_HARI_STATUS] == Const.EventInfo.OFF) {
 			m_TokiMagicButtonIconImage.sprite = m_TokiMagicIconGreySprite;
 		} else {
 			m_TokiMagicButtonIconImage.sprite = m_TokiMagicIconSprite;
 		}
-		m_BatsuImageObj.SetActive (ApplicationController.eventInfo [22] == Const.EventInfo.OFF);
+		m_BatsuImageObj.SetActive (ApplicationController.eventInfo [Const.EventInfo.JIKEN_HARI_STATUS] == Const.EventInfo.OFF);
 	}
 
 	public void OnTokiMagicButton () {
@@ -28,7 +28,7 @@ public class TokiMagicButton : MonoBehaviour {
 			return;
 		}
 
-		if (ApplicationController.eventInfo [22] == Const.EventInfo.OFF) {
+		if (ApplicationController.eventInfo [Const.EventInfo.JIKEN_HARI_STATUS] == Const.EventInfo.OFF) {
 			return;
 		}
 

@@ -35,8 +35,8 @@ public class ZoomBookOfFireBoard : MonoBehaviour {
 		GameObject.FindWithTag ("ItemController").SendMessage ("DispZoomItemBGForHint", true);
 
 		// 火の魔術の本のオープンを一発目として登録する
-		if (ApplicationController.eventInfo [14] == Const.EventInfo.OFF) {
-			ApplicationController.SaveEventInfoProc (14);
+		if (ApplicationController.eventInfo [Const.EventInfo.UNLOCK_CHANGE_MAGIC] == Const.EventInfo.OFF) {
+			ApplicationController.SaveEventInfoProc (Const.EventInfo.UNLOCK_CHANGE_MAGIC);
 			m_OnOpenFirst = true;
 		}
 
