@@ -51,11 +51,11 @@ public class Answer28 : AnswerBase {
 				new Vector3(0,0,0));
 			break;
 		case 5:
-			GameObject door3Obj=GameObject.FindWithTag("RoomController").
+			GameObject nezumiDoorObj=GameObject.FindWithTag("RoomController").
 				transform.Find("Floor5F/F5_nezumiDoor").gameObject;
 			
 			// The door is turned 120° about Y, and nothing sets it back afterwards.
-			door3Obj.transform.localRotation=Quaternion.Euler(new Vector3(0,120,0));
+			nezumiDoorObj.transform.localRotation=Quaternion.Euler(new Vector3(0,120,0));
 			break;
 		case 6:
 			GameObject dial1Obj3=GameObject.FindWithTag("RoomController").

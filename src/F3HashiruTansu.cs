@@ -208,9 +208,8 @@ public class F3HashiruTansu : MonoBehaviour
 		{
 			this.m_OnRun = false;
 
-			int no = 0;
 			// Stopping always snaps the chest onto corner 0, so resuming can assume that position.
-			this.gameObject.transform.localPosition = this.m_ToPos[no];
+			this.gameObject.transform.localPosition = this.m_ToPos[0];
 		}
 	}
 

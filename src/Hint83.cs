@@ -19,8 +19,8 @@ public class Hint83 : HintBase
 
 			case 2:
                 // Only page two shows the item.
-                DispHintItemInfo itemA = new DispHintItemInfo(Const.Item.MEDAMA_PARTS, new Vector3(-0.0199f, -0.0545f, 0f), new Vector3(0f, 90f, 0f), new Vector3(0.7f, 0.7f, 0.7f));
-				GameObject.FindWithTag("ItemController").SendMessage("DispHintItem", itemA);
+                DispHintItemInfo medamaParts = new DispHintItemInfo(Const.Item.MEDAMA_PARTS, new Vector3(-0.0199f, -0.0545f, 0f), new Vector3(0f, 90f, 0f), new Vector3(0.7f, 0.7f, 0.7f));
+				GameObject.FindWithTag("ItemController").SendMessage("DispHintItem", medamaParts);
 				break;
 		}
 	}

@@ -134,10 +134,10 @@ public class Hint9 : MonoBehaviour
 
 	private void SetDispFloor()
 	{
-		string m_ScreenNoStr = m_ScreenNo[m_PageNo].ToString();
+		string screenNoStr = m_ScreenNo[m_PageNo].ToString();
 		// Only the first digit counts: 112 gives "1", the rooftop floor; any digit not listed
 		// falls to 1F.
-		string screenNoLeft = m_ScreenNoStr.Substring(0, 1);
+		string screenNoLeft = screenNoStr.Substring(0, 1);
 
 		int floorNo = 0;
 		switch(screenNoLeft)
@@ -182,19 +182,19 @@ public class Hint9 : MonoBehaviour
 	{
         // The 9:19 aspect uses its own field of view for the same screen position.
         var setCameraPosObj = new SetCameraPos();
-        ScreenCameraInfo o = setCameraPosObj.ScreenPos(m_ScreenNo[m_PageNo]);
+        ScreenCameraInfo screenCameraInfo = setCameraPosObj.ScreenPos(m_ScreenNo[m_PageNo]);
 
 		GameObject camera = Camera.main.gameObject;
-		camera.transform.localPosition = o.cameraPos;
-		camera.transform.localRotation = Quaternion.Euler(o.cameraRotate);
+		camera.transform.localPosition = screenCameraInfo.cameraPos;
+		camera.transform.localRotation = Quaternion.Euler(screenCameraInfo.cameraRotate);
 
 		if(ApplicationController.onAspect919)
 		{
-			camera.GetComponent<Camera>().fieldOfView = o.camera919FOV;
+			camera.GetComponent<Camera>().fieldOfView = screenCameraInfo.camera919FOV;
 		}
 		else
 		{
-			camera.GetComponent<Camera>().fieldOfView = o.cameraFOV;
+			camera.GetComponent<Camera>().fieldOfView = screenCameraInfo.cameraFOV;
 		}
 	}
 

@@ -15,8 +15,8 @@ public class Hint92 : HintBase
 				break;
 
 			case 2:
-				DispHintItemInfo potion2 = new DispHintItemInfo(Const.Item.POTION_BLUE, new Vector3(-0.0411f, 0.004f, 0f), new Vector3(-5f, 0f, 0f), new Vector3(0.7f, 0.7f, 0.7f));
-				GameObject.FindWithTag("ItemController").SendMessage("DispHintItem", potion2);
+				DispHintItemInfo bluePotion = new DispHintItemInfo(Const.Item.POTION_BLUE, new Vector3(-0.0411f, 0.004f, 0f), new Vector3(-5f, 0f, 0f), new Vector3(0.7f, 0.7f, 0.7f));
+				GameObject.FindWithTag("ItemController").SendMessage("DispHintItem", bluePotion);
 				break;
 		}
 	}

@@ -41,9 +41,9 @@ public class IdoMagicButton : MonoBehaviour {
 	/// キラキラエフェクトの初期化
 	/// </summary>
 	void SetInitUIShiny () {
-		UIShiny m_UIShiny = m_IdoMagicButtonIconImageObj.GetComponent<UIShiny>();
-		m_UIShiny.play = false;
-		m_UIShiny.location = 0.0f;
+		UIShiny uiShiny = m_IdoMagicButtonIconImageObj.GetComponent<UIShiny>();
+		uiShiny.play = false;
+		uiShiny.location = 0.0f;
 	}
 
 
@@ -90,8 +90,8 @@ public class IdoMagicButton : MonoBehaviour {
 			ApplicationController.selectMagic[ Const.Magic.IDO ] = true;
 			m_IconObj.transform.localScale = new Vector3( 1.2f, 1.2f, 1.2f );
 			// キラキラエフェクトＯＮを設定する
-			UIShiny m_UIShiny = m_IdoMagicButtonIconImageObj.GetComponent<UIShiny>();
-			m_UIShiny.play = true;
+			UIShiny uiShiny = m_IdoMagicButtonIconImageObj.GetComponent<UIShiny>();
+			uiShiny.play = true;
 			// 移動の魔法を起動
 			GameObject iUIController = GameObject.FindWithTag( "UIController" );
 			// The flag must be true before the panel exists, because the panel's Update destroys

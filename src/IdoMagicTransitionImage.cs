@@ -34,8 +34,7 @@ public class IdoMagicTransitionImage : MonoBehaviour {
 				m_OnDispTransition = false;
 				StartCoroutine( UnDispTransition() );
 			}else{
-				float iTemp = 1.0f - m_Timer;
-				m_TransitionMaterial.SetFloat( "_Progress", iTemp );
+				m_TransitionMaterial.SetFloat( "_Progress", 1.0f - m_Timer );
 			}
 		}
 

@@ -187,18 +187,18 @@ public class PanelWall : MonoBehaviour
         GameObject.FindWithTag("MagicButton").SendMessage("ShunoMagicButton");
 
         // Screen Init
-        string label = "Screen/Screen" + _buttonNo;
+        string loadPath = "Screen/Screen" + _buttonNo;
         // The cast gives null if the resource is missing, and the next line then throws.
-        GameObject screenResource = Instantiate(Resources.Load(label)) as GameObject;
-        screenResource.transform.SetParent(m_PanelWallCanvasParent, false);
-        screenResource.transform.localPosition = new Vector3(0, 0, 0);
+        GameObject screenObj = Instantiate(Resources.Load(loadPath)) as GameObject;
+        screenObj.transform.SetParent(m_PanelWallCanvasParent, false);
+        screenObj.transform.localPosition = new Vector3(0, 0, 0);
 
         // While the TOKI magic is selected, every grandchild of PanelWallCanvas, including the new
         // screen's contents, is hidden.
         if (ApplicationController.selectMagic[Const.Magic.TOKI] == true)
         {
-            GameObject newPanelWallCanvasParent = this.gameObject.transform.Find("PanelWallCanvas").gameObject;
-            foreach (Transform child in newPanelWallCanvasParent.transform)
+            GameObject panelWallCanvasObj = this.gameObject.transform.Find("PanelWallCanvas").gameObject;
+            foreach (Transform child in panelWallCanvasObj.transform)
             {
                 foreach (Transform grandChild in child.transform)
                 {

@@ -283,13 +283,13 @@ public class RoomController : MonoBehaviour
 
         DeleteFloorEffect();
 
-        WaitSetActive(_floorNo);
+        SetActiveFloor(_floorNo);
     }
 
     /// <summary>
     /// The floor is up at once: the hint page that moved it stages its objects right after.
     /// </summary>
-    void WaitSetActive(int _floorNo)
+    void SetActiveFloor(int _floorNo)
     {
         m_FloorObj[_floorNo].SetActive(true);
         if (_floorNo == Const.Floor.FLOOR_OKUJO)

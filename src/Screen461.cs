@@ -32,9 +32,9 @@ public class Screen461 : ScreenController
         m_GrpButtonObj.SetActive(false);
         m_OKButtonObj.SetActive(false);
         
-        GameObject floor = GameObject.FindWithTag("RoomController");
-        m_DialObj[0] = floor.transform.Find("Floor3F/F3_kabe_shikake_dialL").gameObject;
-        m_DialObj[1] = floor.transform.Find("Floor3F/F3_kabe_shikake_dialR").gameObject;
+        GameObject roomControllerObj = GameObject.FindWithTag("RoomController");
+        m_DialObj[0] = roomControllerObj.transform.Find("Floor3F/F3_kabe_shikake_dialL").gameObject;
+        m_DialObj[1] = roomControllerObj.transform.Find("Floor3F/F3_kabe_shikake_dialR").gameObject;
         
         base.Start ();
     }
@@ -142,8 +142,8 @@ public class Screen461 : ScreenController
                 // Event 40 is saved before the item is deleted, and the item is consumed here.
                 GameObject.FindWithTag("ItemController").SendMessage("DeleteItem", Const.Item.TSUKI_PARTS_STATUS);
                 
-                GameObject floor = GameObject.FindWithTag("RoomController");
-                floor.transform.Find("Floor3F/F3_kabe_shikake_dialL/set_item_tsuki_partsL").gameObject.SetActive(true);
+                GameObject roomControllerObj = GameObject.FindWithTag("RoomController");
+                roomControllerObj.transform.Find("Floor3F/F3_kabe_shikake_dialL/set_item_tsuki_partsL").gameObject.SetActive(true);
                 
                 GameObject.FindWithTag("AudioMixerController").SendMessage("PlaySetTsukiPartsSound");
                 
@@ -226,8 +226,8 @@ public class Screen461 : ScreenController
                 
                 GameObject.FindWithTag("ItemController").SendMessage("DeleteItem", Const.Item.TSUKI_PARTS_STATUS);
                 
-                GameObject floor = GameObject.FindWithTag("RoomController");
-                floor.transform.Find("Floor3F/F3_kabe_shikake_dialR/set_item_tsuki_partsR").gameObject.SetActive(true);
+                GameObject roomControllerObj = GameObject.FindWithTag("RoomController");
+                roomControllerObj.transform.Find("Floor3F/F3_kabe_shikake_dialR/set_item_tsuki_partsR").gameObject.SetActive(true);
                 
                 GameObject.FindWithTag("AudioMixerController").SendMessage("PlaySetTsukiPartsSound");
                 

@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class SetThemeColor : MonoBehaviour {
     void Start() {
-        var themeColor = gameObject.GetComponent<UnityEngine.UI.Image>();
+        var image = gameObject.GetComponent<UnityEngine.UI.Image>();
         // Tints this Image with the shared theme colour.
-        themeColor.color = (Color)Const.ThemeColor.COLOR;
+        image.color = (Color)Const.ThemeColor.COLOR;
     }
 }
