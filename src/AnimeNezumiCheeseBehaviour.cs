@@ -17,7 +17,7 @@ public class AnimeNezumiCheeseBehaviour : PlayableBehaviour
 		// The lookups run once per graph start; the Floor5F hierarchy must already exist then, or
 		// Find fails here.
 		this.m_NezumiBodyTransform = GameObject.FindWithTag(
-			"RoomController").transform.Find("Floor5F/F5_nezumi").gameObject.transform.Find(
+			"RoomController").transform.Find("Floor5F/F5_nezumi").Find(
 				"Armature/Root/Body");
 		this.m_CheeseObj = GameObject.FindWithTag(
 			"RoomController").transform.Find("Floor5F/set_item_cheese").gameObject;

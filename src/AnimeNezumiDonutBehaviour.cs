@@ -17,7 +17,7 @@ public class AnimeNezumiDonutBehaviour : PlayableBehaviour
 		// The lookups run once per graph start; the Floor2F hierarchy must already exist then, or
 		// Find fails here.
 		this.m_NezumiBodyTransform = GameObject.FindWithTag(
-			"RoomController").transform.Find("Floor2F/F2_nezumi").gameObject.transform.Find(
+			"RoomController").transform.Find("Floor2F/F2_nezumi").Find(
 				"Armature/Root/Body");
 		this.m_DonutObj = GameObject.FindWithTag(
 			"RoomController").transform.Find("Floor2F/set_item_donut").gameObject;

@@ -37,9 +37,9 @@ public class AnswerBase : MonoBehaviour
 
 	private void Start()
 	{
-		m_RightButtonObj = base.gameObject.transform.Find("HintRightButton").gameObject;
-		m_LeftButtonObj = base.gameObject.transform.Find("HintLeftButton").gameObject;
-		m_CloseImageObj = base.gameObject.transform.Find("HintCloseButton/CloseImage").gameObject;
+		m_RightButtonObj = gameObject.transform.Find("HintRightButton").gameObject;
+		m_LeftButtonObj = gameObject.transform.Find("HintLeftButton").gameObject;
+		m_CloseImageObj = gameObject.transform.Find("HintCloseButton/CloseImage").gameObject;
 
 		if (ApplicationController.onAspect34) {
 			m_RightButtonObj.transform.localPosition = new Vector3(310f, -378f, 0f);
@@ -53,7 +53,7 @@ public class AnswerBase : MonoBehaviour
         m_PageObj = new GameObject[m_PageCount];
         for (int i = 0; i < m_PageObj.Length; i++) {
             string _pageName = "Page" + (i + 1);
-            m_PageObj[i] = base.gameObject.transform.Find(_pageName).gameObject;
+            m_PageObj[i] = gameObject.transform.Find(_pageName).gameObject;
         }
         for (int i = 0; i < m_PageObj.Length; i++) {
             m_PageObj[i].SetActive(false);

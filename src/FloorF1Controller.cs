@@ -50,40 +50,40 @@ public class FloorF1Controller : MonoBehaviour
 
     private void Awake()
     {
-        this.m_MandrakeHanaObj[0] = base.gameObject.transform.Find("F1_mandrake_hana1").gameObject;
-        this.m_MandrakeHanaObj[1] = base.gameObject.transform.Find("F1_mandrake_hana2").gameObject;
-        this.m_MandrakeHanaObj[2] = base.gameObject.transform.Find("F1_mandrake_hana3").gameObject;
-        this.m_MandrakeHanaObj[3] = base.gameObject.transform.Find("F1_mandrake_hana4").gameObject;
-        this.m_MandrakeHanaObj[4] = base.gameObject.transform.Find("F1_mandrake_hana5").gameObject;
-        this.m_MandrakeGlassWaterObj[0] = base.gameObject.transform.Find("Floor1FBake/F1_mandrake_glass_water1").gameObject;
-        this.m_MandrakeGlassWaterObj[1] = base.gameObject.transform.Find("Floor1FBake/F1_mandrake_glass_water2").gameObject;
-        this.m_MandrakeGlassWaterObj[2] = base.gameObject.transform.Find("Floor1FBake/F1_mandrake_glass_water3").gameObject;
-        this.m_MandrakeGlassWaterObj[3] = base.gameObject.transform.Find("Floor1FBake/F1_mandrake_glass_water4").gameObject;
-        this.m_MandrakeGlassWaterObj[4] = base.gameObject.transform.Find("Floor1FBake/F1_mandrake_glass_water5").gameObject;
-        this.m_MandrakeObj = base.gameObject.transform.Find("F1_mandrake3").gameObject;
-        this.m_GetItemMandrakeObj = base.gameObject.transform.Find("get_item_mandrake").gameObject;
-        this.m_AnimeKeyObj = base.gameObject.transform.Find("anime_spoon_key_no_key").gameObject;
-        this.m_TakarabakoFutaObj = base.gameObject.transform.Find("F1_takarabako_futa").gameObject;
+        this.m_MandrakeHanaObj[0] = this.gameObject.transform.Find("F1_mandrake_hana1").gameObject;
+        this.m_MandrakeHanaObj[1] = this.gameObject.transform.Find("F1_mandrake_hana2").gameObject;
+        this.m_MandrakeHanaObj[2] = this.gameObject.transform.Find("F1_mandrake_hana3").gameObject;
+        this.m_MandrakeHanaObj[3] = this.gameObject.transform.Find("F1_mandrake_hana4").gameObject;
+        this.m_MandrakeHanaObj[4] = this.gameObject.transform.Find("F1_mandrake_hana5").gameObject;
+        this.m_MandrakeGlassWaterObj[0] = this.gameObject.transform.Find("Floor1FBake/F1_mandrake_glass_water1").gameObject;
+        this.m_MandrakeGlassWaterObj[1] = this.gameObject.transform.Find("Floor1FBake/F1_mandrake_glass_water2").gameObject;
+        this.m_MandrakeGlassWaterObj[2] = this.gameObject.transform.Find("Floor1FBake/F1_mandrake_glass_water3").gameObject;
+        this.m_MandrakeGlassWaterObj[3] = this.gameObject.transform.Find("Floor1FBake/F1_mandrake_glass_water4").gameObject;
+        this.m_MandrakeGlassWaterObj[4] = this.gameObject.transform.Find("Floor1FBake/F1_mandrake_glass_water5").gameObject;
+        this.m_MandrakeObj = this.gameObject.transform.Find("F1_mandrake3").gameObject;
+        this.m_GetItemMandrakeObj = this.gameObject.transform.Find("get_item_mandrake").gameObject;
+        this.m_AnimeKeyObj = this.gameObject.transform.Find("anime_spoon_key_no_key").gameObject;
+        this.m_TakarabakoFutaObj = this.gameObject.transform.Find("F1_takarabako_futa").gameObject;
         this.m_TakarabakoFutaRotateBK = this.m_TakarabakoFutaObj.transform.localRotation;
-        this.m_AnimeLastKeyObj = base.gameObject.transform.Find("anime_item_lastkey").gameObject;
-        this.m_TobiraObj = base.gameObject.transform.Find("F1_tobira").gameObject;
+        this.m_AnimeLastKeyObj = this.gameObject.transform.Find("anime_item_lastkey").gameObject;
+        this.m_TobiraObj = this.gameObject.transform.Find("F1_tobira").gameObject;
         this.m_TobiraRotateBK = this.m_TobiraObj.transform.localRotation;
-        this.m_TobiraShikakeHirakiLObj = base.gameObject.transform.Find("F1_tobira/F1_tobira_hirakiL").gameObject;
-        this.m_TobiraShikakeHirakiRObj = base.gameObject.transform.Find("F1_tobira/F1_tobira_hirakiR").gameObject;
+        this.m_TobiraShikakeHirakiLObj = this.gameObject.transform.Find("F1_tobira/F1_tobira_hirakiL").gameObject;
+        this.m_TobiraShikakeHirakiRObj = this.gameObject.transform.Find("F1_tobira/F1_tobira_hirakiR").gameObject;
         this.m_TobiraShikakeHirakiLRotateBK = this.m_TobiraShikakeHirakiLObj.transform.localRotation;
         this.m_TobiraShikakeHirakiRRotateBK = this.m_TobiraShikakeHirakiRObj.transform.localRotation;
-        this.m_TobiraShikakeMeObj[0] = base.gameObject.transform.Find("F1_tobira/F1_tobira_shikake_me1").gameObject;
-        this.m_TobiraShikakeMeObj[1] = base.gameObject.transform.Find("F1_tobira/F1_tobira_shikake_me2").gameObject;
-        this.m_TobiraShikakeMeObj[2] = base.gameObject.transform.Find("F1_tobira/F1_tobira_shikake_me3").gameObject;
-        this.m_TobiraShikakeMeObj[3] = base.gameObject.transform.Find("F1_tobira/F1_tobira_shikake_me4").gameObject;
-        this.m_TobiraShikakeMeObj[4] = base.gameObject.transform.Find("F1_tobira/F1_tobira_shikake_me5").gameObject;
-        this.m_SetItemTanken1Obj = base.gameObject.transform.Find("set_item_tanken1").gameObject;
-        this.m_SetItemTanken2Obj = base.gameObject.transform.Find("set_item_tanken2").gameObject;
-        this.m_SetItemTanken3Obj = base.gameObject.transform.Find("set_item_tanken3").gameObject;
-        this.m_KowaretaGaikotsuOkimonoObj = base.gameObject.transform.Find("F1_gaikotsu_okimono_kowareta").gameObject;
-        this.m_GaikotsuOkimonoObj = base.gameObject.transform.Find("F1_gaikotsu_okimono3").gameObject;
-        this.m_CrystalObj = base.gameObject.transform.Find("F1_crystal").gameObject;
-        this.m_DragonSaddleObj = base.gameObject.transform.Find("get_item_dragonSaddle").gameObject;
+        this.m_TobiraShikakeMeObj[0] = this.gameObject.transform.Find("F1_tobira/F1_tobira_shikake_me1").gameObject;
+        this.m_TobiraShikakeMeObj[1] = this.gameObject.transform.Find("F1_tobira/F1_tobira_shikake_me2").gameObject;
+        this.m_TobiraShikakeMeObj[2] = this.gameObject.transform.Find("F1_tobira/F1_tobira_shikake_me3").gameObject;
+        this.m_TobiraShikakeMeObj[3] = this.gameObject.transform.Find("F1_tobira/F1_tobira_shikake_me4").gameObject;
+        this.m_TobiraShikakeMeObj[4] = this.gameObject.transform.Find("F1_tobira/F1_tobira_shikake_me5").gameObject;
+        this.m_SetItemTanken1Obj = this.gameObject.transform.Find("set_item_tanken1").gameObject;
+        this.m_SetItemTanken2Obj = this.gameObject.transform.Find("set_item_tanken2").gameObject;
+        this.m_SetItemTanken3Obj = this.gameObject.transform.Find("set_item_tanken3").gameObject;
+        this.m_KowaretaGaikotsuOkimonoObj = this.gameObject.transform.Find("F1_gaikotsu_okimono_kowareta").gameObject;
+        this.m_GaikotsuOkimonoObj = this.gameObject.transform.Find("F1_gaikotsu_okimono3").gameObject;
+        this.m_CrystalObj = this.gameObject.transform.Find("F1_crystal").gameObject;
+        this.m_DragonSaddleObj = this.gameObject.transform.Find("get_item_dragonSaddle").gameObject;
     }
 
     private void Update()

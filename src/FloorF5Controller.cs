@@ -175,7 +175,7 @@ public class FloorF5Controller : MonoBehaviour
 		m_KowaretaTansuBAKEObj.SetActive(false);
 
 		// ネズミ（初期状態）
-		UnityEngine.Texture texture = Resources.Load("Original/Nezumi") as Texture;
+		Texture texture = Resources.Load("Original/Nezumi") as Texture;
 		// Every return first sets the awake texture; NezumiNeru swaps it for the sleeping one when
 		// the puzzle is cleared.
 		m_NezumiObj.transform.Find("Nezumi").GetComponent<SkinnedMeshRenderer>().material.mainTexture = texture;
@@ -297,7 +297,7 @@ public class FloorF5Controller : MonoBehaviour
 	// ネズミ 寝る
 	private void NezumiNeru()
 	{
-		UnityEngine.Texture texture = Resources.Load("Original/Nezumi_sleep") as Texture;
+		Texture texture = Resources.Load("Original/Nezumi_sleep") as Texture;
 		m_NezumiObj.transform.Find("Nezumi").GetComponent<SkinnedMeshRenderer>().material.mainTexture = texture;
 
 		// ネズミ（棺桶に隠れているところからは90°・扉から120°横向き）

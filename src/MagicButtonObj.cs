@@ -50,7 +50,7 @@ public class MagicButtonObj : MonoBehaviour {
 
 		// Wider aspect layout moves the wand button to a fixed position.
 		if( ApplicationController.onAspect919 == true ){
-			transform.Find( "MagicButton" ).gameObject.transform.localPosition = new Vector3( 260.0f, -426.8f, 0.0f );
+			transform.Find( "MagicButton" ).localPosition = new Vector3( 260.0f, -426.8f, 0.0f );
 		}
 
 		// 魔法ボタン群を非表示にする
