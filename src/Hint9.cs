@@ -134,10 +134,9 @@ public class Hint9 : MonoBehaviour
 
 	private void SetDispFloor()
 	{
-		string screenNoStr = m_ScreenNo[m_PageNo].ToString();
 		// Only the first digit counts: 112 gives "1", the rooftop floor; any digit not listed
 		// falls to 1F.
-		string screenNoLeft = screenNoStr.Substring(0, 1);
+		string screenNoLeft = m_ScreenNo[m_PageNo].ToString().Substring(0, 1);
 
 		int floorNo = 0;
 		switch(screenNoLeft)
